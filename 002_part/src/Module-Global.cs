@@ -1,0 +1,1245 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+internal partial class Module
+{
+  /// <summary>
+  /// Packs both values into one int: typeVal * 32 + type. type must stay within 0..31, or it spills
+  /// into typeVal. Example: type 3 with typeVal 2 stores 67, and GetElementType reads 67 back as 3
+  /// and 2.
+  /// </summary>
+  public unsafe static void SetElementType(elementU_0d* self, int type, int typeVal)
+  {
+    *(int*)((nint)self + 44) = typeVal * 32 + type;
+  }
+
+  /// <summary>
+  /// The low 5 bits give type. An arithmetic shift gives typeVal, so a negative typeVal reads back
+  /// as negative.
+  /// </summary>
+  public unsafe static void GetElementType(elementU_0d* self, int* type, int* typeVal)
+  {
+    *type = *(int*)((nint)self + 44) & 0x1F;
+    *typeVal = *(int*)((nint)self + 44) >> 5;
+  }
+
+  /// <summary>
+  /// The counts must match the offsets below. The boundary array holds 2 ints at 20..27 and the
+  /// coboundary array holds 4 ints at 28..43. Both end where the mark-radius byte at 44 begins, and
+  /// the packed type int follows at 48.
+  /// </summary>
+  public unsafe static int GetBoundaryCount(elementU_1d* self)
+  {
+    return 2;
+  }
+
+  public unsafe static int GetCoboundaryCount(elementU_1d* self)
+  {
+    return 4;
+  }
+
+  public unsafe static int* GetBoundary(elementU_1d* self)
+  {
+    return (int*)((nint)self + 20);
+  }
+
+  public unsafe static int* GetCoboundary(elementU_1d* self)
+  {
+    return (int*)((nint)self + 28);
+  }
+
+  public unsafe static byte GetDistance(elementU_1d* self)
+  {
+    return 0;
+  }
+
+  public unsafe static void SetDistance(elementU_1d* self, byte dist)
+  {
+  }
+
+  public unsafe static byte* GetIsoValues(elementU_1d* self)
+  {
+    return null;
+  }
+
+  public unsafe static void SetIsoRange(elementU_1d* self, byte minIso, byte maxIso, int i)
+  {
+  }
+
+  public unsafe static void GetIsoRange(elementU_1d* self, byte* minIso, byte* maxIso, int i)
+  {
+  }
+
+  public unsafe static void SetIndex(elementU_1d* self, int i, int ind)
+  {
+  }
+
+  public unsafe static void GetIndex(elementU_1d* self, int i, int* ind)
+  {
+  }
+
+  public unsafe static int GetLabel(elementU_1d* self)
+  {
+    return 0;
+  }
+
+  public unsafe static void SetRadius(elementU_1d* self, byte radius)
+  {
+  }
+
+  public unsafe static void GetRadius(elementU_1d* self, byte* radius)
+  {
+  }
+
+  public unsafe static void SetSpeed(elementU_1d* self, float speed, byte radius)
+  {
+  }
+
+  public unsafe static void GetSpeed(elementU_1d* self, float* speed, byte* radius)
+  {
+  }
+
+  public unsafe static void SetMarkRadius(elementU_1d* self, byte radius)
+  {
+    *(byte*)((nint)self + 44) = radius;
+  }
+
+  [return: MarshalAs(UnmanagedType.U1)]
+  public unsafe static bool TryGetMarkRadius(elementU_1d* self, byte* radius)
+  {
+    *radius = *(byte*)((nint)self + 44);
+    return true;
+  }
+
+  public unsafe static void SetElementType(elementU_1d* self, int type, int typeVal)
+  {
+    *(int*)((nint)self + 48) = typeVal * 32 + type;
+  }
+
+  public unsafe static void GetElementType(elementU_1d* self, int* type, int* typeVal)
+  {
+    *type = *(int*)((nint)self + 48) & 0x1F;
+    *typeVal = *(int*)((nint)self + 48) >> 5;
+  }
+
+  /// <summary>
+  /// The boundary array holds 4 ints at 20..35 and the coboundary array holds 2 ints at 36..43. The
+  /// layout ends at the same place as the 1d cell.
+  /// </summary>
+  public unsafe static int GetBoundaryCount(elementU_2d* self)
+  {
+    return 4;
+  }
+
+  public unsafe static int GetCoboundaryCount(elementU_2d* self)
+  {
+    return 2;
+  }
+
+  public unsafe static int* GetBoundary(elementU_2d* self)
+  {
+    return (int*)((nint)self + 20);
+  }
+
+  public unsafe static int* GetCoboundary(elementU_2d* self)
+  {
+    return (int*)((nint)self + 36);
+  }
+
+  public unsafe static byte GetDistance(elementU_2d* self)
+  {
+    return 0;
+  }
+
+  public unsafe static void SetDistance(elementU_2d* self, byte dist)
+  {
+  }
+
+  public unsafe static byte* GetIsoValues(elementU_2d* self)
+  {
+    return null;
+  }
+
+  public unsafe static void SetIsoRange(elementU_2d* self, byte minIso, byte maxIso, int i)
+  {
+  }
+
+  public unsafe static void GetIsoRange(elementU_2d* self, byte* minIso, byte* maxIso, int i)
+  {
+  }
+
+  public unsafe static void SetIndex(elementU_2d* self, int i, int ind)
+  {
+  }
+
+  public unsafe static void GetIndex(elementU_2d* self, int i, int* ind)
+  {
+  }
+
+  public unsafe static int GetLabel(elementU_2d* self)
+  {
+    return 0;
+  }
+
+  public unsafe static void SetRadius(elementU_2d* self, byte radius)
+  {
+  }
+
+  public unsafe static void GetRadius(elementU_2d* self, byte* radius)
+  {
+  }
+
+  public unsafe static void SetSpeed(elementU_2d* self, float speed, byte radius)
+  {
+  }
+
+  public unsafe static void GetSpeed(elementU_2d* self, float* speed, byte* radius)
+  {
+  }
+
+  public unsafe static void SetMarkRadius(elementU_2d* self, byte radius)
+  {
+    *(byte*)((nint)self + 44) = radius;
+  }
+
+  [return: MarshalAs(UnmanagedType.U1)]
+  public unsafe static bool TryGetMarkRadius(elementU_2d* self, byte* radius)
+  {
+    *radius = *(byte*)((nint)self + 44);
+    return true;
+  }
+
+  public unsafe static void SetElementType(elementU_2d* self, int type, int typeVal)
+  {
+    *(int*)((nint)self + 48) = typeVal * 32 + type;
+  }
+
+  public unsafe static void GetElementType(elementU_2d* self, int* type, int* typeVal)
+  {
+    *type = *(int*)((nint)self + 48) & 0x1F;
+    *typeVal = *(int*)((nint)self + 48) >> 5;
+  }
+
+  /// <summary>
+  /// The boundary array holds 6 ints at 20..43. No coboundary array exists, so GetCoboundary
+  /// returns null and its count is 0.
+  /// </summary>
+  public unsafe static int GetBoundaryCount(elementU_3d* self)
+  {
+    return 6;
+  }
+
+  public unsafe static int GetCoboundaryCount(elementU_3d* self)
+  {
+    return 0;
+  }
+
+  public unsafe static int* GetBoundary(elementU_3d* self)
+  {
+    return (int*)((nint)self + 20);
+  }
+
+  public unsafe static int* GetCoboundary(elementU_3d* self)
+  {
+    return null;
+  }
+
+  public unsafe static byte GetDistance(elementU_3d* self)
+  {
+    return 0;
+  }
+
+  public unsafe static void SetDistance(elementU_3d* self, byte dist)
+  {
+  }
+
+  public unsafe static byte* GetIsoValues(elementU_3d* self)
+  {
+    return null;
+  }
+
+  public unsafe static void SetIsoRange(elementU_3d* self, byte minIso, byte maxIso, int i)
+  {
+  }
+
+  public unsafe static void GetIsoRange(elementU_3d* self, byte* minIso, byte* maxIso, int i)
+  {
+  }
+
+  public unsafe static void SetIndex(elementU_3d* self, int i, int ind)
+  {
+  }
+
+  public unsafe static void GetIndex(elementU_3d* self, int i, int* ind)
+  {
+  }
+
+  public unsafe static int GetLabel(elementU_3d* self)
+  {
+    return 0;
+  }
+
+  public unsafe static void SetRadius(elementU_3d* self, byte radius)
+  {
+  }
+
+  public unsafe static void GetRadius(elementU_3d* self, byte* radius)
+  {
+  }
+
+  public unsafe static void SetSpeed(elementU_3d* self, float speed, byte radius)
+  {
+  }
+
+  public unsafe static void GetSpeed(elementU_3d* self, float* speed, byte* radius)
+  {
+  }
+
+  public unsafe static void SetMarkRadius(elementU_3d* self, byte radius)
+  {
+  }
+
+  /// <summary>
+  /// On 3d cells this always reports false and leaves *radius unwritten. Callers must check the
+  /// result before reading the radius.
+  /// </summary>
+  [return: MarshalAs(UnmanagedType.U1)]
+  public unsafe static bool TryGetMarkRadius(elementU_3d* self, byte* radius)
+  {
+    return false;
+  }
+
+  public unsafe static void SetElementType(elementU_3d* self, int type, int typeVal)
+  {
+  }
+
+  public unsafe static void GetElementType(elementU_3d* self, int* type, int* typeVal)
+  {
+  }
+
+  public unsafe static std.cg.const_iterator* VectorBegin(std.cg* self, std.cg.const_iterator* result)
+  {
+    *(int*)result = *(int*)((nint)self + 4);
+    return result;
+  }
+
+  public unsafe static float* Dereference(std.cg.const_iterator* self)
+  {
+    return (float*)*(int*)self;
+  }
+
+  /// <summary>
+  /// Each step moves 4 bytes, one float. An offset of 3 moves the pointer by 12 bytes.
+  /// </summary>
+  public unsafe static std.cg.const_iterator* Advance(std.cg.const_iterator* self, int _Off)
+  {
+    *(int*)self = *(int*)self + (_Off << 2);
+    return self;
+  }
+
+  public unsafe static std.ce.const_iterator* Advance(std.ce.const_iterator* self, int _Off)
+  {
+    *(int*)self = *(int*)self + (_Off << 2);
+    return self;
+  }
+
+  /// <summary>
+  /// Both thresholds are stored before any step runs. The four ints at 316, 532, 536 and 540 get
+  /// iterNum after bst and before bsv. PrepareSkeletonization followed by FinishSkeletonization
+  /// runs the same calls, except that bsv runs an extra time before bst.
+  /// </summary>
+  public unsafe static void RunSkeletonization(CellComplex* self, float faceThresh, float edgeThresh)
+  {
+    *(float*)((nint)self + 344) = faceThresh;
+    *(float*)((nint)self + 340) = edgeThresh;
+    bsp(self);
+    bss(self);
+    bsq(self);
+    bst(self);
+    *(int*)((nint)self + 316) = iterNum;
+    *(int*)((nint)self + 540) = iterNum;
+    *(int*)((nint)self + 536) = iterNum;
+    *(int*)((nint)self + 532) = iterNum;
+    bsv(self);
+    bvd(self);
+  }
+
+  public unsafe static void PrepareSkeletonization(CellComplex* self, float faceThresh, float edgeThresh)
+  {
+    *(float*)((nint)self + 344) = faceThresh;
+    *(float*)((nint)self + 340) = edgeThresh;
+    bsp(self);
+    bss(self);
+    bsq(self);
+    bsv(self);
+  }
+
+  /// <summary>
+  /// Continues after PrepareSkeletonization. The four ints are written only after both bst and bsv
+  /// have finished.
+  /// </summary>
+  public unsafe static void FinishSkeletonization(CellComplex* self)
+  {
+    bst(self);
+    bsv(self);
+    *(int*)((nint)self + 316) = iterNum;
+    *(int*)((nint)self + 540) = iterNum;
+    *(int*)((nint)self + 536) = iterNum;
+    *(int*)((nint)self + 532) = iterNum;
+    bvd(self);
+  }
+
+  /// <summary>
+  /// Stores a 1-based index into the list of 16-byte entries at offset 548, or 0 when that list is
+  /// empty. Out-of-range values wrap instead of being rejected. With 3 entries, thresh 5 gives (4 %
+  /// 3) + 1 = 2. thresh 0 gives 1, because thresh - 1 becomes 4294967295 as a uint, and that is a
+  /// multiple of 3.
+  /// </summary>
+  public unsafe static void SetSelectedIndex(CellComplex* self, int thresh)
+  {
+    *(int*)((nint)self + 564) = thresh;
+    CellComplex* list = (CellComplex*)((nint)self + 548);
+    uint num = (uint)(*(int*)((nint)list + 4));
+    // A null begin pointer and a begin equal to the end pointer both count as empty. The modulo
+    // below never runs with a zero divisor.
+    if (num == 0u || *(int*)((nint)list + 8) - (int)num >> 4 == 0)
+    {
+      *(int*)((nint)self + 564) = 0;
+    }
+    else
+    {
+      // The shift binds looser than the subtraction, so this is (end - begin) / 16. A 48-byte span
+      // gives 3 entries.
+      int result = *(int*)((nint)list + 8) - (int)num >> 4;
+      *(int*)((nint)self + 564) = (int)((uint)(thresh - 1) % (uint)result) + 1;
+    }
+  }
+
+  /// <summary>
+  /// Pointers are stored and read as 32-bit ints throughout this class. Every offset here assumes
+  /// 4-byte pointers.
+  /// </summary>
+  public unsafe static std.fg._Node** LeftOf(std.fg._Node* _Pnode)
+  {
+    return (std.fg._Node**)_Pnode;
+  }
+
+  public unsafe static std.fg._Node** ParentOf(std.fg._Node* _Pnode)
+  {
+    return (std.fg._Node**)((nint)_Pnode + 4);
+  }
+
+  public unsafe static std.fg._Node** RightOf(std.fg._Node* _Pnode)
+  {
+    return (std.fg._Node**)((nint)_Pnode + 8);
+  }
+
+  public unsafe static std.ff.iterator* MakeHeadIterator(std.ff* self, std.ff.iterator* result)
+  {
+    *(int*)result = *(int*)((nint)self + 4);
+    return result;
+  }
+
+  [SpecialName]
+  public unsafe static std.fh* Construct(std.fh* self, std.fe* _Parg, std.cm* _Al)
+  {
+    return self;
+  }
+
+  public unsafe static void Deallocate(std.fi* self, std.fg._Node* _Ptr, uint __unnamed001)
+  {
+    delete((void*)_Ptr);
+  }
+
+  public unsafe static void Destroy(std.fj* self, std.fg._Node** _Ptr)
+  {
+  }
+
+  public unsafe static sbyte* IsNilOf(std.fg._Node* _Pnode)
+  {
+    return (sbyte*)((nint)_Pnode + 17);
+  }
+
+  /// <summary>
+  /// The head node is stored at offset 4 of self. Its left slot holds the leftmost node, its parent
+  /// slot the root, and its right slot the rightmost node.
+  /// </summary>
+  public unsafe static std.fg._Node** TreeLeftmost(std.ff* self)
+  {
+    return (std.fg._Node**)*(int*)((nint)self + 4);
+  }
+
+  public unsafe static std.fg._Node** TreeRightmost(std.ff* self)
+  {
+    return (std.fg._Node**)(*(int*)((nint)self + 4) + 8);
+  }
+
+  public unsafe static std.fg._Node** TreeRoot(std.ff* self)
+  {
+    return (std.fg._Node**)(*(int*)((nint)self + 4) + 4);
+  }
+
+  [SpecialName]
+  public unsafe static std.fk* Construct(std.fk* self, std.fe* _Parg, std.cm* _Al)
+  {
+    return self;
+  }
+
+  [SpecialName]
+  public unsafe static std.ff.iterator* Construct(std.ff.iterator* self, std.fg._Node* _Pnode)
+  {
+    *(int*)self = (int)_Pnode;
+    return self;
+  }
+
+  /// <summary>
+  /// Compares only the stored node addresses.
+  /// </summary>
+  [return: MarshalAs(UnmanagedType.U1)]
+  public unsafe static bool IteratorEquals(std.ff.const_iterator* self, std.ff.const_iterator* _Right)
+  {
+    return *(int*)self == *(int*)_Right;
+  }
+
+  [return: MarshalAs(UnmanagedType.U1)]
+  public unsafe static bool IteratorNotEquals(std.ff.const_iterator* self, std.ff.const_iterator* _Right)
+  {
+    return *(int*)self != *(int*)_Right;
+  }
+
+  public unsafe static sbyte* ColorOf(std.fg._Node* _Pnode)
+  {
+    return (sbyte*)((nint)_Pnode + 16);
+  }
+
+  /// <summary>
+  /// A nonzero byte at offset 17 marks the nil node, which ends every walk. Recursion follows only
+  /// right links and loops down left links. Stack depth therefore grows with the length of
+  /// right-link chains, not with the size of the tree.
+  /// </summary>
+  public unsafe static void EraseSubtree(std.ff* self, std.fg._Node* _Rootnode)
+  {
+    std.fg._Node* _Ptr = _Rootnode;
+    if (*(sbyte*)((nint)_Rootnode + 17) == 0)
+    {
+      do
+      {
+        EraseSubtree(self, (std.fg._Node*)*(int*)((nint)_Ptr + 8));
+        // The left link must be read before the node is deleted, because it cannot be read
+        // afterwards.
+        _Ptr = (std.fg._Node*)*(int*)_Ptr;
+        delete((void*)_Rootnode);
+        _Rootnode = _Ptr;
+      }
+      while (*(sbyte*)((nint)_Ptr + 17) == 0);
+    }
+  }
+
+  [SpecialName]
+  public unsafe static std.fg* Construct(std.fg* self, std.fe* _Parg, std.cm* _Al)
+  {
+    return self;
+  }
+
+  /// <summary>
+  /// Each node takes 20 bytes. Left is at 0, parent at 4, right at 8, the colour byte at 16 and the
+  /// nil flag at 17.
+  /// </summary>
+  public unsafe static std.fg._Node* Allocate(std.fi* self, uint _Count)
+  {
+    return (std.fg._Node*)@new(_Count * 20u);
+  }
+
+  public unsafe static void Destroy(std.fi* self, std.fg._Node* _Ptr)
+  {
+  }
+
+  /// <summary>
+  /// A null target is skipped silently, and nothing is written.
+  /// </summary>
+  public unsafe static void ConstructPointer(std.fj* self, std.fg._Node** _Ptr, std.fg._Node** _Val)
+  {
+    if (_Ptr != null)
+    {
+      *(int*)_Ptr = *(int*)_Val;
+    }
+  }
+
+  public unsafe static std.ff.iterator* Increment(std.ff.iterator* self)
+  {
+    bur((std.ff.const_iterator*)self);
+    return self;
+  }
+
+  [SpecialName]
+  public unsafe static std.ff.const_iterator* Construct(std.ff.const_iterator* self, std.fg._Node* _Pnode)
+  {
+    *(int*)self = (int)_Pnode;
+    return self;
+  }
+
+  public unsafe static std.fg._Node* NodeOf(std.ff.const_iterator* self)
+  {
+    return (std.fg._Node*)*(int*)self;
+  }
+
+  [SpecialName]
+  public unsafe static std.fl* Construct(std.fl* self, std.fe _Parg)
+  {
+    return self;
+  }
+
+  public unsafe static std.ff.const_iterator* Increment(std.ff.const_iterator* self)
+  {
+    bur(self);
+    return self;
+  }
+
+  public unsafe static void Destroy(std.fg._Node** _Ptr)
+  {
+  }
+
+  public unsafe static void Swap(sbyte* _Left, sbyte* _Right)
+  {
+    sbyte num = *_Left;
+    *_Left = *_Right;
+    *_Right = num;
+  }
+
+  [SpecialName]
+  public unsafe static std.fj* Construct(std.fj* self, std.cm* __unnamed000)
+  {
+    return self;
+  }
+
+  [SpecialName]
+  public unsafe static std.fi* Construct(std.fi* self, std.cm* __unnamed000)
+  {
+    return self;
+  }
+
+  public unsafe static std.fg._Node* Allocate(uint _Count, std.fg._Node* __unnamed001)
+  {
+    return (std.fg._Node*)@new(_Count * 20u);
+  }
+
+  public unsafe static void Destroy(std.fg._Node* _Ptr)
+  {
+  }
+
+  public unsafe static void ConstructPointer(std.fg._Node** _Ptr, std.fg._Node** _Val)
+  {
+    if (_Ptr != null)
+    {
+      *(int*)_Ptr = *(int*)_Val;
+    }
+  }
+
+  public unsafe static void InitializeGraph(CellComplex* self)
+  {
+    buz(self);
+    // Zeroes the four ints at offsets 396, 400, 404 and 408, after buz has run.
+    uint num = 4u;
+    CellComplex* ptr = (CellComplex*)((nint)self + 396);
+    do
+    {
+      *(int*)ptr = 0;
+      ptr = (CellComplex*)((nint)ptr + 4);
+      num--;
+    }
+    while (num != 0);
+  }
+
+  /// <summary>
+  /// bva always runs. The copy happens only when bvb returns true.
+  /// </summary>
+  public unsafe static void ResetGraph(CellComplex* self)
+  {
+    bva(self);
+    if (bvb(self))
+    {
+      bvc(self);
+      // Copies the int at offset 404, one of the four slots InitializeGraph zeroes. It goes into
+      // the same four fields that the skeletonization calls fill from iterNum, so all four always
+      // hold one value.
+      int num2 = *(int*)((nint)self + 404);
+      *(int*)((nint)self + 316) = num2;
+      *(int*)((nint)self + 540) = num2;
+      *(int*)((nint)self + 536) = num2;
+      *(int*)((nint)self + 532) = num2;
+    }
+  }
+
+  public unsafe static std._Scalar_ptr_iterator_tag GetPointerCategory(uint* __unnamed000, uint* __unnamed001)
+  {
+    return default(std._Scalar_ptr_iterator_tag);
+  }
+
+  [SpecialName]
+  public unsafe static ScreenVector* Construct(ScreenVector* self, ScreenVector* v)
+  {
+    *(int*)self = *(int*)v;
+    *(int*)((nint)self + 4) = *(int*)((nint)v + 4);
+    return self;
+  }
+
+  /// <summary>
+  /// Valid n is 0 or 1. Only two ints are copied by the constructors.
+  /// </summary>
+  public unsafe static int* ElementAt(ScreenVector* self, int n)
+  {
+    return (int*)(n * 4 + (nint)self);
+  }
+
+  [SpecialName]
+  public unsafe static ScreenPoint* Construct(ScreenPoint* self, ScreenPoint* p)
+  {
+    *(int*)self = *(int*)p;
+    *(int*)((nint)self + 4) = *(int*)((nint)p + 4);
+    return self;
+  }
+
+  public unsafe static int* ElementAt(ScreenPoint* self, int n)
+  {
+    return (int*)(n * 4 + (nint)self);
+  }
+
+  [SpecialName]
+  public unsafe static Vector3* Construct(Vector3* self)
+  {
+    *(double*)self = 0.0;
+    *(double*)((nint)self + 8) = 0.0;
+    *(double*)((nint)self + 16) = 0.0;
+    return self;
+  }
+
+  [SpecialName]
+  public unsafe static Vector3* Construct(Vector3* self, Vector3* v)
+  {
+    *(double*)self = *(double*)v;
+    *(double*)((nint)self + 8) = *(double*)((nint)v + 8);
+    *(double*)((nint)self + 16) = *(double*)((nint)v + 16);
+    return self;
+  }
+
+  public unsafe static Vector3* Assign(Vector3* target, Vector3* source)
+  {
+    *(double*)target = *(double*)source;
+    *(double*)((nint)target + 8) = *(double*)((nint)source + 8);
+    *(double*)((nint)target + 16) = *(double*)((nint)source + 16);
+    return target;
+  }
+
+  /// <summary>
+  /// No bounds check is made. Valid n is 0..2 for the three doubles copied by the constructors.
+  /// </summary>
+  public unsafe static double* ElementAt(Vector3* self, int n)
+  {
+    return (double*)(n * 8 + (nint)self);
+  }
+
+  public unsafe static double* ConstElementAt(Vector3* self, int n)
+  {
+    return (double*)(n * 8 + (nint)self);
+  }
+
+  [SpecialName]
+  public unsafe static Point3* Construct(Point3* self)
+  {
+    *(double*)self = 0.0;
+    *(double*)((nint)self + 8) = 0.0;
+    *(double*)((nint)self + 16) = 0.0;
+    return self;
+  }
+
+  [SpecialName]
+  public unsafe static Point3* Construct(Point3* self, Point3* p)
+  {
+    *(double*)self = *(double*)p;
+    *(double*)((nint)self + 8) = *(double*)((nint)p + 8);
+    *(double*)((nint)self + 16) = *(double*)((nint)p + 16);
+    return self;
+  }
+
+  public unsafe static Point3* Assign(Point3* target, Point3* source)
+  {
+    *(double*)target = *(double*)source;
+    *(double*)((nint)target + 8) = *(double*)((nint)source + 8);
+    *(double*)((nint)target + 16) = *(double*)((nint)source + 16);
+    return target;
+  }
+
+  public unsafe static double* ElementAt(Point3* self, int n)
+  {
+    return (double*)(n * 8 + (nint)self);
+  }
+
+  public unsafe static double* ConstElementAt(Point3* self, int n)
+  {
+    return (double*)(n * 8 + (nint)self);
+  }
+
+  [SpecialName]
+  public unsafe static Vector4* Construct(Vector4* self, Vector4* v)
+  {
+    *(double*)self = *(double*)v;
+    *(double*)((nint)self + 8) = *(double*)((nint)v + 8);
+    *(double*)((nint)self + 16) = *(double*)((nint)v + 16);
+    *(double*)((nint)self + 24) = *(double*)((nint)v + 24);
+    return self;
+  }
+
+  /// <summary>
+  /// Valid n is 0..3.
+  /// </summary>
+  public unsafe static double* ElementAt(Vector4* self, int n)
+  {
+    return (double*)(n * 8 + (nint)self);
+  }
+
+  [SpecialName]
+  public unsafe static HitRecord* Construct(HitRecord* self, HitRecord* hr)
+  {
+    bxt((std.fo*)self, (std.fo*)hr);
+    return self;
+  }
+
+  /// <summary>
+  /// Copies 72 bytes as three groups of three doubles, at offsets 0, 24 and 48.
+  /// </summary>
+  [SpecialName]
+  public unsafe static HitRecord.Hit* Construct(HitRecord.Hit* self, HitRecord.Hit* h)
+  {
+    *(double*)self = *(double*)h;
+    *(double*)((nint)self + 8) = *(double*)((nint)h + 8);
+    *(double*)((nint)self + 16) = *(double*)((nint)h + 16);
+    *(double*)((nint)self + 24) = *(double*)((nint)h + 24);
+    *(double*)((nint)self + 24 + 8) = *(double*)((nint)h + 24 + 8);
+    *(double*)((nint)self + 24 + 16) = *(double*)((nint)h + 24 + 16);
+    *(double*)((nint)self + 48) = *(double*)((nint)h + 48);
+    *(double*)((nint)self + 48 + 8) = *(double*)((nint)h + 48 + 8);
+    *(double*)((nint)self + 48 + 16) = *(double*)((nint)h + 48 + 16);
+    return self;
+  }
+
+  public unsafe static void Destroy(HitRecord.Hit* self)
+  {
+  }
+
+  [SpecialName]
+  public unsafe static ShapeNameSpace.Vertex* Construct(ShapeNameSpace.Vertex* self, ShapeNameSpace.Vertex* ver)
+  {
+    *(double*)self = 0.0;
+    *(double*)((nint)self + 8) = 0.0;
+    *(double*)((nint)self + 16) = 0.0;
+    ShapeNameSpace.Vertex* ptr = (ShapeNameSpace.Vertex*)((nint)self + 24);
+    *(double*)ptr = 0.0;
+    *(double*)((nint)ptr + 8) = 0.0;
+    *(double*)((nint)ptr + 16) = 0.0;
+    *(double*)self = *(double*)ver;
+    *(double*)((nint)self + 8) = *(double*)((nint)ver + 8);
+    *(double*)((nint)self + 16) = *(double*)((nint)ver + 16);
+    *(double*)ptr = *(double*)((nint)ver + 24);
+    *(double*)((nint)ptr + 8) = *(double*)((nint)ver + 24 + 8);
+    *(double*)((nint)ptr + 16) = *(double*)((nint)ver + 24 + 16);
+    return self;
+  }
+
+  public unsafe static void Destroy(ShapeNameSpace.Vertex* self)
+  {
+  }
+
+  /// <summary>
+  /// Frees three containers at offsets 4, 20 and 36. Each keeps begin, last and end at +4, +8 and
+  /// +12 relative to its own start. Only the first container gets the per-element cbz pass.
+  /// </summary>
+  public unsafe static void Destroy(ShapeNameSpace.Shape* self)
+  {
+    ShapeNameSpace.Shape* ptr = (ShapeNameSpace.Shape*)((nint)self + 4);
+    uint ptr2 = (uint)(*(int*)((nint)ptr + 4));
+    if (ptr2 != 0u)
+    {
+      std._Nonscalar_ptr_iterator_tag _Tag = default(std._Nonscalar_ptr_iterator_tag);
+      cbz(ptr2, *(int*)((nint)ptr + 8), (std.fs*)ptr, _Tag);
+      delete((void*)*(int*)((nint)ptr + 4));
+    }
+    *(int*)((nint)ptr + 4) = 0;
+    *(int*)((nint)ptr + 8) = 0;
+    *(int*)((nint)ptr + 12) = 0;
+    uint num = (uint)(*(int*)((nint)self + 20 + 4));
+    if (num != 0u)
+    {
+      delete((void*)num);
+    }
+    *(int*)((nint)self + 20 + 4) = 0;
+    *(int*)((nint)self + 20 + 8) = 0;
+    *(int*)((nint)self + 20 + 12) = 0;
+    uint num2 = (uint)(*(int*)((nint)self + 36 + 4));
+    if (num2 != 0u)
+    {
+      delete((void*)num2);
+    }
+    *(int*)((nint)self + 36 + 4) = 0;
+    *(int*)((nint)self + 36 + 8) = 0;
+    *(int*)((nint)self + 36 + 12) = 0;
+  }
+
+  [return: MarshalAs(UnmanagedType.U1)]
+  public unsafe static bool CreateMesh(ShapeNameSpace.Shape* self, int slicenn, int stacknn)
+  {
+    return false;
+  }
+
+  public unsafe static void Export(ShapeNameSpace.Shape* self)
+  {
+  }
+
+  public unsafe static void Export(ShapeNameSpace.Shape* self, sbyte* str)
+  {
+  }
+
+  public unsafe static void Export(ShapeNameSpace.Sphere* self, sbyte* str)
+  {
+  }
+
+  public unsafe static void Destroy(std.fq* self)
+  {
+    bzn((std.fw*)self);
+  }
+
+  public unsafe static void ClearAll(CellComplex* self)
+  {
+    bxj(self);
+    bxm(self);
+    bxn(self);
+  }
+
+  /// <summary>
+  /// bzu runs first, while the block at offset 4 is still allocated. That offset is cleared after
+  /// the free so it is never freed twice.
+  /// </summary>
+  public unsafe static void Destroy(std.fo* self)
+  {
+    bzu(self);
+    delete((void*)*(int*)((nint)self + 4));
+    *(int*)((nint)self + 4) = 0;
+  }
+
+  [return: MarshalAs(UnmanagedType.U1)]
+  public unsafe static bool IteratorNotEquals(std.fo.const_iterator* self, std.fo.const_iterator* _Right)
+  {
+    return *(int*)self != *(int*)_Right;
+  }
+
+  [SpecialName]
+  public unsafe static std.ft* Construct(std.ft* self)
+  {
+    *(int*)((nint)self + 4) = 0;
+    *(int*)((nint)self + 8) = 0;
+    *(int*)((nint)self + 12) = 0;
+    return self;
+  }
+
+  /// <summary>
+  /// cbz runs over [begin, last) before the block is freed. All three pointers are then zeroed, so
+  /// a second call finds begin null and frees nothing.
+  /// </summary>
+  public unsafe static void Destroy(std.ft* self)
+  {
+    uint ptr = (uint)(*(int*)((nint)self + 4));
+    if (ptr != 0u)
+    {
+      std._Nonscalar_ptr_iterator_tag _Tag = default(std._Nonscalar_ptr_iterator_tag);
+      cbz(ptr, *(int*)((nint)self + 8), (std.fs*)self, _Tag);
+      delete((void*)*(int*)((nint)self + 4));
+    }
+    *(int*)((nint)self + 4) = 0;
+    *(int*)((nint)self + 8) = 0;
+    *(int*)((nint)self + 12) = 0;
+  }
+
+  public unsafe static void Tidy(std.ft* self)
+  {
+    uint ptr = (uint)(*(int*)((nint)self + 4));
+    if (ptr != 0u)
+    {
+      std._Nonscalar_ptr_iterator_tag _Tag = default(std._Nonscalar_ptr_iterator_tag);
+      cbz(ptr, *(int*)((nint)self + 8), (std.fs*)self, _Tag);
+      delete((void*)*(int*)((nint)self + 4));
+    }
+    *(int*)((nint)self + 4) = 0;
+    *(int*)((nint)self + 8) = 0;
+    *(int*)((nint)self + 12) = 0;
+  }
+
+  [SpecialName]
+  public unsafe static std.fv* Construct(std.fv* self)
+  {
+    *(int*)((nint)self + 4) = 0;
+    *(int*)((nint)self + 8) = 0;
+    *(int*)((nint)self + 12) = 0;
+    return self;
+  }
+
+  /// <summary>
+  /// These elements get no per-element pass before the free. Zeroing the pointers makes repeated
+  /// calls harmless.
+  /// </summary>
+  public unsafe static void Destroy(std.fv* self)
+  {
+    uint ptr = (uint)(*(int*)((nint)self + 4));
+    if (ptr != 0u)
+    {
+      delete((void*)ptr);
+    }
+    *(int*)((nint)self + 4) = 0;
+    *(int*)((nint)self + 8) = 0;
+    *(int*)((nint)self + 12) = 0;
+  }
+
+  /// <summary>
+  /// Counts 4-byte elements between begin and last, and returns 0 when begin is null. A 12-byte
+  /// span gives 3.
+  /// </summary>
+  public unsafe static uint VectorSize(std.fv* self)
+  {
+    uint num = (uint)(*(int*)((nint)self + 4));
+    int result;
+    if (num != 0u)
+    {
+      result = *(int*)((nint)self + 8) - (int)num >> 2;
+    }
+    else
+    {
+      result = 0;
+    }
+    return (uint)result;
+  }
+
+  public unsafe static void Tidy(std.fv* self)
+  {
+    uint ptr = (uint)(*(int*)((nint)self + 4));
+    if (ptr != 0u)
+    {
+      delete((void*)ptr);
+    }
+    *(int*)((nint)self + 4) = 0;
+    *(int*)((nint)self + 8) = 0;
+    *(int*)((nint)self + 12) = 0;
+  }
+
+  [SpecialName]
+  public unsafe static std.fq* Construct(std.fq* self)
+  {
+    *(int*)((nint)self + 4) = 0;
+    *(int*)((nint)self + 8) = 0;
+    *(int*)((nint)self + 12) = 0;
+    *(int*)((nint)self + 16) = 0;
+    return self;
+  }
+
+  [return: MarshalAs(UnmanagedType.U1)]
+  public unsafe static bool IsEmpty(std.fq* self)
+  {
+    return *(int*)((nint)self + 16) == 0;
+  }
+
+  public unsafe static int* Front(std.fq* self)
+  {
+    return bzk((std.fw*)self);
+  }
+
+  public unsafe static void PushBack(std.fq* self, int* _Val)
+  {
+    bzl((std.fw*)self, _Val);
+  }
+
+  /// <summary>
+  /// Popping an empty queue does nothing. When the count at 16 drops to 0, the int at 12 is reset
+  /// to 0 as well.
+  /// </summary>
+  public unsafe static void PopFront(std.fq* self)
+  {
+    uint num = (uint)(*(int*)((nint)self + 16));
+    if (num != 0u)
+    {
+      uint num2 = num - 1u;
+      *(int*)((nint)self + 16) = (int)num2;
+      if (num2 == 0u)
+      {
+        *(int*)((nint)self + 12) = 0;
+      }
+    }
+  }
+
+  public unsafe static void Destroy(std.fw* self)
+  {
+    bzn(self);
+  }
+
+  public unsafe static std.fx._Node** NextOf(std.fx._Node* _Pnode)
+  {
+    return (std.fx._Node**)_Pnode;
+  }
+
+  public unsafe static std.fo.const_iterator* MakeHeadIterator(std.fo* self, std.fo.const_iterator* result)
+  {
+    *(int*)result = *(int*)((nint)self + 4);
+    return result;
+  }
+
+  public unsafe static void Tidy(std.fo* self)
+  {
+    bzu(self);
+    delete((void*)*(int*)((nint)self + 4));
+    *(int*)((nint)self + 4) = 0;
+  }
+
+  [SpecialName]
+  public unsafe static std.fy* Construct(std.fy* self, std.fr* _Al)
+  {
+    return self;
+  }
+
+  [SpecialName]
+  public unsafe static std.fr* Construct(std.fr* self, std.fr* __unnamed000)
+  {
+    return self;
+  }
+
+  [SpecialName]
+  public unsafe static std.fo.iterator* Construct(std.fo.iterator* self, std.fx._Node* _Pnode)
+  {
+    *(int*)self = (int)_Pnode;
+    return self;
+  }
+
+  /// <summary>
+  /// The hit data starts 8 bytes into each node. The link to the next node is at offset 0, as
+  /// NextOf shows.
+  /// </summary>
+  public unsafe static HitRecord.Hit* Dereference(std.fo.const_iterator* self)
+  {
+    return (HitRecord.Hit*)(*(int*)self + 8);
+  }
+
+  [return: MarshalAs(UnmanagedType.U1)]
+  public unsafe static bool IteratorEquals(std.fo.const_iterator* self, std.fo.const_iterator* _Right)
+  {
+    return *(int*)self == *(int*)_Right;
+  }
+
+  public unsafe static std.ft.iterator* VectorBegin(std.ft* self, std.ft.iterator* result)
+  {
+    *(int*)result = *(int*)((nint)self + 4);
+    return result;
+  }
+
+  /// <summary>
+  /// Zero capacity leaves all three pointers null and returns false without allocating. Otherwise
+  /// begin and last both point at the new block, and the end-of-storage pointer sits capacity * 48
+  /// bytes further on.
+  /// </summary>
+  [return: MarshalAs(UnmanagedType.U1)]
+  public unsafe static bool AllocateStorage(std.ft* self, uint _Capacity)
+  {
+    *(int*)((nint)self + 4) = 0;
+    *(int*)((nint)self + 8) = 0;
+    *(int*)((nint)self + 12) = 0;
+    if (_Capacity == 0)
+    {
+      return false;
+    }
+    // 89478485 is the largest count whose size in bytes fits in a uint: 89478485 * 48 =
+    // 4294967280.
+    if (89478485 < _Capacity)
+    {
+      cah(self);
+    }
+    uint result = _Capacity * 48;
+    int ptr = @new(result);
+    *(int*)((nint)self + 4) = ptr;
+    *(int*)((nint)self + 8) = ptr;
+    *(int*)((nint)self + 12) = (int)result + ptr;
+    return true;
+  }
+
+  public unsafe static void Release(std.ft* self)
+  {
+    uint ptr = (uint)(*(int*)((nint)self + 4));
+    if (ptr != 0u)
+    {
+      std._Nonscalar_ptr_iterator_tag _Tag = default(std._Nonscalar_ptr_iterator_tag);
+      cbz(ptr, *(int*)((nint)self + 8), (std.fs*)self, _Tag);
+      delete((void*)*(int*)((nint)self + 4));
+    }
+    *(int*)((nint)self + 4) = 0;
+    *(int*)((nint)self + 8) = 0;
+    *(int*)((nint)self + 12) = 0;
+  }
+
+  [SpecialName]
+  public unsafe static std.fz* Construct(std.fz* self, std.fs* _Al)
+  {
+    return self;
+  }
+
+  [SpecialName]
+  public unsafe static std.fs* Construct(std.fs* self)
+  {
+    return self;
+  }
+
+  public unsafe static std.fv.iterator* VectorBegin(std.fv* self, std.fv.iterator* result)
+  {
+    *(int*)result = *(int*)((nint)self + 4);
+    return result;
+  }
+
+  [return: MarshalAs(UnmanagedType.U1)]
+  public unsafe static bool AllocateStorage(std.fv* self, uint _Capacity)
+  {
+    *(int*)((nint)self + 4) = 0;
+    *(int*)((nint)self + 8) = 0;
+    *(int*)((nint)self + 12) = 0;
+    if (_Capacity == 0)
+    {
+      return false;
+    }
+    // 1073741823 * 4 = 4294967292, the largest 4-byte element count whose size fits in a uint.
+    if (1073741823 < _Capacity)
+    {
+      cam(self);
+    }
+    uint result = _Capacity * 4;
+    int ptr = @new(result);
+    *(int*)((nint)self + 4) = ptr;
+    *(int*)((nint)self + 8) = ptr;
+    *(int*)((nint)self + 12) = (int)result + ptr;
+    return true;
+  }
+
+  public unsafe static void Release(std.fv* self)
+  {
+    uint ptr = (uint)(*(int*)((nint)self + 4));
+    if (ptr != 0u)
+    {
+      delete((void*)ptr);
+    }
+    *(int*)((nint)self + 4) = 0;
+    *(int*)((nint)self + 8) = 0;
+    *(int*)((nint)self + 12) = 0;
+  }
+
+  [SpecialName]
+  public unsafe static std.ga* Construct(std.ga* self, std.fu* _Al)
+  {
+    return self;
+  }
+
+  [SpecialName]
+  public unsafe static std.fu* Construct(std.fu* self)
+  {
+    return self;
+  }
+}

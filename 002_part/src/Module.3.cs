@@ -1,0 +1,865 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+internal partial class Module
+{
+    public static unsafe std.gz* AssignRows(std.gz* target, std.gz* _Right)
+    {
+        // Self-assignment returns at once, because clearing or freeing target would also destroy
+        // the source.
+        if (target == _Right)
+        {
+            return target;
+        }
+        std.ha* sourceFirst = *(std.ha**)((nint)_Right + 4);
+        std.ha* sourceLast = *(std.ha**)((nint)_Right + 8);
+        // Each element is 16 bytes (first, last and end pointers at offsets 4, 8 and 12), so the
+        // byte span shifted right by 4 gives the element count. For example, a 64-byte span holds
+        // 4 rows.
+        int count = sourceFirst == null ? 0 : (int)((nint)sourceLast - (nint)sourceFirst) >> 4;
+        // An empty source frees the target's storage instead of keeping its capacity.
+        if (count == 0)
+        {
+            ClearRows(target);
+            return target;
+        }
+        std.ha* targetFirst = *(std.ha**)((nint)target + 4);
+        std.ha* targetLast = *(std.ha**)((nint)target + 8);
+        int size = targetFirst == null ? 0 : (int)((nint)targetLast - (nint)targetFirst) >> 4;
+        // The source fits in the live elements. They are assigned over, the surplus tail is
+        // destroyed, and the last pointer moves to first plus count times 16.
+        if ((uint)count <= (uint)size)
+        {
+            std.ha* newLast = CopyByteVectors(sourceFirst, sourceLast, targetFirst, default(std._Nonscalar_ptr_iterator_tag));
+            DestroyByteVectors(newLast, targetLast, (std.hc*)target, default(std._Nonscalar_ptr_iterator_tag));
+            *(std.ha**)((nint)target + 8) = (std.ha*)((nint)targetFirst + count * 16);
+            return target;
+        }
+        int capacity = targetFirst == null ? 0 : (int)((nint)(*(std.ha**)((nint)target + 12)) - (nint)targetFirst) >> 4;
+        // The source fits in the capacity but not the live size. The leading part is assigned over
+        // live rows, and the rest is built in the raw space that starts at targetLast.
+        if ((uint)count <= (uint)capacity)
+        {
+            std.ha* middle = (std.ha*)((nint)sourceFirst + (nint)(cnk(target) * 16u));
+            CopyByteVectors(sourceFirst, middle, targetFirst, default(std._Nonscalar_ptr_iterator_tag));
+            *(std.ha**)((nint)target + 8) = crd(middle, sourceLast, targetLast, (std.hc*)target, default(std._Nonscalar_ptr_iterator_tag));
+            return target;
+        }
+        // The old rows and their storage are released before the new allocation, so nothing is
+        // copied out of them.
+        if (targetFirst != null)
+        {
+            DestroyByteVectors(targetFirst, targetLast, (std.hc*)target, default(std._Nonscalar_ptr_iterator_tag));
+            delete(targetFirst);
+        }
+        if (cnm(target, cnk(_Right)))
+        {
+            std.ha* newFirst = *(std.ha**)((nint)target + 4);
+            *(std.ha**)((nint)target + 8) = crd(sourceFirst, sourceLast, newFirst, (std.hc*)target, default(std._Nonscalar_ptr_iterator_tag));
+        }
+        return target;
+    }
+
+    public static unsafe std.ha* AssignBytes(std.ha* target, std.ha* _Right)
+    {
+        if (target == _Right)
+        {
+            return target;
+        }
+        byte* sourceFirst = *(byte**)((nint)_Right + 4);
+        byte* sourceLast = *(byte**)((nint)_Right + 8);
+        int count = sourceFirst == null ? 0 : (int)((nint)sourceLast - (nint)sourceFirst);
+        if (count == 0)
+        {
+            ClearBytes(target);
+            return target;
+        }
+        byte* targetFirst = *(byte**)((nint)target + 4);
+        byte* targetLast = *(byte**)((nint)target + 8);
+        int size = targetFirst == null ? 0 : (int)((nint)targetLast - (nint)targetFirst);
+        // Bytes have no destructor, so shrinking only moves the last pointer and leaves the tail
+        // bytes in place.
+        if ((uint)count <= (uint)size)
+        {
+            CopyBytes(sourceFirst, sourceLast, targetFirst, default(std._Scalar_ptr_iterator_tag));
+            *(byte**)((nint)target + 8) = targetFirst + count;
+            return target;
+        }
+        // Capacity is the distance from first to the end pointer at offset 12. A null first counts
+        // as zero capacity.
+        int capacity = targetFirst == null ? 0 : (int)((nint)(*(byte**)((nint)target + 12)) - (nint)targetFirst);
+        if ((uint)count <= (uint)capacity)
+        {
+            byte* middle = sourceFirst + cmr(target);
+            CopyBytes(sourceFirst, middle, targetFirst, default(std._Scalar_ptr_iterator_tag));
+            *(byte**)((nint)target + 8) = UninitializedCopyBytes(middle, sourceLast, targetLast, (std.hd*)target, default(std._Scalar_ptr_iterator_tag));
+            return target;
+        }
+        if (targetFirst != null)
+        {
+            delete(targetFirst);
+        }
+        if (cnt(target, cmr(_Right)))
+        {
+            byte* newFirst = *(byte**)((nint)target + 4);
+            *(byte**)((nint)target + 8) = UninitializedCopyBytes(sourceFirst, sourceLast, newFirst, (std.hd*)target, default(std._Scalar_ptr_iterator_tag));
+        }
+        return target;
+    }
+
+    public static unsafe void ClearRows(std.gz* rows)
+    {
+        std.ha* first = *(std.ha**)((nint)rows + 4);
+        if (first != null)
+        {
+            // Each inner byte vector is released before the array holding them is freed. Zeroing
+            // all three pointers leaves an empty vector that can be cleared again.
+            DestroyByteVectors(first, *(std.ha**)((nint)rows + 8), (std.hc*)rows, default(std._Nonscalar_ptr_iterator_tag));
+            delete(first);
+        }
+        *(int*)((nint)rows + 4) = 0;
+        *(int*)((nint)rows + 8) = 0;
+        *(int*)((nint)rows + 12) = 0;
+    }
+
+    public static unsafe void ClearBytes(std.ha* bytes)
+    {
+        byte* first = *(byte**)((nint)bytes + 4);
+        if (first != null)
+        {
+            delete(first);
+        }
+        *(int*)((nint)bytes + 4) = 0;
+        *(int*)((nint)bytes + 8) = 0;
+        *(int*)((nint)bytes + 12) = 0;
+    }
+
+    public static unsafe byte* CopyBytes(byte* _First, byte* _Last, byte* _Dest, std._Scalar_ptr_iterator_tag category)
+    {
+        int count = (int)((nint)_Last - (nint)_First);
+        // memmove allows the ranges to overlap. The return value is one past the last byte
+        // written, so copying 5 bytes to d returns d+5.
+        return (byte*)memmove(_Dest, _First, (uint)count) + count;
+    }
+
+    public static unsafe byte* UninitializedCopyBytes(byte* _First, byte* _Last, byte* _Dest, std.hd* _Al)
+    {
+        return UninitializedCopyBytes(_First, _Last, _Dest, _Al, default(std._Scalar_ptr_iterator_tag));
+    }
+
+    public static unsafe byte* CopyBytesBackward(byte* _First, byte* _Last, byte* _Dest, std._Scalar_ptr_iterator_tag category)
+    {
+        int count = (int)((nint)_Last - (nint)_First);
+        // _Dest is the end of the destination. The bytes land in [_Dest-count, _Dest), and the
+        // start of that range is returned.
+        return (byte*)memmove(_Dest - count, _First, (uint)count);
+    }
+
+    public static unsafe std._Nonscalar_ptr_iterator_tag RowsPointerCategory(std.gz** first, std.gz** last)
+    {
+        return default(std._Nonscalar_ptr_iterator_tag);
+    }
+
+    /// <summary>
+    /// The loop walks forward in 16-byte steps, which is correct only when the destination does not
+    /// start inside the source range.
+    /// </summary>
+    public static unsafe std.gz* CopyRows(std.gz* _First, std.gz* _Last, std.gz* _Dest, std._Nonscalar_ptr_iterator_tag category)
+    {
+        while (_First != _Last)
+        {
+            AssignRows(_Dest, _First);
+            _Dest = (std.gz*)((nint)_Dest + 16);
+            _First = (std.gz*)((nint)_First + 16);
+        }
+        return _Dest;
+    }
+
+    public static unsafe void DestroyRows(std.gz* _First, std.gz* _Last, std.gy* _Al, std._Nonscalar_ptr_iterator_tag category)
+    {
+        for (; _First != _Last; _First = (std.gz*)((nint)_First + 16))
+        {
+            std.ha* first = *(std.ha**)((nint)_First + 4);
+            if (first != null)
+            {
+                DestroyByteVectors(first, *(std.ha**)((nint)_First + 8), (std.hc*)_First, default(std._Nonscalar_ptr_iterator_tag));
+                delete(first);
+            }
+            *(int*)((nint)_First + 4) = 0;
+            *(int*)((nint)_First + 8) = 0;
+            *(int*)((nint)_First + 12) = 0;
+        }
+    }
+
+    public static unsafe std.gz* UninitializedCopyRows(std.gz* _First, std.gz* _Last, std.gz* _Dest, std.gy* _Al)
+    {
+        return crc(_First, _Last, _Dest, _Al, default(std._Nonscalar_ptr_iterator_tag));
+    }
+
+    /// <summary>
+    /// The loop walks from the end so that a destination overlapping the source on the right is not
+    /// overwritten before it is read.
+    /// </summary>
+    public static unsafe std.gz* CopyRowsBackward(std.gz* _First, std.gz* _Last, std.gz* _Dest, std._Nonscalar_ptr_iterator_tag category)
+    {
+        while (_Last != _First)
+        {
+            _Last = (std.gz*)((nint)_Last - 16);
+            _Dest = (std.gz*)((nint)_Dest - 16);
+            AssignRows(_Dest, _Last);
+        }
+        return _Dest;
+    }
+
+    public static unsafe std._Nonscalar_ptr_iterator_tag ByteVectorsPointerCategory(std.ha** first, std.ha** last)
+    {
+        return default(std._Nonscalar_ptr_iterator_tag);
+    }
+
+    public static unsafe std.ha* CopyByteVectors(std.ha* _First, std.ha* _Last, std.ha* _Dest, std._Nonscalar_ptr_iterator_tag category)
+    {
+        while (_First != _Last)
+        {
+            AssignBytes(_Dest, _First);
+            _Dest = (std.ha*)((nint)_Dest + 16);
+            _First = (std.ha*)((nint)_First + 16);
+        }
+        return _Dest;
+    }
+
+    public static unsafe std.ha* UninitializedCopyByteVectors(std.ha* _First, std.ha* _Last, std.ha* _Dest, std.hc* _Al)
+    {
+        return crd(_First, _Last, _Dest, _Al, default(std._Nonscalar_ptr_iterator_tag));
+    }
+
+    public static unsafe std.ha* CopyByteVectorsBackward(std.ha* _First, std.ha* _Last, std.ha* _Dest, std._Nonscalar_ptr_iterator_tag category)
+    {
+        while (_Last != _First)
+        {
+            _Last = (std.ha*)((nint)_Last - 16);
+            _Dest = (std.ha*)((nint)_Dest - 16);
+            AssignBytes(_Dest, _Last);
+        }
+        return _Dest;
+    }
+
+    /// <summary>
+    /// Bytes have no destructor, so there is nothing to release.
+    /// </summary>
+    public static unsafe void DestroyBytes(byte* _First, byte* _Last, std.hd* _Al, std._Scalar_ptr_iterator_tag category)
+    {
+    }
+
+    public static unsafe void UninitializedFillBytes(byte* _First, uint _Count, byte* _Val, std.hd* allocator, std._Scalar_ptr_iterator_tag category)
+    {
+        byte* current = _First;
+        // A count of 0 writes nothing. Otherwise *_Val is copied into each of the _Count bytes.
+        for (uint remaining = _Count; remaining > 0u; remaining--)
+        {
+            *current = *_Val;
+            current++;
+        }
+    }
+
+    public static unsafe std.ha* UninitializedCopyFromRows(std.gz.const_iterator _First, std.gz.const_iterator _Last, std.ha* _Dest, std.hc* _Al)
+    {
+        return crg(_First, _Last, _Dest, _Al, default(std._Nonscalar_ptr_iterator_tag));
+    }
+
+    public static unsafe void DestroyByteVectors(std.ha* _First, std.ha* _Last, std.hc* _Al, std._Nonscalar_ptr_iterator_tag category)
+    {
+        for (; _First != _Last; _First = (std.ha*)((nint)_First + 16))
+        {
+            byte* data = *(byte**)((nint)_First + 4);
+            if (data != null)
+            {
+                delete(data);
+            }
+            *(int*)((nint)_First + 4) = 0;
+            *(int*)((nint)_First + 8) = 0;
+            *(int*)((nint)_First + 12) = 0;
+        }
+    }
+
+    public static unsafe byte* UninitializedCopyFromBytes(std.ha.const_iterator _First, std.ha.const_iterator _Last, byte* _Dest, std.hd* _Al)
+    {
+        return cri(_First, _Last, _Dest, _Al, default(std._Nonscalar_ptr_iterator_tag));
+    }
+
+    public static unsafe void ConstructRow(std.gy* allocator, std.gz* _Ptr, std.gz* _Val)
+    {
+        ConstructRowAt(_Ptr, _Val);
+    }
+
+    public static unsafe void DestroyRow(std.gy* allocator, std.gz* _Ptr)
+    {
+        std.ha* first = *(std.ha**)((nint)_Ptr + 4);
+        if (first != null)
+        {
+            DestroyByteVectors(first, *(std.ha**)((nint)_Ptr + 8), (std.hc*)_Ptr, default(std._Nonscalar_ptr_iterator_tag));
+            delete(first);
+        }
+        *(int*)((nint)_Ptr + 4) = 0;
+        *(int*)((nint)_Ptr + 8) = 0;
+        *(int*)((nint)_Ptr + 12) = 0;
+    }
+
+    public static unsafe void ConstructByteVector(std.hc* allocator, std.ha* _Ptr, std.ha* _Val)
+    {
+        ConstructByteVectorAt(_Ptr, _Val);
+    }
+
+    public static unsafe void DestroyByteVector(std.hc* allocator, std.ha* _Ptr)
+    {
+        byte* data = *(byte**)((nint)_Ptr + 4);
+        if (data != null)
+        {
+            delete(data);
+        }
+        *(int*)((nint)_Ptr + 4) = 0;
+        *(int*)((nint)_Ptr + 8) = 0;
+        *(int*)((nint)_Ptr + 12) = 0;
+    }
+
+    public static unsafe byte* UninitializedCopyBytes(byte* _First, byte* _Last, byte* _Dest, std.hd* allocator, std._Scalar_ptr_iterator_tag category)
+    {
+        uint count = (uint)(int)((nint)_Last - (nint)_First);
+        return (byte*)memmove(_Dest, _First, count) + count;
+    }
+
+    public static unsafe void FillBytes(byte* _First, uint _Count, byte* _Val)
+    {
+        for (uint remaining = _Count; remaining > 0u; remaining--)
+        {
+            *_First = *_Val;
+            _First++;
+        }
+    }
+
+    public static unsafe std._Nonscalar_ptr_iterator_tag RowIteratorCategory(std.gz.const_iterator* first, std.ha** dest)
+    {
+        return default(std._Nonscalar_ptr_iterator_tag);
+    }
+
+    public static unsafe std._Nonscalar_ptr_iterator_tag ByteIteratorCategory(std.ha.const_iterator* first, byte** dest)
+    {
+        return default(std._Nonscalar_ptr_iterator_tag);
+    }
+
+    public static unsafe void ConstructRowAt(std.gz* _Ptr, std.gz* _Val)
+    {
+        bool constructed = false;
+        try
+        {
+            if (_Ptr != null)
+            {
+                cmk(_Ptr, _Val);
+            }
+            constructed = true;
+        }
+        finally
+        {
+            // The paired delete runs only if cmk threw. A null _Ptr skips construction and still
+            // counts as constructed.
+            if (!constructed)
+            {
+                delete((void*)_Ptr, (void*)_Ptr);
+            }
+        }
+    }
+
+    public static unsafe void DestroyRowAt(std.gz* _Ptr)
+    {
+        std.ha* first = *(std.ha**)((nint)_Ptr + 4);
+        if (first != null)
+        {
+            DestroyByteVectors(first, *(std.ha**)((nint)_Ptr + 8), (std.hc*)_Ptr, default(std._Nonscalar_ptr_iterator_tag));
+            delete(first);
+        }
+        *(int*)((nint)_Ptr + 4) = 0;
+        *(int*)((nint)_Ptr + 8) = 0;
+        *(int*)((nint)_Ptr + 12) = 0;
+    }
+
+    public static unsafe void ConstructByteVectorAt(std.ha* _Ptr, std.ha* _Val)
+    {
+        bool constructed = false;
+        try
+        {
+            if (_Ptr != null)
+            {
+                cmn(_Ptr, _Val);
+            }
+            constructed = true;
+        }
+        finally
+        {
+            if (!constructed)
+            {
+                delete((void*)_Ptr, (void*)_Ptr);
+            }
+        }
+    }
+
+    public static unsafe void DestroyByteVectorAt(std.ha* _Ptr)
+    {
+        byte* data = *(byte**)((nint)_Ptr + 4);
+        if (data != null)
+        {
+            delete(data);
+        }
+        *(int*)((nint)_Ptr + 4) = 0;
+        *(int*)((nint)_Ptr + 8) = 0;
+        *(int*)((nint)_Ptr + 12) = 0;
+    }
+
+    public static unsafe void* DeleteRows(std.gz* rows, uint flags)
+    {
+        std.ha* first = *(std.ha**)((nint)rows + 4);
+        if (first != null)
+        {
+            DestroyByteVectors(first, *(std.ha**)((nint)rows + 8), (std.hc*)rows, default(std._Nonscalar_ptr_iterator_tag));
+            delete(first);
+        }
+        *(int*)((nint)rows + 4) = 0;
+        *(int*)((nint)rows + 8) = 0;
+        *(int*)((nint)rows + 12) = 0;
+        // Bit 0 of flags also frees the object itself. Without it only the contents are released,
+        // and the pointer is still returned.
+        if ((flags & 1u) != 0u)
+        {
+            delete((void*)rows);
+        }
+        return rows;
+    }
+
+    public static unsafe void* DeleteByteVector(std.ha* bytes, uint flags)
+    {
+        byte* data = *(byte**)((nint)bytes + 4);
+        if (data != null)
+        {
+            delete(data);
+        }
+        *(int*)((nint)bytes + 4) = 0;
+        *(int*)((nint)bytes + 8) = 0;
+        *(int*)((nint)bytes + 12) = 0;
+        if ((flags & 1u) != 0u)
+        {
+            delete((void*)bytes);
+        }
+        return bytes;
+    }
+
+    public static unsafe void ConstructByte(std.hd* allocator, byte* _Ptr, byte* _Val)
+    {
+        if (_Ptr != null)
+        {
+            *_Ptr = *_Val;
+        }
+    }
+
+    public static unsafe void DestroyByte(std.hd* allocator, byte* _Ptr)
+    {
+    }
+
+    public static unsafe std.gz.const_iterator* AdvanceRowIterator(std.gz.const_iterator* iterator)
+    {
+        *(int*)iterator += 16;
+        return iterator;
+    }
+
+    public static unsafe std.ha.const_iterator* AdvanceByteIterator(std.ha.const_iterator* iterator)
+    {
+        *(int*)iterator += 1;
+        return iterator;
+    }
+
+    public static unsafe void ConstructByteAt(byte* _Ptr, byte* _Val)
+    {
+        if (_Ptr != null)
+        {
+            *_Ptr = *_Val;
+        }
+    }
+
+    public static unsafe void DestroyByteAt(byte* _Ptr)
+    {
+    }
+
+    public static unsafe void SetFirstErosionDilation(CellComplex* complex, int erosionTime, int dilationTime)
+    {
+        *(int*)((nint)complex + 456) = erosionTime;
+        *(int*)((nint)complex + 460) = dilationTime;
+        crv(complex);
+        crw(complex);
+    }
+
+    public static unsafe void SetSecondErosionDilation(CellComplex* complex, int erosionTime, int dilationTime)
+    {
+        *(int*)((nint)complex + 464) = erosionTime;
+        *(int*)((nint)complex + 468) = dilationTime;
+        cry(complex);
+        crz(complex);
+    }
+
+    [return:MarshalAs(UnmanagedType.U1)]
+    public static unsafe bool IsEmpty(std.eh* container)
+    {
+        // True when the word at offset 8 is zero.
+        return *(int*)((nint)container + 8) == 0;
+    }
+
+    public static unsafe void HandleVersion(CellComplex* complex, int versionNo)
+    {
+        // Only version 0 triggers processing. Every other value does nothing.
+        if (versionNo == 0)
+        {
+            ProcessAllDirections(complex);
+        }
+    }
+
+    public static float fabsf(float _X)
+    {
+        return (float)Math.Abs((double)_X);
+    }
+
+    public static float abs(float _X)
+    {
+        return (float)Math.Abs((double)_X);
+    }
+
+    public static unsafe void ProcessAllDirections(CellComplex* complex)
+    {
+        // csh runs for direction indices 0, 1 and 2, in that order.
+        for (int direction = 0; direction < 3; direction++)
+        {
+            csh(complex, direction);
+        }
+    }
+
+    public static unsafe void Resize(std.ce* vector, uint _Newsize)
+    {
+        asv(vector, _Newsize, 0);
+    }
+
+    [SpecialName]
+    public static unsafe std.ce* ConstructFromRange(std.ce* vector, int _First, int _Last)
+    {
+        cso(vector, _First, _Last, default(std._Int_iterator_tag));
+        return vector;
+    }
+
+    public static unsafe std._Int_iterator_tag IntIteratorCategory(int* value)
+    {
+        return default(std._Int_iterator_tag);
+    }
+
+    public static float pow(float _X, int _Y)
+    {
+        return PowInt(_X, _Y);
+    }
+
+    public static int Sign(float val)
+    {
+        // NaN fails both tests and yields -1.
+        if (val > 0f)
+        {
+            return 1;
+        }
+        if (val == 0f)
+        {
+            return 0;
+        }
+        return -1;
+    }
+
+    public static unsafe void PointAlongDirection(float* pt, float* dir, float t, float* endpt)
+    {
+        for (int i = 0; i < 3; i++)
+        {
+            endpt[i] = dir[i] * t + pt[i];
+        }
+    }
+
+    [return:MarshalAs(UnmanagedType.U1)]
+    public static bool NearlyEqual(float num1, float num2, float toler)
+    {
+        // The comparison is strict, so a difference exactly equal to toler is not equal. NaN
+        // inputs always give false.
+        if ((float)Math.Abs((double)(num1 - num2)) < toler)
+        {
+            return true;
+        }
+        return false;
+    }
+
+    public static float Magnitude(float x, float y, float z)
+    {
+        return (float)Math.Sqrt((double)(x * x + y * y + z * z));
+    }
+
+    public static unsafe float Dot(float* vec1, float* vec2)
+    {
+        float sum = 0f;
+        for (int i = 0; i < 3; i++)
+        {
+            sum = vec1[i] * vec2[i] + sum;
+        }
+        return sum;
+    }
+
+    public static unsafe void Difference(float* pt1, float* pt2, float* vec)
+    {
+        // The result points from pt1 to pt2.
+        for (int i = 0; i < 3; i++)
+        {
+            vec[i] = pt2[i] - pt1[i];
+        }
+    }
+
+    public static unsafe void Negate(float* vec)
+    {
+        for (int i = 0; i < 3; i++)
+        {
+            vec[i] = -vec[i];
+        }
+    }
+
+    public static unsafe void Interpolate(float* pt1, float* pt2, float ratio, float* pt)
+    {
+        // ratio 0 gives pt1 and ratio 1 gives pt2. Values outside [0,1] extrapolate. With pt1=0,
+        // pt2=10 and ratio 0.25, the result is 2.5.
+        float rest = 1f - ratio;
+        for (int i = 0; i < 3; i++)
+        {
+            pt[i] = pt1[i] * rest + pt2[i] * ratio;
+        }
+    }
+
+    public static unsafe void Add(float* ept, float* vec, float* resultpt)
+    {
+        for (int i = 0; i < 3; i++)
+        {
+            resultpt[i] = ept[i] + vec[i];
+        }
+    }
+
+    public static unsafe float Distance(float* pt1, float* pt2)
+    {
+        float sum = 0f;
+        for (int i = 0; i < 3; i++)
+        {
+            float diff = pt2[i] - pt1[i];
+            sum = diff * diff + sum;
+        }
+        return (float)Math.Sqrt((double)sum);
+    }
+
+    public static unsafe float Length(float* vec)
+    {
+        float sum = 0f;
+        for (int i = 0; i < 3; i++)
+        {
+            float component = vec[i];
+            sum = component * component + sum;
+        }
+        return (float)Math.Sqrt((double)sum);
+    }
+
+    public static unsafe void Normalize(float* svec, float* dvec)
+    {
+        // The length is computed before any write, so dvec may be the same array as svec. A zero
+        // vector makes inverse infinite and every component NaN.
+        float inverse = 1f / Length(svec);
+        for (int i = 0; i < 3; i++)
+        {
+            dvec[i] = svec[i] * inverse;
+        }
+    }
+
+    public static unsafe void Normalize(float* vec)
+    {
+        float inverse = 1f / Length(vec);
+        for (int i = 0; i < 3; i++)
+        {
+            vec[i] = vec[i] * inverse;
+        }
+    }
+
+    public static unsafe void Midpoint(float* p1, float* p2, float* center)
+    {
+        for (int i = 0; i < 3; i++)
+        {
+            center[i] = (p1[i] + p2[i]) * 0.5f;
+        }
+    }
+
+    public static unsafe void NormalizeAboutCenter(float* pt, float* center, float len)
+    {
+        float inverse = 1f / len;
+        for (int i = 0; i < 3; i++)
+        {
+            pt[i] = (pt[i] - center[i]) * inverse;
+        }
+    }
+
+    public static unsafe void UnitCross(float* vec1, float* vec2, float* cp)
+    {
+        // Parallel or zero inputs give a zero cross product, which Normalize turns into NaN.
+        Cross(vec1, vec2, cp);
+        Normalize(cp);
+    }
+
+    public static unsafe void Cross(float* vec1, float* vec2, float* cp)
+    {
+        // cp must not share memory with vec1 or vec2, because cp[0] is written before later lines
+        // read the inputs. (1,0,0)×(0,1,0) gives (0,0,1).
+        cp[0] = vec2[2] * vec1[1] - vec1[2] * vec2[1];
+        cp[1] = vec1[2] * vec2[0] - vec1[0] * vec2[2];
+        cp[2] = vec1[0] * vec2[1] - vec2[0] * vec1[1];
+    }
+
+    public static unsafe float MinDistance(float* sver, float* dver, int dvernum)
+    {
+        // dver holds packed xyz triples. The first point is always read, even when dvernum is 0 or
+        // less.
+        float min = Distance(sver, dver);
+        for (int i = 1; i < dvernum; i++)
+        {
+            float d = Distance(sver, dver + i * 3);
+            if (d < min)
+            {
+                min = d;
+            }
+        }
+        return min;
+    }
+
+    public static unsafe void Scale(float* vec, float* ratio)
+    {
+        for (int i = 0; i < 3; i++)
+        {
+            vec[i] = ratio[3] * vec[i];
+        }
+    }
+
+    public static unsafe void Scale(float* vec, float ratio)
+    {
+        for (int i = 0; i < 3; i++)
+        {
+            vec[i] = vec[i] * ratio;
+        }
+    }
+
+    public static float PowInt(float _X, int _Y)
+    {
+        // int.MinValue negates to itself, but the uint cast still gives the correct magnitude
+        // 2147483648.
+        uint exponent = _Y >= 0 ? (uint)_Y : (uint)(-_Y);
+        float result = 1f;
+        // Square-and-multiply over the exponent bits. For 3^5 (binary 101), result takes 3, then
+        // 3*81, giving 243.
+        while (true)
+        {
+            if ((exponent & 1u) != 0u)
+            {
+                result = result * _X;
+            }
+            exponent = exponent >> 1;
+            if (exponent == 0u)
+            {
+                break;
+            }
+            _X = _X * _X;
+        }
+        // A negative exponent returns the reciprocal, so a zero base gives infinity.
+        return _Y < 0 ? 1f / result : result;
+    }
+
+    public static unsafe void ply_get_element(PlyFile* plyfile, void* elemPtr)
+    {
+        // A file type of 1 takes the ASCII path. Any other value is read as binary.
+        if (*(int*)((nint)plyfile + 4) == 1)
+        {
+            ascii_get_element(plyfile, (sbyte*)elemPtr);
+        }
+        else
+        {
+            binary_get_element(plyfile, (sbyte*)elemPtr);
+        }
+    }
+
+    public static unsafe sbyte** get_comments_ply(PlyFile* plyfile, int* numComments)
+    {
+        *numComments = *(int*)((nint)plyfile + 20);
+        // The stored array pointer itself is returned, so the caller shares it with plyfile.
+        return *(sbyte***)((nint)plyfile + 24);
+    }
+
+    public static unsafe sbyte** get_obj_info_ply(PlyFile* plyfile, int* numObjInfo)
+    {
+        *numObjInfo = *(int*)((nint)plyfile + 28);
+        return *(sbyte***)((nint)plyfile + 32);
+    }
+
+    public static unsafe void free_other_elements_ply(PlyOtherElems* otherElems)
+    {
+    }
+
+    public static unsafe void ply_close(PlyFile* plyfile)
+    {
+        // The file handle is read from plyfile, so it must be closed before the struct is freed.
+        fclose(*(_iobuf**)plyfile);
+        free(plyfile);
+    }
+
+    public static unsafe void get_info_ply(PlyFile* plyfile, float* version, int* fileType)
+    {
+        // A null plyfile leaves both outputs untouched.
+        if (plyfile != null)
+        {
+            *version = *(float*)((nint)plyfile + 8);
+            *fileType = *(int*)((nint)plyfile + 4);
+        }
+    }
+
+    public static unsafe int equal_strings(sbyte* first, sbyte* second)
+    {
+        while (*first != 0 && *second != 0)
+        {
+            if (*first != *second)
+            {
+                return 0;
+            }
+            first++;
+            second++;
+        }
+        // Strings match only when both end together, so "ab" and "abc" give 0.
+        return *first == *second ? 1 : 0;
+    }
+
+    public static unsafe void add_comment(PlyFile* plyfile, sbyte* line)
+    {
+        // Text before index 7 is dropped. Spaces and tabs after it are skipped, so the stored text
+        // starts at the first other character.
+        int index = 7;
+        while (line[index] == ' ' || line[index] == '\t')
+        {
+            index++;
+        }
+        append_comment_ply(plyfile, line + index);
+    }
+
+    public static unsafe void add_obj_info(PlyFile* plyfile, sbyte* line)
+    {
+        // Text before index 8 is dropped, then leading spaces and tabs are skipped as in
+        // add_comment.
+        int index = 8;
+        while (line[index] == ' ' || line[index] == '\t')
+        {
+            index++;
+        }
+        append_obj_info_ply(plyfile, line + index);
+    }
+}
