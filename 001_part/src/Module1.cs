@@ -35,376 +35,356 @@ internal partial class Module1 {
 	[FixedAddressValueType]
 	internal static int LockDepth;
 
-	[DllImport("MSVCR80.dll", EntryPoint = "_encode_pointer", CallingConvention = CallingConvention.Cdecl)]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void* _encode_pointer(void* p0);
-	[DllImport("MSVCR80.dll", EntryPoint = "_decode_pointer", CallingConvention = CallingConvention.Cdecl)]
+	public static unsafe void* _encode_pointer(void* p0) => Crt._encode_pointer(p0);
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void* _decode_pointer(void* p0);
-	[DllImport("MSVCR80.dll", EntryPoint = "_encoded_null", CallingConvention = CallingConvention.Cdecl)]
+	public static unsafe void* _decode_pointer(void* p0) => Crt._decode_pointer(p0);
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void* _encoded_null();
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public static unsafe void* _encoded_null() => Crt._encoded_null();
+	[DllImport("MSVCR80.dll")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern uint _mainCRTStartup();
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe ScalarBlock* StringAssignCString(ScalarBlock* p0, sbyte* p1);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe ScalarBlock* StringAssignString(ScalarBlock* p0, ScalarBlock* p1);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void StringRelease(ScalarBlock* p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe ScalarBlock* StringConcat(ScalarBlock* p0, ScalarBlock* p1);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe sbyte* StringResize(ScalarBlock* p0, uint p1);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe sbyte* StringCStr(ScalarBlock* p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe uint StringLength(ScalarBlock* p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe AssignableRef* WideStringAssign(AssignableRef* p0, AssignableRef* p1);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe ReferenceSlot* RangeAssign(ReferenceSlot* p0, ReferenceSlot* p1);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("libc", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int toupper(int p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void delete(void* p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	public static unsafe void delete(void* p0) => Crt.free(p0);
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void ReleaseBlock(void* p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	public static unsafe void ReleaseBlock(void* p0) => Crt.free(p0);
+	[DllImport("libc", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int tolower(int p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("libc", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe sbyte* strstr(sbyte* p0, sbyte* p1);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe std.exception* ExceptionAssign(std.exception* p0, std.exception* p1);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void ExceptionDestroy(std.exception* p0);
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void WidgetInvalidate(Fl_Widget* p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glLoadIdentity();
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glColor3f(float p0, float p1, float p2);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe int fclose(_iobuf* p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	public static unsafe int fclose(_iobuf* p0) => Crt.fclose(p0);
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glFrontFace(uint p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glEnable(uint p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void glLightfv(uint p0, uint p1, float* p2);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glTranslatef(float p0, float p1, float p2);
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport("fltkglue", EntryPoint = "DestroyGlWindow")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void GlWindowDraw(Fl_Gl_Window* p0);
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport("fltkglue", EntryPoint = "InitGlWindow")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void GlWindowRefresh(Fl_Gl_Window* p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glLineWidth(float p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glViewport(int p0, int p1, int p2, int p3);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glMatrixMode(uint p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glLightModeli(uint p0, int p1);
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int NativeIntValue(int p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glColorMaterial(uint p0, uint p1);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glCullFace(uint p0);
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe Fl_Window* CreateWindowWithLabel(Fl_Window* p0, int p1, int p2, int p3, int p4, sbyte* p5);
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void WindowShow(Fl_Window* p0);
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int WindowGetValue(Fl_Window* p0, int p1);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glPolygonMode(uint p0, uint p1);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glRotatef(float p0, float p1, float p2, float p3);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void glMultMatrixf(float* p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glPushMatrix();
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void glGetFloatv(uint p0, float* p1);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glPopMatrix();
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe _iobuf* fopen(sbyte* p0, sbyte* p1);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	public static unsafe _iobuf* fopen(sbyte* p0, sbyte* p1) => Crt.fopen(p0, p1);
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glShadeModel(uint p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glDisable(uint p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGLU.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void gluLookAt(double p0, double p1, double p2, double p3, double p4, double p5, double p6, double p7, double p8);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGLU.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void gluPerspective(double p0, double p1, double p2, double p3);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glPointSize(float p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glMaterialf(uint p0, uint p1, float p2);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glClearColor(float p0, float p1, float p2, float p3);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glClear(uint p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glDepthFunc(uint p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void glMaterialfv(uint p0, uint p1, float* p2);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void* @new(uint p0);
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public static unsafe void* @new(uint p0) => Crt.malloc(p0);
+	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe Fl_Check_Button* CreateCheckButton(Fl_Check_Button* p0, int p1, int p2, int p3, int p4, sbyte* p5);
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe Fl_Menu_* CreateMenu(Fl_Menu_* p0, int p1, int p2, int p3, int p4, sbyte* p5);
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void MenuDispose(Fl_Menu_* p0);
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void MenuAddItem(Fl_Menu_* p0, Fl_Menu_Item* p1);
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int MenuItemCount();
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe Fl_Window* CreateWindowAt(Fl_Window* p0, int p1, int p2, sbyte* p3);
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void DoubleWindowShow(Fl_Double_Window* p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe sbyte* fgets(sbyte* p0, int p1, _iobuf* p2);
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	public static unsafe sbyte* fgets(sbyte* p0, int p1, _iobuf* p2) => Crt.fgets(p0, p1, p2);
+	[DllImport("fltkglue", EntryPoint = "FileChooser")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe sbyte* fl_file_chooser(sbyte* p0, sbyte* p1, sbyte* p2, int p3);
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe Fl_Group* CreateGroup(Fl_Group* p0, int p1, int p2, int p3, int p4, sbyte* p5);
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void GroupClose(Fl_Group* p0);
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe Fl_Group* GroupCurrent();
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe Fl_Button* CreateButton(Fl_Button* p0, int p1, int p2, int p3, int p4, sbyte* p5);
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int ButtonProcessKey(Fl_Button* p0, int p1);
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void* AllocateBlock(uint p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	public static unsafe void* AllocateBlock(uint p0) => Crt.malloc(p0);
+	[DllImport("libc", EntryPoint = "strlen", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe uint CStringLength(sbyte* p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static extern unsafe bool CompareIntPointers(int* p0, int* p1);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static extern unsafe bool StreamIsGood(std.ios_base* p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int StreamGetFlags(std.ios_base* p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int StreamGetWidth(std.ios_base* p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int StreamSetWidth(std.ios_base* p0, int p1);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void StreamSetFlag(StreamBuffer* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe Locale* StreamBufferGetLocale(StreamBuffer* p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe OutputStream* StreamWriteInt(OutputStream* p0, int p1);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe OutputStream* StreamFlush(OutputStream* p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int LocaleNarrow(Locale* p0, sbyte p1);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void LocaleDestroy(Locale* p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe sbyte StreamBufferPeek(StreamBuffer* p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void LocaleInit(Locale* p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe OutputStream* StreamBufferOutput(StreamBuffer* p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void StreamEnd(OutputStream* p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int LocaleWriteChars(Locale* p0, sbyte* p1, int p2);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCR80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int __CxxQueryExceptionSize();
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCR80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int __CxxDetectRethrow(void* p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCR80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void __CxxUnregisterExceptionObject(void* p0, int p1);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCR80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCR80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int __CxxRegisterExceptionObject(void* p0, void* p1);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static extern bool UnwindIsActive();
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe uint fread(void* p0, uint p1, uint p2, _iobuf* p3);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	public static unsafe uint fread(void* p0, uint p1, uint p2, _iobuf* p3) => Crt.fread(p0, p1, p2, p3);
+	[DllImport("libc", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int strncmp(sbyte* p0, sbyte* p1, uint p2);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glBegin(uint p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glEnd();
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void glNormal3fv(float* p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void glVertex3fv(float* p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe OutputStream* StreamWriteFloat(OutputStream* p0, float p1);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("libc", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int clock();
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe int fseek(_iobuf* p0, int p1, int p2);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	public static unsafe int fseek(_iobuf* p0, int p1, int p2) => Crt.fseek(p0, p1, p2);
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe int ftell(_iobuf* p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	public static unsafe int ftell(_iobuf* p0) => Crt.ftell(p0);
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe uint fwrite(void* p0, uint p1, uint p2, _iobuf* p3);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+	public static unsafe uint fwrite(void* p0, uint p1, uint p2, _iobuf* p3) => Crt.fwrite(p0, p1, p2, p3);
+	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe OutputStream* StreamWriteDouble(OutputStream* p0, double p1);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("libc", EntryPoint = "time", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe long _time64(long* p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("libc", EntryPoint = "difftime", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern double _difftime64(long p0, long p1);
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport("MSVCR80.dll")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void* _getFiberPtrId();
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCR80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void _amsg_exit(int p0);
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport("MSVCR80.dll")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void __security_init_cookie();
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+	[DllImport("kernel32.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void Sleep(uint p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void ReportFatalError(string p0, Exception p1);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	public static void ReportFatalError(string p0, Exception p1) => Crt.ReportFatalError(p0, p1);
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void ReportMessage(string p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	public static void ReportMessage(string p0) => Crt.ReportMessage(p0);
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void AbortProcess();
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	public static void AbortProcess() => Crt.AbortProcess();
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void ChainException(Exception p0, Exception p1);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	public static void ChainException(Exception p0, Exception p1) => Crt.ChainException(p0, p1);
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void RegisterUnloadHandler(EventHandler p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	public static void RegisterUnloadHandler(EventHandler p0) => Crt.RegisterUnloadHandler(p0);
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void _cexit();
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	public static void _cexit() => Crt._cexit();
+	[DllImport("MSVCR80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("MSVCR80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void terminate();
 
@@ -533,7 +513,7 @@ internal partial class Module1 {
 	/// </summary>
 	unsafe internal static void OpenOcTreeFile(GLWindow* a, sbyte* fname)
 	{
-		OcTree* old = *(((OcTree**) ((byte*)a+ 152)));
+		OcTree* old = (OcTree*)*(((uint*) ((byte*)a+ 152)));
 		if (old != null) {
 			ClearOcTree(old);
 			delete((void*)old);
@@ -553,7 +533,7 @@ internal partial class Module1 {
 				delete((void*)ptr);
 			}
 		}
-		*(((OcTree**) ((byte*)a+ 152))) = ptr3;
+		*(((uint*) ((byte*)a+ 152))) = (uint)ptr3;
 		aqz(ptr3, fname);
 		RedrawWindow();
 	}
@@ -562,7 +542,7 @@ internal partial class Module1 {
 	/// </summary>
 	unsafe internal static void ReloadOcTreeFile(GLWindow* a, sbyte* fname)
 	{
-		OcTree* old = *(((OcTree**) ((byte*)a+ 152)));
+		OcTree* old = (OcTree*)*(((uint*) ((byte*)a+ 152)));
 		if (old != null) {
 			ClearOcTree(old);
 			delete((void*)old);
@@ -580,13 +560,13 @@ internal partial class Module1 {
 				delete((void*)ptr);
 			}
 		}
-		*(((OcTree**) ((byte*)a+ 152))) = ptr3;
+		*(((uint*) ((byte*)a+ 152))) = (uint)ptr3;
 		are(ptr3, fname);
 		RedrawWindow();
 	}
 	unsafe internal static void ApplyTreeStepOne(GLWindow* a)
 	{
-		OcTree* tree = *(((OcTree**) ((byte*)a+ 152)));
+		OcTree* tree = (OcTree*)*(((uint*) ((byte*)a+ 152)));
 		if (tree != null) {
 			arx(tree);
 			RedrawWindow();
@@ -594,7 +574,7 @@ internal partial class Module1 {
 	}
 	unsafe internal static void ApplyTreeStepTwo(GLWindow* a)
 	{
-		OcTree* tree = *(((OcTree**) ((byte*)a+ 152)));
+		OcTree* tree = (OcTree*)*(((uint*) ((byte*)a+ 152)));
 		if (tree != null) {
 			atc(tree);
 			RedrawWindow();
@@ -602,7 +582,7 @@ internal partial class Module1 {
 	}
 	unsafe internal static void ApplyTreeStepThree(GLWindow* a)
 	{
-		OcTree* tree = *(((OcTree**) ((byte*)a+ 152)));
+		OcTree* tree = (OcTree*)*(((uint*) ((byte*)a+ 152)));
 		if (tree != null) {
 			atd(tree);
 			RedrawWindow();
@@ -610,7 +590,7 @@ internal partial class Module1 {
 	}
 	unsafe internal static void ApplyTreeStepFour(GLWindow* a)
 	{
-		OcTree* tree = *(((OcTree**) ((byte*)a+ 152)));
+		OcTree* tree = (OcTree*)*(((uint*) ((byte*)a+ 152)));
 		if (tree != null) {
 			ate(tree);
 			RedrawWindow();
@@ -622,28 +602,28 @@ internal partial class Module1 {
 	/// </summary>
 	unsafe internal static void ApplyTreeFileStep(GLWindow* a, sbyte* fname)
 	{
-		OcTree* tree = *(((OcTree**) ((byte*)a+ 152)));
+		OcTree* tree = (OcTree*)*(((uint*) ((byte*)a+ 152)));
 		if (tree != null) {
 			aud(tree, fname);
 		}
 	}
 	unsafe internal static void ApplyTreeStepFive(GLWindow* a)
 	{
-		OcTree* tree = *(((OcTree**) ((byte*)a+ 152)));
+		OcTree* tree = (OcTree*)*(((uint*) ((byte*)a+ 152)));
 		if (tree != null) {
 			ClearOcTreeData(tree);
 		}
 	}
 	unsafe internal static void ApplyTreeFileStepTwo(GLWindow* a, sbyte* fname)
 	{
-		OcTree* tree = *(((OcTree**) ((byte*)a+ 152)));
+		OcTree* tree = (OcTree*)*(((uint*) ((byte*)a+ 152)));
 		if (tree != null) {
 			aue(tree, fname);
 		}
 	}
 	unsafe internal static void ApplyTreeStepSix(GLWindow* a)
 	{
-		OcTree* tree = *(((OcTree**) ((byte*)a+ 152)));
+		OcTree* tree = (OcTree*)*(((uint*) ((byte*)a+ 152)));
 		if (tree != null) {
 			aun(tree);
 			RedrawWindow();
@@ -651,7 +631,7 @@ internal partial class Module1 {
 	}
 	unsafe internal static void ApplyTreeStepSeven(GLWindow* a)
 	{
-		OcTree* tree = *(((OcTree**) ((byte*)a+ 152)));
+		OcTree* tree = (OcTree*)*(((uint*) ((byte*)a+ 152)));
 		if (tree != null) {
 			awj(tree);
 			RedrawWindow();
@@ -659,7 +639,7 @@ internal partial class Module1 {
 	}
 	unsafe internal static void ApplyTreeDepthSpan(GLWindow* a)
 	{
-		OcTree* tree = *(((OcTree**) ((byte*)a+ 152)));
+		OcTree* tree = (OcTree*)*(((uint*) ((byte*)a+ 152)));
 		if (tree != null) {
 			// The address of the root slot is passed, so aut may replace the root itself.
 			aut(tree, (byte**)((byte*)tree + 4), 0);
@@ -668,7 +648,7 @@ internal partial class Module1 {
 	}
 	unsafe internal static void ApplyTreeStepEight(GLWindow* a)
 	{
-		OcTree* tree = *(((OcTree**) ((byte*)a+ 152)));
+		OcTree* tree = (OcTree*)*(((uint*) ((byte*)a+ 152)));
 		if (tree != null) {
 			ProcessOcTreeIfRunning(tree);
 			RedrawWindow();
@@ -676,7 +656,7 @@ internal partial class Module1 {
 	}
 	unsafe internal static void ApplyTreeStepNine(GLWindow* a)
 	{
-		OcTree* tree = *(((OcTree**) ((byte*)a+ 152)));
+		OcTree* tree = (OcTree*)*(((uint*) ((byte*)a+ 152)));
 		if (tree != null) {
 			ResetOcTreeStats(tree);
 			RedrawWindow();
@@ -684,7 +664,7 @@ internal partial class Module1 {
 	}
 	unsafe internal static Fl_Group* WidgetParent(Fl_Widget* a)
 	{
-		return *(((Fl_Group**) ((byte*)a+ 4)));
+		return (Fl_Group*)*(((uint*) ((byte*)a+ 4)));
 	}
 	unsafe internal static void WidgetSetFlags(Fl_Widget* a, byte t)
 	{
@@ -724,11 +704,11 @@ internal partial class Module1 {
 	}
 	unsafe internal static void* WidgetGetUserData(Fl_Widget* a)
 	{
-		return *(((void**) ((byte*)a+ 12)));
+		return (void*)*(((uint*) ((byte*)a+ 12)));
 	}
 	unsafe internal static void WidgetSetUserData(Fl_Widget* a, void* v)
 	{
-		*(((void**) ((byte*)a+ 12))) = v;
+		*(((uint*) ((byte*)a+ 12))) = (uint)v;
 	}
 	unsafe internal static void WidgetSetVisibleFlag(Fl_Widget* a, byte i)
 	{
@@ -736,7 +716,7 @@ internal partial class Module1 {
 	}
 	unsafe internal static void GroupSetChild(Fl_Group* a, Fl_Widget* o)
 	{
-		*(((Fl_Widget**) ((byte*)a+ 76))) = o;
+		*(((uint*) ((byte*)a+ 76))) = (uint)o;
 	}
 	unsafe internal static void MenuBarDispose(Fl_Menu_Bar* a)
 	{
@@ -756,43 +736,43 @@ internal partial class Module1 {
 	/// </summary>
 	unsafe internal static void OnStepOneClicked(MainFrm* a, Fl_Button* b, void* c)
 	{
-		ApplyTreeStepOne(*(((GLWindow**) ((byte*)a+ 48))));
+		ApplyTreeStepOne((GLWindow*)*(((uint*) ((byte*)a+ 48))));
 	}
 	unsafe internal static void OnStepTwoClicked(MainFrm* a, Fl_Button* b, void* c)
 	{
-		ApplyTreeStepTwo(*(((GLWindow**) ((byte*)a+ 48))));
+		ApplyTreeStepTwo((GLWindow*)*(((uint*) ((byte*)a+ 48))));
 	}
 	unsafe internal static void OnStepThreeClicked(MainFrm* a, Fl_Button* b, void* c)
 	{
-		ApplyTreeStepThree(*(((GLWindow**) ((byte*)a+ 48))));
+		ApplyTreeStepThree((GLWindow*)*(((uint*) ((byte*)a+ 48))));
 	}
 	unsafe internal static void OnStepFourClicked(MainFrm* a, Fl_Button* b, void* c)
 	{
-		ApplyTreeStepFour(*(((GLWindow**) ((byte*)a+ 48))));
+		ApplyTreeStepFour((GLWindow*)*(((uint*) ((byte*)a+ 48))));
 	}
 	unsafe internal static void OnStepFiveClicked(MainFrm* a, Fl_Button* b, void* c)
 	{
-		ApplyTreeStepFive(*(((GLWindow**) ((byte*)a+ 48))));
+		ApplyTreeStepFive((GLWindow*)*(((uint*) ((byte*)a+ 48))));
 	}
 	unsafe internal static void OnStepSixClicked(MainFrm* a, Fl_Button* b, void* c)
 	{
-		ApplyTreeStepSix(*(((GLWindow**) ((byte*)a+ 48))));
+		ApplyTreeStepSix((GLWindow*)*(((uint*) ((byte*)a+ 48))));
 	}
 	unsafe internal static void OnStepSevenClicked(MainFrm* a, Fl_Button* b, void* c)
 	{
-		ApplyTreeStepSeven(*(((GLWindow**) ((byte*)a+ 48))));
+		ApplyTreeStepSeven((GLWindow*)*(((uint*) ((byte*)a+ 48))));
 	}
 	unsafe internal static void OnStepNineClicked(MainFrm* a, Fl_Button* b, void* c)
 	{
-		ApplyTreeStepNine(*(((GLWindow**) ((byte*)a+ 48))));
+		ApplyTreeStepNine((GLWindow*)*(((uint*) ((byte*)a+ 48))));
 	}
 	unsafe internal static void OnStepEightClicked(MainFrm* a, Fl_Button* b, void* c)
 	{
-		ApplyTreeStepEight(*(((GLWindow**) ((byte*)a+ 48))));
+		ApplyTreeStepEight((GLWindow*)*(((uint*) ((byte*)a+ 48))));
 	}
 	unsafe internal static void OnDepthSpanClicked(MainFrm* a, Fl_Button* b, void* c)
 	{
-		ApplyTreeDepthSpan(*(((GLWindow**) ((byte*)a+ 48))));
+		ApplyTreeDepthSpan((GLWindow*)*(((uint*) ((byte*)a+ 48))));
 	}
 	internal static float fabsf(float _X)
 	{
@@ -1042,8 +1022,8 @@ internal partial class Module1 {
 			app(a, ptrBlocks, blocksNum, remBlockSize, curPtr);
 		}
 		*remBlockSize = *remBlockSize - requestSize;
-		byte* result = *curPtr;
-		*curPtr = result + requestSize;
+		byte* result = (byte*)*(uint*)curPtr;
+		*(uint*)curPtr = (uint)(result + requestSize);
 		return result;
 	}
 	unsafe internal static byte* AllocateNodeBlock(MemoryManager* a)
@@ -1055,8 +1035,8 @@ internal partial class Module1 {
 			app(a, (byte***)a, (int*)((byte*)a + 4), addr_of_remBlockSize, addr_of_curPtr);
 		}
 		*addr_of_remBlockSize = *addr_of_remBlockSize - requestSize;
-		byte* result = *addr_of_curPtr;
-		*addr_of_curPtr = result + requestSize;
+		byte* result = (byte*)*(uint*)addr_of_curPtr;
+		*(uint*)addr_of_curPtr = (uint)(result + requestSize);
 		return result;
 	}
 	unsafe internal static byte* AllocateLeafBlock(MemoryManager* a)
@@ -1068,8 +1048,8 @@ internal partial class Module1 {
 			app(a, (byte***)((byte*)a + 16), (int*)((byte*)a + 20), addr_of_remBlockSize, addr_of_curPtr);
 		}
 		*addr_of_remBlockSize = *addr_of_remBlockSize - requestSize;
-		byte* result = *addr_of_curPtr;
-		*addr_of_curPtr = result + requestSize;
+		byte* result = (byte*)*(uint*)addr_of_curPtr;
+		*(uint*)addr_of_curPtr = (uint)(result + requestSize);
 		return result;
 	}
 	/// <summary>
@@ -1088,8 +1068,8 @@ internal partial class Module1 {
 			app(a, (byte***)((byte*)a + elemNum * 4 + 32), (int*)((byte*)a + elemNum * 4 + 144), addr_of_remBlockSize, addr_of_curPtr);
 		}
 		*addr_of_remBlockSize = *addr_of_remBlockSize - requestSize;
-		byte* result = *addr_of_curPtr;
-		*addr_of_curPtr = result + requestSize;
+		byte* result = (byte*)*(uint*)addr_of_curPtr;
+		*(uint*)addr_of_curPtr = (uint)(result + requestSize);
 		return result;
 	}
 	unsafe internal static void ReleaseNodeBlock(MemoryManager* a, byte* ptr)
@@ -1128,7 +1108,7 @@ internal partial class Module1 {
 				delete((void*)ptr);
 			}
 		}
-		*(((MemoryManager**) a)) = ptr2;
+		*((uint*) a) = (uint)ptr2;
 		*(((sbyte*) ((byte*)a+ 113))) = 1;
 		*(((sbyte*) ((byte*)a+ 114))) = 1;
 		*(((sbyte*) ((byte*)a+ 115))) = 1;
@@ -1149,7 +1129,7 @@ internal partial class Module1 {
 	unsafe internal static void ClearOcTree(OcTree* a)
 	{
 		*(((int*) ((byte*)a+ 4))) = 0;
-		MemoryManager* manager = *(((MemoryManager**) a));
+		MemoryManager* manager = (MemoryManager*)*((uint*) a);
 		if (manager != null) {
 			ClearMemoryManager(manager);
 			delete((void*)manager);
@@ -1171,7 +1151,7 @@ internal partial class Module1 {
 	unsafe internal static void Leaf(byte* pNode, ulong n64Position, int nLevel, int i, int j, int k, byte** pNext, ulong* nNextPos, int* nNextLevel)
 	{
 		if ((*pNode & 1) == 0) {
-			*pNext = *(byte**)(pNode + ((i * 2 + j) * 2 + k) * 4 + 2);
+			*pNext = (byte*)*(uint*)(pNode + ((i * 2 + j) * 2 + k) * 4 + 2);
 			// Position packs x, y and z as 20-bit fields (x<<40 | y<<20 | z). The child offset at
 			// level L is 1<<(18-L). Example: L=0, i=1, j=0, k=1 adds (262144<<40) | 262144. Adding
 			// to n64Position keeps the fields apart only while each coordinate stays below 2^20.
@@ -1187,7 +1167,7 @@ internal partial class Module1 {
 	unsafe internal static void Leaf(byte* pNode, int nLevel, int i, int j, int k, byte** pNext, int* nNextLevel)
 	{
 		if ((*pNode & 1) == 0) {
-			*pNext = *(byte**)(pNode + ((i * 2 + j) * 2 + k) * 4 + 2);
+			*pNext = (byte*)*(uint*)(pNode + ((i * 2 + j) * 2 + k) * 4 + 2);
 			*nNextLevel = nLevel + 1;
 			return;
 		}
@@ -1419,8 +1399,8 @@ internal partial class Module1 {
 	/// </summary>
 	unsafe internal static void RebuildOcTree(OcTree* a)
 	{
-		MemoryManager* ptr6 = *(((MemoryManager**) a));
-		byte* root = *(((byte**) ((byte*)a+ 4)));
+		MemoryManager* ptr6 = (MemoryManager*)*((uint*) a);
+		byte* root = (byte*)*(((uint*) ((byte*)a+ 4)));
 		MemoryManager* ptr2 = null;
 		MemoryManager* ptr = (MemoryManager*)@new(976);
 		bool constructed = false;
@@ -1434,7 +1414,7 @@ internal partial class Module1 {
 				delete((void*)ptr);
 			}
 		}
-		*(((MemoryManager**) a)) = ptr2;
+		*((uint*) a) = (uint)ptr2;
 		// The new manager must be configured before aql copies into it, since allocation reads
 		// these sizes.
 		ConfigureMemoryManager(ptr2, 34, 1, 4, 4);
@@ -1451,7 +1431,7 @@ internal partial class Module1 {
 	/// </summary>
 	unsafe internal static void ResetOcTree(OcTree* a)
 	{
-		aqk(a, *(((byte**) ((byte*)a+ 4))), 0);
+		aqk(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0);
 		RebuildOcTree(a);
 	}
 	unsafe internal static bool SentryIsOk(OutputStream.sentry* a)
@@ -1461,7 +1441,7 @@ internal partial class Module1 {
 	unsafe internal static void CollectOcTreeLeaves(OcTree* a)
 	{
 		byte** ptr = (byte**)((byte*)a + 4);
-		ari(a, *ptr, 0);
+		ari(a, (byte*)*(uint*)ptr, 0);
 		// ari gets the root value, while arj gets the slot and may install a new root.
 		arj(a, ptr, 0);
 	}
@@ -1469,7 +1449,7 @@ internal partial class Module1 {
 	{
 		// 7 is GL_QUADS, so aso must emit vertices in groups of four.
 		glBegin(7);
-		aso(a, *(((byte**) ((byte*)a+ 4))), 0, 0);
+		aso(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
 	}
 	unsafe internal static void DrawOcTreeEdgesNoLight(OcTree* a)
@@ -1478,7 +1458,7 @@ internal partial class Module1 {
 		// whatever its earlier state was.
 		glDisable(2896);
 		glBegin(1);
-		asq(a, *(((byte**) ((byte*)a+ 4))), 0, 0);
+		asq(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
 		glEnable(2896);
 	}
@@ -1486,7 +1466,7 @@ internal partial class Module1 {
 	{
 		glPointSize((float)3.5);
 		glBegin(0);
-		asc(a, *(((byte**) ((byte*)a+ 4))), 0, 0);
+		asc(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
 		glBegin(1);
 		glEnd();
@@ -1495,20 +1475,20 @@ internal partial class Module1 {
 	{
 		glPointSize((float)3.5);
 		glBegin(0);
-		asd(a, *(((byte**) ((byte*)a+ 4))), 0, 0);
+		asd(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
 	}
 	unsafe internal static void DrawOcTreeQuadsAlt(OcTree* a)
 	{
 		glBegin(7);
-		ase(a, *(((byte**) ((byte*)a+ 4))), 0, 0);
+		ase(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
 	}
 	unsafe internal static void DrawOcTreeEdges(OcTree* a)
 	{
 		glDisable(2896);
 		glBegin(1);
-		asg(a, *(((byte**) ((byte*)a+ 4))), 0, 0);
+		asg(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
 		glEnable(2896);
 	}
@@ -1516,37 +1496,37 @@ internal partial class Module1 {
 	{
 		glPointSize((float)3);
 		glBegin(0);
-		ash(a, *(((byte**) ((byte*)a+ 4))), 0, 0);
+		ash(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
 	}
 	unsafe internal static void DrawOcTreeOverlay(OcTree* a)
 	{
 		glPointSize((float)10);
 		glBegin(0);
-		asi(a, *(((byte**) ((byte*)a+ 4))), 0, 0);
+		asi(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
 		glLineWidth((float)3);
 		glBegin(1);
-		asm(a, *(((byte**) ((byte*)a+ 4))), 0, 0);
+		asm(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
 	}
 	unsafe internal static void DrawOcTreeOverlayPoints(OcTree* a)
 	{
 		glPointSize((float)10);
 		glBegin(0);
-		asj(a, *(((byte**) ((byte*)a+ 4))), 0, 0);
+		asj(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
 	}
 	unsafe internal static void DrawOcTreeSolid(OcTree* a)
 	{
 		glBegin(7);
-		ask(a, *(((byte**) ((byte*)a+ 4))), 0, 0);
+		ask(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
 	}
 	unsafe internal static void DrawOcTreeSolidAlt(OcTree* a)
 	{
 		glBegin(7);
-		asl(a, *(((byte**) ((byte*)a+ 4))), 0, 0);
+		asl(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
 	}
 	/// <summary>
@@ -1561,10 +1541,10 @@ internal partial class Module1 {
 		ulong num3 = n64FaceCenter & 1048575;
 		int* ptr = (int*)((byte*)a + 8);
 		int i = nLevel + 1;
-		byte** ptr2;
+		uint* ptr2;
 		int num7;
 		for (;;) {
-			ptr2 = (byte**)(pNode + 2);
+			ptr2 = (uint*)(pNode + 2);
 			ulong cornerPos = getCornerPos(n64Pos, 1, 1, 1, i);
 			int num4;
 			if ((cornerPos >> 40 & 1048575) > num) {
@@ -1594,9 +1574,9 @@ internal partial class Module1 {
 			n64Pos = nextPos;
 			nLevel++;
 			i++;
-			pNode = ptr2[num7];
+			pNode = (byte*)ptr2[num7];
 		}
-		*pLeafNode = ptr2[num7];
+		*pLeafNode = (byte*)ptr2[num7];
 	}
 	/// <summary>
 	/// Mask 29 keeps header bits 0, 2, 3 and 4 and drops bit 1 and every element bit. Each element
@@ -1647,10 +1627,10 @@ internal partial class Module1 {
 		byte b = (byte)(*(((int*) ((byte*)a+ 124))) << 2 | *pNode);
 		*pNode = b;
 		if ((byte)(b & 1) != 1) {
-			byte** ptr = (byte**)(pNode + 2);
+			uint* ptr = (uint*)(pNode + 2);
 			int i = nLevel + 1;
 			for (int num = 0; num < 8; num++) {
-				UpdateNodeDepthMarks(a, ptr[num], i);
+				UpdateNodeDepthMarks(a, (byte*)ptr[num], i);
 			}
 		}
 	}
@@ -1683,10 +1663,10 @@ internal partial class Module1 {
 			*pNode = (byte)(*pNode & 239);
 			return;
 		}
-		byte** ptr2 = (byte**)(pNode + 2);
+		uint* ptr2 = (uint*)(pNode + 2);
 		int i = nLevel + 1;
 		for (int num3 = 0; num3 < 8; num3++) {
-			ClearLeafMarks(a, ptr2[num3], i);
+			ClearLeafMarks(a, (byte*)ptr2[num3], i);
 		}
 	}
 	/// <summary>
@@ -1748,10 +1728,10 @@ internal partial class Module1 {
 				return;
 			}
 		} else {
-			byte** ptr2 = (byte**)(pNode + 2);
+			uint* ptr2 = (uint*)(pNode + 2);
 			int i = nLevel + 1;
 			for (int num9 = 0; num9 < 8; num9++) {
-				ClearLeafFlags(a, ptr2[num9], i);
+				ClearLeafFlags(a, (byte*)ptr2[num9], i);
 			}
 		}
 	}
@@ -1770,11 +1750,11 @@ internal partial class Module1 {
 	}
 	unsafe internal static void SortOcTreeNodes(OcTree* a)
 	{
-		atv(a, *(((byte**) ((byte*)a+ 4))), 0);
+		atv(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0);
 	}
 	unsafe internal static void PruneOcTreeNodes(OcTree* a)
 	{
-		ClearLeafMarks(a, *(((byte**) ((byte*)a+ 4))), 0);
+		ClearLeafMarks(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0);
 	}
 	/// <summary>
 	/// Zeroes the four counters at 76 to 88 and clears dbStop, so ProcessOcTreeIfRunning will call
@@ -1782,7 +1762,7 @@ internal partial class Module1 {
 	/// </summary>
 	unsafe internal static void ResetOcTreeStats(OcTree* a)
 	{
-		atv(a, *(((byte**) ((byte*)a+ 4))), 0);
+		atv(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0);
 		dbStop = false;
 		*(((int*) ((byte*)a+ 88))) = 0;
 		*(((int*) ((byte*)a+ 84))) = 0;
@@ -1798,16 +1778,16 @@ internal partial class Module1 {
 	unsafe internal static void ReleaseOcTreeNodesAlt(OcTree* a)
 	{
 		byte** ptr = (byte**)((byte*)a + 4);
-		aux(a, *ptr, 0);
+		aux(a, (byte*)*(uint*)ptr, 0);
 		arj(a, ptr, 0);
 	}
 	unsafe internal static void DestroyOcTreeNodes(OcTree* a)
 	{
 		byte** ptr = (byte**)((byte*)a + 4);
-		avd(a, *ptr, 0);
+		avd(a, (byte*)*(uint*)ptr, 0);
 		ave(a, ptr, 0);
 		// The root is read again after ave, so avh sees any root that ave installed.
-		avh(a, *ptr, 0);
+		avh(a, (byte*)*(uint*)ptr, 0);
 	}
 	internal static double ElapsedSeconds(long _Time1, long _Time2)
 	{
@@ -1827,10 +1807,10 @@ internal partial class Module1 {
 		ulong num3 = n64FaceCenter & 1048575;
 		int* ptr = (int*)((byte*)a + 8);
 		int i = nLevel + 1;
-		byte** ptr2;
+		uint* ptr2;
 		int num7;
 		for (;;) {
-			ptr2 = (byte**)(pNode + 2);
+			ptr2 = (uint*)(pNode + 2);
 			ulong cornerPos = getCornerPos(n64Pos, 1, 1, 1, i);
 			int num4;
 			if ((cornerPos >> 40 & 1048575) > num) {
@@ -1858,9 +1838,9 @@ internal partial class Module1 {
 			n64Pos = nextPos;
 			nLevel++;
 			i++;
-			pNode = ptr2[num7];
+			pNode = (byte*)ptr2[num7];
 		}
-		*pLeafNode = ptr2[num7];
+		*pLeafNode = (byte*)ptr2[num7];
 	}
 	/// <summary>
 	/// Same compaction as CopyNodeCompact, with the same mask and the same drop rule.
@@ -2112,22 +2092,22 @@ internal partial class Module1 {
 	unsafe internal static void FreeGcHandle(NativeHandleSlot* a)
 	{
 		// The slot is zeroed after Free so that stale handle value is not kept.
-		IntPtr value = new IntPtr(*(int*)a);
+		IntPtr value = new IntPtr(*(void**)a);
 		GCHandle gCHandle = (GCHandle)value;
 		gCHandle.Free();
-		*(int*)a = 0;
+		*(void**)a = null;
 	}
 	[System.Diagnostics.DebuggerStepThrough]
 	unsafe internal static NativeHandleSlot* SetGcHandleMessage(NativeHandleSlot* a, string t)
 	{
-		IntPtr value = new IntPtr(*(int*)a);
+		IntPtr value = new IntPtr(*(void**)a);
 		GCHandle gCHandle = (GCHandle)value;
 		gCHandle.Target = t;
 		return a;
 	}
 	unsafe internal static string GetGcHandleMessage(NativeHandleSlot* a)
 	{
-		IntPtr value = new IntPtr(*(int*)a);
+		IntPtr value = new IntPtr(*(void**)a);
 		GCHandle gCHandle = (GCHandle)value;
 		return (string)gCHandle.Target;
 	}
@@ -2234,7 +2214,7 @@ internal partial class Module1 {
 		if (CheckLockObjectPresent() == flag) {
 			// 128 bytes gives 32 four-byte slots, matching the size 32. The list is kept encoded,
 			// and begin equal to end means empty.
-			IntPtr intPtr = Marshal.AllocHGlobal(128);
+			IntPtr intPtr = Marshal.AllocHGlobal(32 * sizeof(void*));
 			aih = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
 			aii = aih;
 			aig = 32U;
@@ -2247,7 +2227,7 @@ internal partial class Module1 {
 	{
 		bool flag = true;
 		if (CheckLockObjectPresent() == flag) {
-			IntPtr intPtr = Marshal.AllocHGlobal(128);
+			IntPtr intPtr = Marshal.AllocHGlobal(32 * sizeof(void*));
 			__onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
 			__onexitend_app_domain = __onexitbegin_app_domain;
 			__exit_list_size_app_domain = 32U;

@@ -860,7 +860,7 @@ internal partial class Module
     if (ptr2 != 0u)
     {
       std._Nonscalar_ptr_iterator_tag _Tag = default(std._Nonscalar_ptr_iterator_tag);
-      cbz(ptr2, *(int*)((nint)ptr + 8), (std.fs*)ptr, _Tag);
+      cbz((ShapeNameSpace.Vertex*)ptr2, (ShapeNameSpace.Vertex*)*(int*)((nint)ptr + 8), (std.fs*)ptr, _Tag);
       delete((void*)*(int*)((nint)ptr + 4));
     }
     *(int*)((nint)ptr + 4) = 0;
@@ -950,7 +950,7 @@ internal partial class Module
     if (ptr != 0u)
     {
       std._Nonscalar_ptr_iterator_tag _Tag = default(std._Nonscalar_ptr_iterator_tag);
-      cbz(ptr, *(int*)((nint)self + 8), (std.fs*)self, _Tag);
+      cbz((ShapeNameSpace.Vertex*)ptr, (ShapeNameSpace.Vertex*)*(int*)((nint)self + 8), (std.fs*)self, _Tag);
       delete((void*)*(int*)((nint)self + 4));
     }
     *(int*)((nint)self + 4) = 0;
@@ -964,7 +964,7 @@ internal partial class Module
     if (ptr != 0u)
     {
       std._Nonscalar_ptr_iterator_tag _Tag = default(std._Nonscalar_ptr_iterator_tag);
-      cbz(ptr, *(int*)((nint)self + 8), (std.fs*)self, _Tag);
+      cbz((ShapeNameSpace.Vertex*)ptr, (ShapeNameSpace.Vertex*)*(int*)((nint)self + 8), (std.fs*)self, _Tag);
       delete((void*)*(int*)((nint)self + 4));
     }
     *(int*)((nint)self + 4) = 0;
@@ -1157,7 +1157,7 @@ internal partial class Module
       cah(self);
     }
     uint result = _Capacity * 48;
-    int ptr = @new(result);
+    int ptr = (int)@new(result);
     *(int*)((nint)self + 4) = ptr;
     *(int*)((nint)self + 8) = ptr;
     *(int*)((nint)self + 12) = (int)result + ptr;
@@ -1170,7 +1170,7 @@ internal partial class Module
     if (ptr != 0u)
     {
       std._Nonscalar_ptr_iterator_tag _Tag = default(std._Nonscalar_ptr_iterator_tag);
-      cbz(ptr, *(int*)((nint)self + 8), (std.fs*)self, _Tag);
+      cbz((ShapeNameSpace.Vertex*)ptr, (ShapeNameSpace.Vertex*)*(int*)((nint)self + 8), (std.fs*)self, _Tag);
       delete((void*)*(int*)((nint)self + 4));
     }
     *(int*)((nint)self + 4) = 0;
@@ -1212,7 +1212,7 @@ internal partial class Module
       cam(self);
     }
     uint result = _Capacity * 4;
-    int ptr = @new(result);
+    int ptr = (int)@new(result);
     *(int*)((nint)self + 4) = ptr;
     *(int*)((nint)self + 8) = ptr;
     *(int*)((nint)self + 12) = (int)result + ptr;

@@ -632,11 +632,11 @@ internal partial class Module
         int v1 = *(int*)((nint)a + 20);
         if (0 < v1)
         {
-            free(*(int*)((nint)a + 16));
+            free((void*)*(int*)((nint)a + 16));
         }
         else if (v1 < 0)
         {
-            czk(*(int*)((nint)a + 16));
+            DeleteArray((void*)*(int*)((nint)a + 16));
         }
     }
 
@@ -1048,7 +1048,7 @@ internal partial class Module
         // A null buffer with a zero count asks setvbuf for unbuffered mode (_IONBF, 4). Anything
         // else uses full buffering (_IOFBF, 0) with the given buffer and size. The result is null
         // when no file is open or setvbuf fails.
-        if (v9 != 0 && setvbuf(v9, _Buffer, _Buffer == null && _Count == 0 ? 4 : 0, (uint)_Count) == 0)
+        if (v9 != 0 && setvbuf((_iobuf*)v9, _Buffer, _Buffer == null && _Count == 0 ? 4 : 0, (uint)_Count) == 0)
         {
             result = a;
         }
@@ -1163,7 +1163,7 @@ internal partial class Module
                 ckh(a);
             }
             uint v6 = _Capacity * 4u;
-            int v3 = @new(v6); // _Al.allocate
+            int v3 = (int)@new(v6); // _Al.allocate
             *(int*)((nint)a + 4) = v3; // _First
             *(int*)((nint)a + 8) = v3; // _Last
             *(int*)((nint)a + 12) = (int)v6 + v3; // _End
@@ -1246,7 +1246,7 @@ internal partial class Module
         if (*(int*)((nint)a + 88) != 0 && cjp(a))
         {
             {
-                if (fclose(*(int*)((nint)a + 88)) == 0)
+                if (fclose((_iobuf*)*(int*)((nint)a + 88)) == 0)
                 {
                     *(sbyte*)((nint)a + 84) = 0;
                     *(sbyte*)((nint)a + 76) = 0;
@@ -1300,7 +1300,7 @@ internal partial class Module
 
     public static unsafe void cka(am* a, an* _Strbuf, [MarshalAs(UnmanagedType.U1)] bool _Isstd)
     {
-        daw((ios_base*)a);
+        InitIosBase((ios_base*)a);
         *(int*)((nint)a + 40) = (int)_Strbuf; // _Mystrbuf
         *(int*)((nint)a + 44) = 0;
         *(sbyte*)((nint)a + 48) = ckv(a, 32);
@@ -1308,12 +1308,12 @@ internal partial class Module
         if (*(int*)((nint)a + 40) == 0) // _Mystrbuf
         {
             int v5 = *(int*)((nint)a + 8) | 4 | 4;
-            czp((ios_base*)a, v5, false);
+            ClearStreamState((ios_base*)a, v5, false);
         }
         // Only standard streams go through dav. Other streams get a null tie pointer.
         if (_Isstd)
         {
-            dav((ios_base*)a);
+            AddStandardStream((ios_base*)a);
         }
         else
         {

@@ -12,8 +12,8 @@ internal partial class Module
         {
             return target;
         }
-        std.ha* sourceFirst = *(std.ha**)((nint)_Right + 4);
-        std.ha* sourceLast = *(std.ha**)((nint)_Right + 8);
+        std.ha* sourceFirst = (std.ha*)*(int*)((nint)_Right + 4);
+        std.ha* sourceLast = (std.ha*)*(int*)((nint)_Right + 8);
         // Each element is 16 bytes (first, last and end pointers at offsets 4, 8 and 12), so the
         // byte span shifted right by 4 gives the element count. For example, a 64-byte span holds
         // 4 rows.
@@ -24,8 +24,8 @@ internal partial class Module
             ClearRows(target);
             return target;
         }
-        std.ha* targetFirst = *(std.ha**)((nint)target + 4);
-        std.ha* targetLast = *(std.ha**)((nint)target + 8);
+        std.ha* targetFirst = (std.ha*)*(int*)((nint)target + 4);
+        std.ha* targetLast = (std.ha*)*(int*)((nint)target + 8);
         int size = targetFirst == null ? 0 : (int)((nint)targetLast - (nint)targetFirst) >> 4;
         // The source fits in the live elements. They are assigned over, the surplus tail is
         // destroyed, and the last pointer moves to first plus count times 16.
@@ -33,17 +33,17 @@ internal partial class Module
         {
             std.ha* newLast = CopyByteVectors(sourceFirst, sourceLast, targetFirst, default(std._Nonscalar_ptr_iterator_tag));
             DestroyByteVectors(newLast, targetLast, (std.hc*)target, default(std._Nonscalar_ptr_iterator_tag));
-            *(std.ha**)((nint)target + 8) = (std.ha*)((nint)targetFirst + count * 16);
+            *(int*)((nint)target + 8) = (int)(std.ha*)((nint)targetFirst + count * 16);
             return target;
         }
-        int capacity = targetFirst == null ? 0 : (int)((nint)(*(std.ha**)((nint)target + 12)) - (nint)targetFirst) >> 4;
+        int capacity = targetFirst == null ? 0 : (int)((nint)(*(int*)((nint)target + 12)) - (nint)targetFirst) >> 4;
         // The source fits in the capacity but not the live size. The leading part is assigned over
         // live rows, and the rest is built in the raw space that starts at targetLast.
         if ((uint)count <= (uint)capacity)
         {
             std.ha* middle = (std.ha*)((nint)sourceFirst + (nint)(cnk(target) * 16u));
             CopyByteVectors(sourceFirst, middle, targetFirst, default(std._Nonscalar_ptr_iterator_tag));
-            *(std.ha**)((nint)target + 8) = crd(middle, sourceLast, targetLast, (std.hc*)target, default(std._Nonscalar_ptr_iterator_tag));
+            *(int*)((nint)target + 8) = (int)crd(middle, sourceLast, targetLast, (std.hc*)target, default(std._Nonscalar_ptr_iterator_tag));
             return target;
         }
         // The old rows and their storage are released before the new allocation, so nothing is
@@ -55,8 +55,8 @@ internal partial class Module
         }
         if (cnm(target, cnk(_Right)))
         {
-            std.ha* newFirst = *(std.ha**)((nint)target + 4);
-            *(std.ha**)((nint)target + 8) = crd(sourceFirst, sourceLast, newFirst, (std.hc*)target, default(std._Nonscalar_ptr_iterator_tag));
+            std.ha* newFirst = (std.ha*)*(int*)((nint)target + 4);
+            *(int*)((nint)target + 8) = (int)crd(sourceFirst, sourceLast, newFirst, (std.hc*)target, default(std._Nonscalar_ptr_iterator_tag));
         }
         return target;
     }
@@ -67,33 +67,33 @@ internal partial class Module
         {
             return target;
         }
-        byte* sourceFirst = *(byte**)((nint)_Right + 4);
-        byte* sourceLast = *(byte**)((nint)_Right + 8);
+        byte* sourceFirst = (byte*)*(int*)((nint)_Right + 4);
+        byte* sourceLast = (byte*)*(int*)((nint)_Right + 8);
         int count = sourceFirst == null ? 0 : (int)((nint)sourceLast - (nint)sourceFirst);
         if (count == 0)
         {
             ClearBytes(target);
             return target;
         }
-        byte* targetFirst = *(byte**)((nint)target + 4);
-        byte* targetLast = *(byte**)((nint)target + 8);
+        byte* targetFirst = (byte*)*(int*)((nint)target + 4);
+        byte* targetLast = (byte*)*(int*)((nint)target + 8);
         int size = targetFirst == null ? 0 : (int)((nint)targetLast - (nint)targetFirst);
         // Bytes have no destructor, so shrinking only moves the last pointer and leaves the tail
         // bytes in place.
         if ((uint)count <= (uint)size)
         {
             CopyBytes(sourceFirst, sourceLast, targetFirst, default(std._Scalar_ptr_iterator_tag));
-            *(byte**)((nint)target + 8) = targetFirst + count;
+            *(int*)((nint)target + 8) = (int)targetFirst + count;
             return target;
         }
         // Capacity is the distance from first to the end pointer at offset 12. A null first counts
         // as zero capacity.
-        int capacity = targetFirst == null ? 0 : (int)((nint)(*(byte**)((nint)target + 12)) - (nint)targetFirst);
+        int capacity = targetFirst == null ? 0 : (int)((nint)(*(int*)((nint)target + 12)) - (nint)targetFirst);
         if ((uint)count <= (uint)capacity)
         {
             byte* middle = sourceFirst + cmr(target);
             CopyBytes(sourceFirst, middle, targetFirst, default(std._Scalar_ptr_iterator_tag));
-            *(byte**)((nint)target + 8) = UninitializedCopyBytes(middle, sourceLast, targetLast, (std.hd*)target, default(std._Scalar_ptr_iterator_tag));
+            *(int*)((nint)target + 8) = (int)UninitializedCopyBytes(middle, sourceLast, targetLast, (std.hd*)target, default(std._Scalar_ptr_iterator_tag));
             return target;
         }
         if (targetFirst != null)
@@ -102,20 +102,20 @@ internal partial class Module
         }
         if (cnt(target, cmr(_Right)))
         {
-            byte* newFirst = *(byte**)((nint)target + 4);
-            *(byte**)((nint)target + 8) = UninitializedCopyBytes(sourceFirst, sourceLast, newFirst, (std.hd*)target, default(std._Scalar_ptr_iterator_tag));
+            byte* newFirst = (byte*)*(int*)((nint)target + 4);
+            *(int*)((nint)target + 8) = (int)UninitializedCopyBytes(sourceFirst, sourceLast, newFirst, (std.hd*)target, default(std._Scalar_ptr_iterator_tag));
         }
         return target;
     }
 
     public static unsafe void ClearRows(std.gz* rows)
     {
-        std.ha* first = *(std.ha**)((nint)rows + 4);
+        std.ha* first = (std.ha*)*(int*)((nint)rows + 4);
         if (first != null)
         {
             // Each inner byte vector is released before the array holding them is freed. Zeroing
             // all three pointers leaves an empty vector that can be cleared again.
-            DestroyByteVectors(first, *(std.ha**)((nint)rows + 8), (std.hc*)rows, default(std._Nonscalar_ptr_iterator_tag));
+            DestroyByteVectors(first, (std.ha*)*(int*)((nint)rows + 8), (std.hc*)rows, default(std._Nonscalar_ptr_iterator_tag));
             delete(first);
         }
         *(int*)((nint)rows + 4) = 0;
@@ -125,7 +125,7 @@ internal partial class Module
 
     public static unsafe void ClearBytes(std.ha* bytes)
     {
-        byte* first = *(byte**)((nint)bytes + 4);
+        byte* first = (byte*)*(int*)((nint)bytes + 4);
         if (first != null)
         {
             delete(first);
@@ -180,10 +180,10 @@ internal partial class Module
     {
         for (; _First != _Last; _First = (std.gz*)((nint)_First + 16))
         {
-            std.ha* first = *(std.ha**)((nint)_First + 4);
+            std.ha* first = (std.ha*)*(int*)((nint)_First + 4);
             if (first != null)
             {
-                DestroyByteVectors(first, *(std.ha**)((nint)_First + 8), (std.hc*)_First, default(std._Nonscalar_ptr_iterator_tag));
+                DestroyByteVectors(first, (std.ha*)*(int*)((nint)_First + 8), (std.hc*)_First, default(std._Nonscalar_ptr_iterator_tag));
                 delete(first);
             }
             *(int*)((nint)_First + 4) = 0;
@@ -271,7 +271,7 @@ internal partial class Module
     {
         for (; _First != _Last; _First = (std.ha*)((nint)_First + 16))
         {
-            byte* data = *(byte**)((nint)_First + 4);
+            byte* data = (byte*)*(int*)((nint)_First + 4);
             if (data != null)
             {
                 delete(data);
@@ -294,10 +294,10 @@ internal partial class Module
 
     public static unsafe void DestroyRow(std.gy* allocator, std.gz* _Ptr)
     {
-        std.ha* first = *(std.ha**)((nint)_Ptr + 4);
+        std.ha* first = (std.ha*)*(int*)((nint)_Ptr + 4);
         if (first != null)
         {
-            DestroyByteVectors(first, *(std.ha**)((nint)_Ptr + 8), (std.hc*)_Ptr, default(std._Nonscalar_ptr_iterator_tag));
+            DestroyByteVectors(first, (std.ha*)*(int*)((nint)_Ptr + 8), (std.hc*)_Ptr, default(std._Nonscalar_ptr_iterator_tag));
             delete(first);
         }
         *(int*)((nint)_Ptr + 4) = 0;
@@ -312,7 +312,7 @@ internal partial class Module
 
     public static unsafe void DestroyByteVector(std.hc* allocator, std.ha* _Ptr)
     {
-        byte* data = *(byte**)((nint)_Ptr + 4);
+        byte* data = (byte*)*(int*)((nint)_Ptr + 4);
         if (data != null)
         {
             delete(data);
@@ -371,10 +371,10 @@ internal partial class Module
 
     public static unsafe void DestroyRowAt(std.gz* _Ptr)
     {
-        std.ha* first = *(std.ha**)((nint)_Ptr + 4);
+        std.ha* first = (std.ha*)*(int*)((nint)_Ptr + 4);
         if (first != null)
         {
-            DestroyByteVectors(first, *(std.ha**)((nint)_Ptr + 8), (std.hc*)_Ptr, default(std._Nonscalar_ptr_iterator_tag));
+            DestroyByteVectors(first, (std.ha*)*(int*)((nint)_Ptr + 8), (std.hc*)_Ptr, default(std._Nonscalar_ptr_iterator_tag));
             delete(first);
         }
         *(int*)((nint)_Ptr + 4) = 0;
@@ -404,7 +404,7 @@ internal partial class Module
 
     public static unsafe void DestroyByteVectorAt(std.ha* _Ptr)
     {
-        byte* data = *(byte**)((nint)_Ptr + 4);
+        byte* data = (byte*)*(int*)((nint)_Ptr + 4);
         if (data != null)
         {
             delete(data);
@@ -416,10 +416,10 @@ internal partial class Module
 
     public static unsafe void* DeleteRows(std.gz* rows, uint flags)
     {
-        std.ha* first = *(std.ha**)((nint)rows + 4);
+        std.ha* first = (std.ha*)*(int*)((nint)rows + 4);
         if (first != null)
         {
-            DestroyByteVectors(first, *(std.ha**)((nint)rows + 8), (std.hc*)rows, default(std._Nonscalar_ptr_iterator_tag));
+            DestroyByteVectors(first, (std.ha*)*(int*)((nint)rows + 8), (std.hc*)rows, default(std._Nonscalar_ptr_iterator_tag));
             delete(first);
         }
         *(int*)((nint)rows + 4) = 0;
@@ -436,7 +436,7 @@ internal partial class Module
 
     public static unsafe void* DeleteByteVector(std.ha* bytes, uint flags)
     {
-        byte* data = *(byte**)((nint)bytes + 4);
+        byte* data = (byte*)*(int*)((nint)bytes + 4);
         if (data != null)
         {
             delete(data);
@@ -794,13 +794,13 @@ internal partial class Module
     {
         *numComments = *(int*)((nint)plyfile + 20);
         // The stored array pointer itself is returned, so the caller shares it with plyfile.
-        return *(sbyte***)((nint)plyfile + 24);
+        return (sbyte**)*(int*)((nint)plyfile + 24);
     }
 
     public static unsafe sbyte** get_obj_info_ply(PlyFile* plyfile, int* numObjInfo)
     {
         *numObjInfo = *(int*)((nint)plyfile + 28);
-        return *(sbyte***)((nint)plyfile + 32);
+        return (sbyte**)*(int*)((nint)plyfile + 32);
     }
 
     public static unsafe void free_other_elements_ply(PlyOtherElems* otherElems)
@@ -810,7 +810,7 @@ internal partial class Module
     public static unsafe void ply_close(PlyFile* plyfile)
     {
         // The file handle is read from plyfile, so it must be closed before the struct is freed.
-        fclose(*(_iobuf**)plyfile);
+        fclose((_iobuf*)*(int*)plyfile);
         free(plyfile);
     }
 
