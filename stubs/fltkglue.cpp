@@ -79,6 +79,7 @@ static void widgetCallback(Fl_Widget* w, void* item) {
 template <class W> static W* attach(void* b, W* w) {
 	widgets[b] = w;
 	blocks[w] = b;
+	AT(b, 8, uint32_t) = 0;
 	AT(b, 12, uint32_t) = 0;
 	AT(b, 36, uchar) = w->labeltype();
 	AT(b, 37, uchar) = (uchar)w->labelfont();
@@ -166,7 +167,7 @@ void* GroupCurrent() { return blockOf(Fl_Group::current()); }
 int ButtonProcessKey(void* b, int v) { int r = ((Fl_Button*)widgets[b])->value(v); AT(b, 72, char) = (char)v; return r; }
 void SetValuatorStep(void* b, double s) { ((Fl_Valuator*)widgets[b])->step(s); }
 int SetValuatorValue(void* b, double v) { return ((Fl_Valuator*)widgets[b])->value(v); }
-double ValuatorValue(void* b) { return ((Fl_Valuator*)widgets[b])->value(); }
+void RedrawAll() { Fl::redraw(); }
 int MenuItemCount() { return Fl::run(); }
 int CheckEvents() { return Fl::check(); }
 int NativeIntValue(int mode) { return Fl::visual(mode); }

@@ -1,6 +1,7 @@
 using System;
 
 internal partial class Module1 {
+	internal static readonly string[] DisplayFlagNames = { "Faces", "Edges", "Points", "Cells", "Solid cells", "Octree", "Dropped faces", "Dropped points", "Free elements", "Marked cells" };
 	unsafe internal static void aqz(OcTree* a, sbyte* fname) { throw new NotImplementedException("issue 4"); }
 	unsafe internal static void are(OcTree* a, sbyte* fname) { throw new NotImplementedException("issue 4"); }
 	unsafe internal static void aud(OcTree* a, sbyte* fname) { throw new NotImplementedException("issue 4"); }

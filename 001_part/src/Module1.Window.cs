@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 
 internal partial class Module1 {
 	// Fl::e_x, Fl::e_y and Fl::e_state of the event being handled, handed over by the glue.
@@ -6,11 +9,315 @@ internal partial class Module1 {
 	internal static int aio;
 	internal static int ain;
 
-	internal static void RedrawWindow() { throw new NotImplementedException("issue 3"); }
-	unsafe internal static void ajx(GLWindow* a) { throw new NotImplementedException("issue 3"); }
+	[DllImport("fltkglue")]
+	public static extern unsafe void SetManagedEntries(delegate* unmanaged<void*, void*, void> callback, delegate* unmanaged<void*, void> draw, delegate* unmanaged<void*, int, int, int, int, int> handle);
+	[DllImport("fltkglue")]
+	public static extern void RedrawAll();
+
+	// Widget callbacks: a widget's (or a menu item's) callback slot at +8 holds an index into this
+	// table, and its user data at +12 is handed to the function.
+	static readonly List<IntPtr> Callbacks = new List<IntPtr> { IntPtr.Zero };
+
+	unsafe internal static void WidgetSetCallback(void* w, delegate*<Fl_Widget*, void*, void> cb, void* v)
+	{
+		*(((int*) ((byte*)w+ 8))) = Callbacks.Count;
+		*(((uint*) ((byte*)w+ 12))) = (uint)v;
+		Callbacks.Add((IntPtr)cb);
+	}
+	[UnmanagedCallersOnly]
+	unsafe static void OnWidgetCallback(void* block, void* item)
+	{
+		byte* source = item != null ? (byte*)item : (byte*)block;
+		int index = *(((int*) (source+ 8)));
+		if (index > 0) {
+			((delegate*<Fl_Widget*, void*, void>)Callbacks[index])((Fl_Widget*)block, (void*)*(((uint*) (source+ 12))));
+		}
+	}
+	[UnmanagedCallersOnly]
+	unsafe static void OnGlWindowDraw(void* block)
+	{
+		GLWindowDraw((GLWindow*)block);
+	}
+	[UnmanagedCallersOnly]
+	unsafe static int OnGlWindowHandle(void* block, int e, int x, int y, int state)
+	{
+		aim = x;
+		aio = y;
+		ain = state;
+		return GLWindowHandle((GLWindow*)block, e);
+	}
+
+	internal static void RedrawWindow()
+	{
+		RedrawAll();
+	}
+	/// <summary>
+	/// The GL state the view keeps: background, depth test, one light with two-sided lighting,
+	/// colours as materials, and lighting left on for the draw wrappers.
+	/// </summary>
+	unsafe internal static void ajx(GLWindow* a)
+	{
+		float* light = stackalloc float[] { 1, 1, 2, 0 };
+		float* specular = stackalloc float[] { 0.3f, 0.3f, 0.3f, 1 };
+		glClearColor(0.15f, 0.15f, 0.2f, 1);
+		glEnable(2929);
+		glDepthFunc(515);
+		glShadeModel(7425);
+		glLightfv(16384, 4611, light);
+		glEnable(16384);
+		glLightModeli(2898, 1);
+		glColorMaterial(1032, 5634);
+		glEnable(2903);
+		glMaterialfv(1032, 4610, specular);
+		glMaterialf(1032, 5633, 30);
+		glFrontFace(2305);
+		glCullFace(1029);
+		glPolygonMode(1032, 6914);
+		glEnable(2896);
+	}
+
+	// GLWindow: the Fl_Gl_Window part (0..151), the tree at 152, near and far at 156 and 160, the
+	// camera distance at 164, the last mouse position at 168 and 172, the rotation at 200.
+	unsafe internal static GLWindow* CreateGLWindow(int x, int y, int w, int h)
+	{
+		GLWindow* a = (GLWindow*)@new(264);
+		CreateWindowWithLabel((Fl_Window*)a, x, y, w, h, null);
+		GlWindowRefresh((Fl_Gl_Window*)a);
+		*(((uint*) ((byte*)a+ 152))) = 0;
+		*(((int*) ((byte*)a+ 156))) = 1;
+		*(((int*) ((byte*)a+ 160))) = 100;
+		*(((float*) ((byte*)a+ 164))) = 6;
+		float* m = (float*)((byte*)a + 200);
+		for (int n = 0; n < 16; n++) {
+			m[n] = n % 5 == 0 ? 1 : 0;
+		}
+		GroupClose((Fl_Group*)a);
+		return a;
+	}
+	/// <summary>
+	/// The tree is drawn through the wrappers its display flags at 113..122 select.
+	/// </summary>
+	unsafe internal static void GLWindowDraw(GLWindow* a)
+	{
+		if (GlWindowIsValid((Fl_Gl_Window*)a) == 0) {
+			ResizeGlView(a, WidgetPosX((Fl_Widget*)a), WidgetPosY((Fl_Widget*)a));
+		}
+		glClear(16640);
+		glLoadIdentity();
+		gluLookAt(0, 0, *(((float*) ((byte*)a+ 164))), 0, 0, 0, 0, 1, 0);
+		glMultMatrixf((float*)((byte*)a + 200));
+		OcTree* tree = (OcTree*)*(((uint*) ((byte*)a+ 152)));
+		if (tree != null) {
+			DrawOcTreeByFlags(tree);
+		}
+	}
+	unsafe internal static void DrawOcTreeByFlags(OcTree* tree)
+	{
+		throw new NotImplementedException("issue 4");
+	}
+	/// <summary>
+	/// Multiplies the rotation at 200 by a rotation of deg degrees about the unit axis (x, y, z),
+	/// which is given in model space.
+	/// </summary>
+	unsafe internal static void RotateView(GLWindow* a, float deg, float* axis)
+	{
+		double t = deg * Math.PI / 180, c = Math.Cos(t), s = Math.Sin(t);
+		double x = axis[0], y = axis[1], z = axis[2];
+		double* r = stackalloc double[] {
+			c + x * x * (1 - c), y * x * (1 - c) + z * s, z * x * (1 - c) - y * s,
+			x * y * (1 - c) - z * s, c + y * y * (1 - c), z * y * (1 - c) + x * s,
+			x * z * (1 - c) + y * s, y * z * (1 - c) - x * s, c + z * z * (1 - c) };
+		float* m = (float*)((byte*)a + 200);
+		float* old = stackalloc float[12];
+		for (int n = 0; n < 12; n++) {
+			old[n] = m[n];
+		}
+		for (int col = 0; col < 3; col++) {
+			for (int row = 0; row < 3; row++) {
+				m[col * 4 + row] = (float)(old[row] * r[col * 3] + old[4 + row] * r[col * 3 + 1] + old[8 + row] * r[col * 3 + 2]);
+			}
+		}
+	}
+	/// <summary>
+	/// A drag with the left button turns the model about the screen's axes, a drag with another
+	/// button moves the camera nearer or further; everything else is the window's.
+	/// </summary>
+	unsafe internal static int GLWindowHandle(GLWindow* a, int e)
+	{
+		int* last = (int*)((byte*)a + 168);
+		if (e == 1) {
+			last[0] = GetPrimaryMode();
+			last[1] = GetSecondaryMode();
+			return 1;
+		}
+		if (e == 5) {
+			int dx = GetPrimaryMode() - last[0];
+			int dy = GetSecondaryMode() - last[1];
+			last[0] = GetPrimaryMode();
+			last[1] = GetSecondaryMode();
+			if (HasFlagLevel1() != 0) {
+				float* nx = stackalloc float[3];
+				float* ny = stackalloc float[3];
+				NormalizeVectorPair(a, nx, ny);
+				RotateView(a, dx * 0.5f, ny);
+				RotateView(a, dy * 0.5f, nx);
+			} else {
+				float* dist = (float*)((byte*)a + 164);
+				*dist = (float)(*dist * Math.Exp(dy * 0.01));
+			}
+			WidgetInvalidate((Fl_Widget*)a);
+			return 1;
+		}
+		return WindowGetValue((Fl_Window*)a, e);
+	}
+
+	// MainFrm: the window at 0, the menu bar at 4, the step buttons at 8..44, the GLWindow at 48
+	// and the display toggles at 52..88, each 4 bytes.
+	unsafe static MainFrm* FrameOf(Fl_Widget* o)
+	{
+		return (MainFrm*)WidgetGetUserData((Fl_Widget*)WidgetParent(o));
+	}
+	unsafe static void cb_StepOne(Fl_Widget* o, void* v) { OnStepOneClicked(FrameOf(o), (Fl_Button*)o, v); }
+	unsafe static void cb_StepTwo(Fl_Widget* o, void* v) { OnStepTwoClicked(FrameOf(o), (Fl_Button*)o, v); }
+	unsafe static void cb_StepThree(Fl_Widget* o, void* v) { OnStepThreeClicked(FrameOf(o), (Fl_Button*)o, v); }
+	unsafe static void cb_StepFour(Fl_Widget* o, void* v) { OnStepFourClicked(FrameOf(o), (Fl_Button*)o, v); }
+	unsafe static void cb_StepFive(Fl_Widget* o, void* v) { OnStepFiveClicked(FrameOf(o), (Fl_Button*)o, v); }
+	unsafe static void cb_StepSix(Fl_Widget* o, void* v) { OnStepSixClicked(FrameOf(o), (Fl_Button*)o, v); }
+	unsafe static void cb_StepSeven(Fl_Widget* o, void* v) { OnStepSevenClicked(FrameOf(o), (Fl_Button*)o, v); }
+	unsafe static void cb_StepEight(Fl_Widget* o, void* v) { OnStepEightClicked(FrameOf(o), (Fl_Button*)o, v); }
+	unsafe static void cb_StepNine(Fl_Widget* o, void* v) { OnStepNineClicked(FrameOf(o), (Fl_Button*)o, v); }
+	unsafe static void cb_DepthSpan(Fl_Widget* o, void* v) { OnDepthSpanClicked(FrameOf(o), (Fl_Button*)o, v); }
+	/// <summary>
+	/// A display toggle: its user data is the offset of its flag in the tree.
+	/// </summary>
+	unsafe static void cb_Toggle(Fl_Widget* o, void* v)
+	{
+		OcTree* tree = (OcTree*)*(((uint*) ((byte*)(GLWindow*)*(((uint*) ((byte*)FrameOf(o)+ 48)))+ 152)));
+		if (tree != null) {
+			*(((sbyte*) ((byte*)tree+ (int)v))) = ButtonGetState((Fl_Button*)o);
+			RedrawWindow();
+		}
+	}
+	/// <summary>
+	/// The toggles show the flags of a newly loaded tree.
+	/// </summary>
+	unsafe static void SyncToggles(MainFrm* frm)
+	{
+		OcTree* tree = (OcTree*)*(((uint*) ((byte*)(GLWindow*)*(((uint*) ((byte*)frm+ 48)))+ 152)));
+		for (int n = 0; n < 10; n++) {
+			ButtonProcessKey((Fl_Button*)*(((uint*) ((byte*)frm+ 52 + 4 * n))), tree != null ? *(((sbyte*) ((byte*)tree+ 113 + n))) : 0);
+		}
+	}
+	/// <summary>
+	/// The file menu's items: each asks for a file and hands it to its job; a cancelled chooser
+	/// does nothing.
+	/// </summary>
+	unsafe static void cb_Open(Fl_Widget* o, void* v) { ChooseFileFor(FrameOf(o), "Open octree", 0); }
+	unsafe static void cb_OpenVolume(Fl_Widget* o, void* v) { ChooseFileFor(FrameOf(o), "Open volume", 1); }
+	unsafe static void cb_Save(Fl_Widget* o, void* v) { ChooseFileFor(FrameOf(o), "Save octree", 2); }
+	unsafe static void cb_Export(Fl_Widget* o, void* v) { ChooseFileFor(FrameOf(o), "Export PLY", 3); }
+	unsafe static void cb_Quit(Fl_Widget* o, void* v) { Environment.Exit(0); }
+	unsafe static void ChooseFileFor(MainFrm* frm, string title, int job)
+	{
+		GLWindow* view = (GLWindow*)*(((uint*) ((byte*)frm+ 48)));
+		sbyte* fname = fl_file_chooser(Crt.str(title), Crt.str(job == 1 ? "*.vol" : job == 3 ? "*.ply" : "*.oct"), null, 0);
+		if (fname == null) {
+			return;
+		}
+		switch (job) {
+		case 0:
+			OpenOcTreeFile(view, fname);
+			SyncToggles(frm);
+			break;
+		case 1:
+			ReloadOcTreeFile(view, fname);
+			SyncToggles(frm);
+			break;
+		case 2:
+			ApplyTreeFileStep(view, fname);
+			break;
+		default:
+			ApplyTreeFileStepTwo(view, fname);
+			break;
+		}
+	}
+	unsafe static void SetMenuItem(byte* item, string text, delegate*<Fl_Widget*, void*, void> cb, int flags)
+	{
+		*(((uint*) (item+ 0))) = text == null ? 0 : (uint)Crt.str(text);
+		*(((int*) (item+ 4))) = 0;
+		*(((int*) (item+ 8))) = 0;
+		*(((int*) (item+ 12))) = 0;
+		*(((int*) (item+ 16))) = flags;
+		*(((int*) (item+ 20))) = 0;
+		*(((int*) (item+ 24))) = 0;
+		if (cb != null) {
+			WidgetSetCallback(item, cb, null);
+		}
+	}
+	/// <summary>
+	/// The main window, built the way FLUID builds one: menu bar, the 3D view, a column of step
+	/// buttons and the display toggles.
+	/// </summary>
+	unsafe internal static MainFrm* CreateMainFrm()
+	{
+		MainFrm* frm = (MainFrm*)@new(92);
+		Fl_Double_Window* w = (Fl_Double_Window*)@new(128);
+		CreateWindowAt((Fl_Window*)w, 900, 640, Crt.str("Octree cell complex"));
+		WidgetSetFlags((Fl_Widget*)w, 241);
+		WidgetSetUserData((Fl_Widget*)w, frm);
+		WidgetSetCallback(w, &cb_Quit, null);
+		*(((uint*) frm)) = (uint)w;
+
+		Fl_Menu_Bar* menu = (Fl_Menu_Bar*)@new(104);
+		CreateMenu((Fl_Menu_*)menu, 0, 0, 900, 25, null);
+		byte* items = (byte*)@new(28 * 8);
+		SetMenuItem(items, "&File", null, 64);
+		SetMenuItem(items + 28, "Open...", &cb_Open, 0);
+		SetMenuItem(items + 56, "Open volume...", &cb_OpenVolume, 0);
+		SetMenuItem(items + 84, "Save...", &cb_Save, 0);
+		SetMenuItem(items + 112, "Export...", &cb_Export, 128);
+		SetMenuItem(items + 140, "Quit", &cb_Quit, 0);
+		SetMenuItem(items + 168, null, null, 0);
+		SetMenuItem(items + 196, null, null, 0);
+		MenuAddItem((Fl_Menu_*)menu, (Fl_Menu_Item*)items);
+		*(((uint*) ((byte*)frm+ 4))) = (uint)menu;
+
+		GLWindow* view = CreateGLWindow(0, 25, 690, 615);
+		*(((uint*) ((byte*)frm+ 48))) = (uint)view;
+		GroupSetChild((Fl_Group*)w, (Fl_Widget*)view);
+
+		string[] steps = { "Step one", "Step two", "Step three", "Step four", "Step five", "Step six", "Step seven", "Step eight", "Step nine", "Depth span" };
+		delegate*<Fl_Widget*, void*, void>* handlers = stackalloc delegate*<Fl_Widget*, void*, void>[] {
+			&cb_StepOne, &cb_StepTwo, &cb_StepThree, &cb_StepFour, &cb_StepFive,
+			&cb_StepSix, &cb_StepSeven, &cb_StepEight, &cb_StepNine, &cb_DepthSpan };
+		for (int n = 0; n < 10; n++) {
+			Fl_Button* b = (Fl_Button*)@new(76);
+			CreateButton(b, 700, 35 + 28 * n, 190, 25, Crt.str(steps[n]));
+			WidgetSetCallback(b, handlers[n], null);
+			*(((uint*) ((byte*)frm+ 8 + 4 * n))) = (uint)b;
+		}
+		for (int n = 0; n < 10; n++) {
+			Fl_Check_Button* b = (Fl_Check_Button*)@new(76);
+			CreateCheckButton(b, 700, 330 + 28 * n, 190, 25, Crt.str(DisplayFlagNames[n]));
+			WidgetSetCallback(b, &cb_Toggle, (void*)(113 + n));
+			*(((uint*) ((byte*)frm+ 52 + 4 * n))) = (uint)b;
+		}
+		GroupClose((Fl_Group*)w);
+		SyncToggles(frm);
+		return frm;
+	}
 
 	static void Main()
 	{
-		throw new NotImplementedException("issue 3");
+		unsafe {
+			byte* support = stackalloc byte[8];
+			e.LanguageSupport* a = CreateHandleHolder((e.LanguageSupport*)support);
+			LoadModuleSafe(a);
+			FreeHandleHolder(a);
+			SetManagedEntries(&OnWidgetCallback, &OnGlWindowDraw, &OnGlWindowHandle);
+			MainFrm* frm = CreateMainFrm();
+			DoubleWindowShow((Fl_Double_Window*)*(((uint*) frm)));
+			MenuItemCount();
+		}
 	}
 }
