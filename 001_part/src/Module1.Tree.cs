@@ -1,23 +1,502 @@
 using System;
+using System.Collections.Generic;
+using System.Text;
 
 internal partial class Module1 {
-	internal static readonly string[] DisplayFlagNames = { "Faces", "Edges", "Points", "Cells", "Solid cells", "Octree", "Dropped faces", "Dropped points", "Free elements", "Marked cells" };
-	unsafe internal static void aqz(OcTree* a, sbyte* fname) { throw new NotImplementedException("issue 4"); }
-	unsafe internal static void are(OcTree* a, sbyte* fname) { throw new NotImplementedException("issue 4"); }
-	unsafe internal static void aud(OcTree* a, sbyte* fname) { throw new NotImplementedException("issue 4"); }
-	unsafe internal static void aue(OcTree* a, sbyte* fname) { throw new NotImplementedException("issue 4"); }
-	unsafe internal static void aqk(OcTree* a, byte* pNode, int nLevel) { throw new NotImplementedException("issue 4"); }
-	unsafe internal static void aql(OcTree* a, byte** pSlot, int nLevel, byte* pOldNode) { throw new NotImplementedException("issue 4"); }
-	unsafe internal static void aso(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { throw new NotImplementedException("issue 4"); }
-	unsafe internal static void asq(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { throw new NotImplementedException("issue 4"); }
-	unsafe internal static void asc(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { throw new NotImplementedException("issue 4"); }
-	unsafe internal static void asd(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { throw new NotImplementedException("issue 4"); }
-	unsafe internal static void ase(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { throw new NotImplementedException("issue 4"); }
-	unsafe internal static void asg(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { throw new NotImplementedException("issue 4"); }
-	unsafe internal static void ash(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { throw new NotImplementedException("issue 4"); }
-	unsafe internal static void asi(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { throw new NotImplementedException("issue 4"); }
-	unsafe internal static void asj(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { throw new NotImplementedException("issue 4"); }
-	unsafe internal static void ask(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { throw new NotImplementedException("issue 4"); }
-	unsafe internal static void asl(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { throw new NotImplementedException("issue 4"); }
-	unsafe internal static void asm(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { throw new NotImplementedException("issue 4"); }
+	// The display flags at 113..122 of the tree, in order, and what the 3D view draws for each.
+	internal static readonly string[] DisplayFlagNames = { "Faces", "Edges", "Points", "Cells", "Solid cells", "Octree", "Dropped faces", "Dropped points", "Kept points, edges", "Kept cells, faces" };
+
+	unsafe internal static void DrawOcTreeByFlags(OcTree* tree)
+	{
+		sbyte* flag = (sbyte*)((byte*)tree + 113);
+		if (flag[0] != 0) DrawOcTreeQuads(tree);
+		if (flag[1] != 0) DrawOcTreeEdgesNoLight(tree);
+		if (flag[2] != 0) DrawOcTreePoints(tree);
+		if (flag[3] != 0) DrawOcTreePointsSmall(tree);
+		if (flag[4] != 0) DrawOcTreeSolid(tree);
+		if (flag[5] != 0) DrawOcTreeEdges(tree);
+		if (flag[6] != 0) DrawOcTreeQuadsAlt(tree);
+		if (flag[7] != 0) DrawOcTreeSmallPoints(tree);
+		if (flag[8] != 0) DrawOcTreeOverlay(tree);
+		if (flag[9] != 0) {
+			DrawOcTreeOverlayPoints(tree);
+			DrawOcTreeSolidAlt(tree);
+		}
+	}
+
+	// An element's state is its low two bits: 2 is dropped (CopyNodeCompact leaves it out), any
+	// other value is live; bit 0 set marks it kept.
+	internal static bool IsDropped(int e)
+	{
+		return (e & 3) == 2;
+	}
+	internal static bool IsKept(int e)
+	{
+		return (e & 3) == 1 || (e & 3) == 3;
+	}
+
+	// The four element kinds of a deepest leaf's header, by header bit.
+	internal static int KindOfBit(int bit)
+	{
+		return bit == 5 ? 3 : bit < 12 ? 2 : bit < 24 ? 1 : 0;
+	}
+
+	/// <summary>
+	/// Calls visit for every deepest-level leaf under pNode with its position.
+	/// </summary>
+	unsafe internal static void VisitLeaves(OcTree* a, byte* pNode, int nLevel, ulong n64Pos, Action<IntPtr, int, ulong> visit)
+	{
+		if (pNode == null) {
+			return;
+		}
+		if ((*pNode & 1) == 0) {
+			for (int c = 0; c < 8; c++) {
+				VisitLeaves(a, (byte*)*(uint*)(pNode + 2 + 4 * c), nLevel + 1, getCornerPos(n64Pos, c >> 2, c >> 1 & 1, c & 1, nLevel + 1), visit);
+			}
+			return;
+		}
+		visit((IntPtr)pNode, nLevel, n64Pos);
+	}
+
+	/// <summary>
+	/// Maps a corner of the tree's space to the view: the root spans -0.5..0.5 on each axis.
+	/// </summary>
+	unsafe static void CornerPoint(ulong n64Pos, int dx, int dy, int dz, int size, float* pt)
+	{
+		float* center = stackalloc float[] { 262144, 262144, 262144 };
+		pt[0] = (float)((n64Pos >> 40 & 1048575) + (ulong)(dx * size));
+		pt[1] = (float)((n64Pos >> 20 & 1048575) + (ulong)(dy * size));
+		pt[2] = (float)((n64Pos & 1048575) + (ulong)(dz * size));
+		NormalizePointAroundCenter(pt, center, 524288);
+	}
+
+	// The two axes across an edge along d, in this order: x gives (y, z), y gives (x, z), z (x, y).
+	internal static int EdgeAxisU(int d) { return d == 0 ? 1 : 0; }
+	internal static int EdgeAxisV(int d) { return d == 2 ? 1 : 2; }
+
+	unsafe static void EmitCorner(ulong n64Pos, int* off, int size)
+	{
+		float* pt = stackalloc float[3];
+		CornerPoint(n64Pos, off[0], off[1], off[2], size, pt);
+		glVertex3fv(pt);
+	}
+	/// <summary>
+	/// The quad on side (0 low, 1 high) of axis of the cube at n64Pos.
+	/// </summary>
+	unsafe static void EmitFace(ulong n64Pos, int size, int axis, int side)
+	{
+		float* normal = stackalloc float[3];
+		normal[axis] = side == 0 ? -1 : 1;
+		glNormal3fv(normal);
+		int u = (axis + 1) % 3, v = (axis + 2) % 3;
+		int* off = stackalloc int[3];
+		off[axis] = side;
+		for (int n = 0; n < 4; n++) {
+			off[u] = n == 1 || n == 2 ? 1 : 0;
+			off[v] = n >= 2 ? 1 : 0;
+			EmitCorner(n64Pos, off, size);
+		}
+	}
+	unsafe static void EmitEdge(ulong n64Pos, int size, int d, int m)
+	{
+		int* off = stackalloc int[3];
+		off[EdgeAxisU(d)] = m >> 1;
+		off[EdgeAxisV(d)] = m & 1;
+		EmitCorner(n64Pos, off, size);
+		off[d] = 1;
+		EmitCorner(n64Pos, off, size);
+	}
+	unsafe static void EmitPoint(ulong n64Pos, int size, int c)
+	{
+		int* off = stackalloc int[] { c >> 2 & 1, c >> 1 & 1, c & 1 };
+		EmitCorner(n64Pos, off, size);
+	}
+	unsafe static void EmitCellCenter(ulong n64Pos, int size)
+	{
+		float* pt = stackalloc float[3];
+		CornerPoint(n64Pos + ((ulong)(size / 2) << 40 | (ulong)(size / 2) << 20 | (ulong)(size / 2)), 0, 0, 0, size, pt);
+		glVertex3fv(pt);
+	}
+
+	/// <summary>
+	/// Emits, for every deepest leaf under pNode, the elements of one kind (3 cells, 2 faces,
+	/// 1 edges, 0 points) that pass the test, coloured by state.
+	/// </summary>
+	unsafe static void DrawElements(OcTree* a, byte* pNode, int nLevel, ulong n64Pos, int kind, Func<int, bool> test, bool cubes)
+	{
+		int depth = *(((int*) ((byte*)a+ 8)));
+		int size = 1 << 19 - depth;
+		VisitLeaves(a, pNode, nLevel, n64Pos, (node, level, pos) => {
+			if (level != depth) {
+				return;
+			}
+			int* leaf = (int*)node;
+			int* e = leaf + 1;
+			for (int bit = 5; bit < 32; bit++) {
+				if ((*leaf >> bit & 1) == 0) {
+					continue;
+				}
+				int value = *e++;
+				if (KindOfBit(bit) != kind || !test(value)) {
+					continue;
+				}
+				if (IsDropped(value)) {
+					glColor3f(0.6f, 0.25f, 0.25f);
+				} else if (IsKept(value)) {
+					glColor3f(1, 0.6f, 0.1f);
+				} else {
+					glColor3f(0.55f, 0.75f, 1);
+				}
+				if (kind == 3 && cubes) {
+					for (int f = 0; f < 6; f++) {
+						EmitFace(pos, size, f >> 1, f & 1);
+					}
+				} else if (kind == 3) {
+					EmitCellCenter(pos, size);
+				} else if (kind == 2) {
+					EmitFace(pos, size, (bit - 6) >> 1, (bit - 6) & 1);
+				} else if (kind == 1) {
+					EmitEdge(pos, size, (bit - 12) >> 2, (bit - 12) & 3);
+				} else {
+					EmitPoint(pos, size, bit - 24);
+				}
+			}
+		});
+	}
+
+	// The draw walkers, each between the glBegin and glEnd of its wrapper.
+	unsafe internal static void aso(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 2, e => !IsDropped(e), false); }
+	unsafe internal static void asq(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 1, e => !IsDropped(e), false); }
+	unsafe internal static void asc(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 0, e => !IsDropped(e), false); }
+	unsafe internal static void asd(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 3, e => !IsDropped(e), false); }
+	unsafe internal static void ask(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 3, e => !IsDropped(e), true); }
+	unsafe internal static void ase(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 2, IsDropped, false); }
+	unsafe internal static void ash(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 0, IsDropped, false); }
+	unsafe internal static void asi(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 0, e => IsKept(e) && !IsDropped(e), false); }
+	unsafe internal static void asm(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 1, e => IsKept(e) && !IsDropped(e), false); }
+	unsafe internal static void asj(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 3, e => IsKept(e) && !IsDropped(e), false); }
+	unsafe internal static void asl(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 2, e => IsKept(e) && !IsDropped(e), false); }
+	/// <summary>
+	/// The octree itself: the twelve edges of every leaf, empty deepest leaves left out.
+	/// </summary>
+	unsafe internal static void asg(OcTree* a, byte* pNode, int nLevel, ulong n64Pos)
+	{
+		int depth = *(((int*) ((byte*)a+ 8)));
+		glColor3f(0.5f, 0.5f, 0.5f);
+		VisitLeaves(a, pNode, nLevel, n64Pos, (node, level, pos) => {
+			if (level == depth && (*(int*)node & 32) == 0) {
+				return;
+			}
+			for (int m = 0; m < 12; m++) {
+				EmitEdge(pos, 1 << 19 - level, m >> 2, m & 3);
+			}
+		});
+	}
+
+	// Octree files (Open reads them, Save writes them):
+	//   a line "OCTREE", then binary little-endian data: int depth (0..19), then the nodes
+	//   depth first from the root. A node above the deepest level is its header byte, followed
+	//   for an internal node (bit 0 clear) by its second byte and its 8 children in child order;
+	//   a shallow leaf (bit 0 set) is that byte alone. A deepest-level node is its int header and
+	//   one int per element (countElements of the header).
+	// A file that does not follow this leaves the tree empty.
+	unsafe static byte* ReadNode(OcTree* a, _iobuf* f, int nLevel, int depth)
+	{
+		MemoryManager* mm = (MemoryManager*)*((uint*) a);
+		if (nLevel == depth) {
+			int header;
+			if (fread(&header, 4, 1, f) != 1 || (header & 1) == 0) {
+				return null;
+			}
+			int n = countElements(&header);
+			byte* leaf = AllocateElementBlock(mm, n);
+			*(int*)leaf = header;
+			return fread(leaf + 4, 4, (uint)n, f) == (uint)n ? leaf : null;
+		}
+		byte* b = stackalloc byte[2];
+		if (fread(b, 1, 1, f) != 1) {
+			return null;
+		}
+		if ((b[0] & 1) != 0) {
+			byte* shallow = AllocateLeafBlock(mm);
+			*shallow = b[0];
+			return shallow;
+		}
+		byte* node = AllocateNodeBlock(mm);
+		if (fread(b + 1, 1, 1, f) != 1) {
+			return null;
+		}
+		node[0] = b[0];
+		node[1] = b[1];
+		for (int c = 0; c < 8; c++) {
+			byte* child = ReadNode(a, f, nLevel + 1, depth);
+			if (child == null) {
+				return null;
+			}
+			*(uint*)(node + 2 + 4 * c) = (uint)child;
+		}
+		return node;
+	}
+	unsafe static readonly sbyte* ReadBinary = Crt.str("rb");
+	unsafe static readonly sbyte* WriteBinary = Crt.str("wb");
+	unsafe static bool ReadKeyword(_iobuf* f, string keyword)
+	{
+		sbyte* line = stackalloc sbyte[64];
+		sbyte* key = Crt.str(keyword);
+		bool ok = fgets(line, 64, f) != null && strncmp(line, key, (uint)keyword.Length) == 0;
+		Crt.free(key);
+		return ok;
+	}
+	unsafe internal static void aqz(OcTree* a, sbyte* fname)
+	{
+		_iobuf* f = fopen(fname, ReadBinary);
+		if (f == null) {
+			return;
+		}
+		int depth;
+		if (ReadKeyword(f, "OCTREE") && fread(&depth, 4, 1, f) == 1 && depth >= 0 && depth <= 19) {
+			*(((int*) ((byte*)a+ 8))) = depth;
+			*(((uint*) ((byte*)a+ 4))) = (uint)ReadNode(a, f, 0, depth);
+		}
+		fclose(f);
+	}
+	unsafe static void WriteNode(OcTree* a, _iobuf* f, byte* pNode, int nLevel, int depth)
+	{
+		if (nLevel == depth) {
+			fwrite(pNode, 4, (uint)(1 + countElements((int*)pNode)), f);
+		} else if ((*pNode & 1) != 0) {
+			fwrite(pNode, 1, 1, f);
+		} else {
+			fwrite(pNode, 1, 2, f);
+			for (int c = 0; c < 8; c++) {
+				WriteNode(a, f, (byte*)*(uint*)(pNode + 2 + 4 * c), nLevel + 1, depth);
+			}
+		}
+	}
+	unsafe static void WriteText(_iobuf* f, string text)
+	{
+		byte[] bytes = Encoding.ASCII.GetBytes(text);
+		fixed (byte* p = bytes) {
+			fwrite(p, 1, (uint)bytes.Length, f);
+		}
+	}
+	unsafe internal static void aud(OcTree* a, sbyte* fname)
+	{
+		byte* root = (byte*)*(((uint*) ((byte*)a+ 4)));
+		_iobuf* f = fopen(fname, WriteBinary);
+		if (f == null || root == null) {
+			if (f != null) {
+				fclose(f);
+			}
+			return;
+		}
+		WriteText(f, "OCTREE\n");
+		fwrite((byte*)a + 8, 4, 1, f);
+		WriteNode(a, f, root, 0, *(((int*) ((byte*)a+ 8))));
+		fclose(f);
+	}
+
+	// Volume files (Open volume reads them):
+	//   a line "VOLUME", then binary little-endian data: int nx, ny, nz (1..524288 each), then
+	//   nx * ny * nz bytes, z fastest, then y, then x; a byte other than 0 is a full voxel.
+	// The tree's depth is the smallest with 2^depth >= the largest size. Each full voxel becomes
+	// a deepest leaf holding its cell and the faces, edges and points of its boundary, each shared
+	// one stored only in the cell that getFaceElement, getEdgeElement and getPointElement look in
+	// first; empty voxels are deepest leaves with no elements, empty regions shallow leaves.
+	unsafe internal static void are(OcTree* a, sbyte* fname)
+	{
+		_iobuf* f = fopen(fname, ReadBinary);
+		if (f == null) {
+			return;
+		}
+		int* size = stackalloc int[3];
+		if (ReadKeyword(f, "VOLUME") && fread(size, 4, 3, f) == 3 && size[0] > 0 && size[1] > 0 && size[2] > 0 && size[0] <= 524288 && size[1] <= 524288 && size[2] <= 524288) {
+			long count = (long)size[0] * size[1] * size[2];
+			byte[] voxels = new byte[count];
+			fixed (byte* v = voxels) {
+				if (fread(v, 1, (uint)count, f) == (uint)count) {
+					BuildFromVoxels(a, v, size[0], size[1], size[2]);
+				}
+			}
+		}
+		fclose(f);
+	}
+	unsafe internal static void BuildFromVoxels(OcTree* a, byte* v, int nx, int ny, int nz)
+	{
+		int depth = 0;
+		while (1 << depth < Math.Max(nx, Math.Max(ny, nz))) {
+			depth++;
+		}
+		*(((int*) ((byte*)a+ 8))) = depth;
+		Func<int, int, int, bool> full = (x, y, z) => x >= 0 && y >= 0 && z >= 0 && x < nx && y < ny && z < nz && v[((long)x * ny + y) * nz + z] != 0;
+		*(((uint*) ((byte*)a+ 4))) = (uint)BuildNode(a, full, 0, depth, 0, 0, 0);
+	}
+	unsafe static bool RegionHasVoxel(Func<int, int, int, bool> full, int x0, int y0, int z0, int span)
+	{
+		for (int x = x0; x < x0 + span; x++) {
+			for (int y = y0; y < y0 + span; y++) {
+				for (int z = z0; z < z0 + span; z++) {
+					if (full(x, y, z)) {
+						return true;
+					}
+				}
+			}
+		}
+		return false;
+	}
+	unsafe static byte* BuildNode(OcTree* a, Func<int, int, int, bool> full, int nLevel, int depth, int x, int y, int z)
+	{
+		MemoryManager* mm = (MemoryManager*)*((uint*) a);
+		if (nLevel == depth) {
+			int header = VoxelHeader(full, x, y, z);
+			byte* leaf = AllocateElementBlock(mm, countElements(&header));
+			*(int*)leaf = header;
+			for (int n = countElements(&header); n > 0; n--) {
+				*(int*)(leaf + 4 * n) = 0;
+			}
+			return leaf;
+		}
+		int span = 1 << depth - nLevel;
+		if (!RegionHasVoxel(full, x, y, z, span)) {
+			byte* shallow = AllocateLeafBlock(mm);
+			*shallow = 1;
+			return shallow;
+		}
+		byte* node = AllocateNodeBlock(mm);
+		node[0] = 0;
+		node[1] = 0;
+		for (int c = 0; c < 8; c++) {
+			int half = span / 2;
+			*(uint*)(node + 2 + 4 * c) = (uint)BuildNode(a, full, nLevel + 1, depth, x + (c >> 2) * half, y + (c >> 1 & 1) * half, z + (c & 1) * half);
+		}
+		return node;
+	}
+	/// <summary>
+	/// The header of the deepest leaf for voxel (x, y, z): its cell, and each face, edge and point
+	/// of its boundary that no full neighbour met earlier in the getter's order owns.
+	/// </summary>
+	unsafe internal static int VoxelHeader(Func<int, int, int, bool> full, int x, int y, int z)
+	{
+		if (!full(x, y, z)) {
+			return 1;
+		}
+		int header = 1 | 32;
+		int* c = stackalloc int[] { x, y, z };
+		int* p = stackalloc int[3];
+		for (int f = 0; f < 6; f++) {
+			// The lower of the two cells at a face owns it.
+			p[0] = c[0]; p[1] = c[1]; p[2] = c[2];
+			p[f >> 1]--;
+			if ((f & 1) == 1 || !full(p[0], p[1], p[2])) {
+				header |= 1 << 6 + f;
+			}
+		}
+		for (int d = 0; d < 3; d++) {
+			for (int m = 0; m < 4; m++) {
+				// Around the edge, the cell (i, j) holds it at (1 - i, 1 - j); this cell is
+				// (1 - u, 1 - v), and it owns the edge when no cell before it is full.
+				int u = m >> 1, vv = m & 1;
+				bool owner = true;
+				for (int index = 0; index < (1 - u) * 2 + (1 - vv); index++) {
+					p[0] = c[0]; p[1] = c[1]; p[2] = c[2];
+					p[EdgeAxisU(d)] += u - (1 - (index >> 1));
+					p[EdgeAxisV(d)] += vv - (1 - (index & 1));
+					owner &= !full(p[0], p[1], p[2]);
+				}
+				if (owner) {
+					header |= 1 << 12 + 4 * d + m;
+				}
+			}
+		}
+		for (int corner = 0; corner < 8; corner++) {
+			bool owner = true;
+			for (int index = 0; index < 7 - corner; index++) {
+				p[0] = c[0] + (corner >> 2 & 1) - (1 - (index >> 2 & 1));
+				p[1] = c[1] + (corner >> 1 & 1) - (1 - (index >> 1 & 1));
+				p[2] = c[2] + (corner & 1) - (1 - (index & 1));
+				owner &= !full(p[0], p[1], p[2]);
+			}
+			if (owner) {
+				header |= 1 << 24 + corner;
+			}
+		}
+		return header;
+	}
+
+	// Export: the live faces as an ASCII PLY mesh, one quad (four vertices) per face.
+	unsafe internal static void aue(OcTree* a, sbyte* fname)
+	{
+		int depth = *(((int*) ((byte*)a+ 8)));
+		int size = 1 << 19 - depth;
+		StringBuilder vertices = new StringBuilder();
+		int faces = 0;
+		VisitLeaves(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0, (node, level, pos) => {
+			int* leaf = (int*)node;
+			if (level != depth) {
+				return;
+			}
+			int* e = leaf + 1;
+			int* off = stackalloc int[3];
+			float* pt = stackalloc float[3];
+			for (int bit = 5; bit < 32; bit++) {
+				if ((*leaf >> bit & 1) == 0) {
+					continue;
+				}
+				int value = *e++;
+				if (KindOfBit(bit) != 2 || IsDropped(value)) {
+					continue;
+				}
+				int axis = (bit - 6) >> 1, u = (axis + 1) % 3, w = (axis + 2) % 3;
+				off[axis] = (bit - 6) & 1;
+				for (int n = 0; n < 4; n++) {
+					off[u] = n == 1 || n == 2 ? 1 : 0;
+					off[w] = n >= 2 ? 1 : 0;
+					CornerPoint(pos, off[0], off[1], off[2], size, pt);
+					vertices.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "{0} {1} {2}\n", pt[0], pt[1], pt[2]);
+				}
+				faces++;
+			}
+		});
+		_iobuf* f = fopen(fname, WriteBinary);
+		if (f == null) {
+			return;
+		}
+		StringBuilder text = new StringBuilder();
+		text.Append("ply\nformat ascii 1.0\ncomment live faces of an octree cell complex\n");
+		text.Append("element vertex " + faces * 4 + "\nproperty float x\nproperty float y\nproperty float z\n");
+		text.Append("element face " + faces + "\nproperty list uchar int vertex_indices\nend_header\n");
+		text.Append(vertices);
+		for (int n = 0; n < faces; n++) {
+			text.Append("4 " + 4 * n + " " + (4 * n + 1) + " " + (4 * n + 2) + " " + (4 * n + 3) + "\n");
+		}
+		WriteText(f, text.ToString());
+		fclose(f);
+	}
+
+	/// <summary>
+	/// Copies the subtree at pOldNode into the tree's (new) manager and writes the copy into
+	/// pSlot; deepest leaves are copied compactly, so dropped elements are left behind.
+	/// </summary>
+	unsafe internal static void aql(OcTree* a, byte** pSlot, int nLevel, byte* pOldNode)
+	{
+		MemoryManager* mm = (MemoryManager*)*((uint*) a);
+		byte* copy = null;
+		if (pOldNode == null) {
+		} else if (nLevel == *(((int*) ((byte*)a+ 8)))) {
+			copy = AllocateElementBlock(mm, countElements2(pOldNode));
+			CopyNodeCompact(a, pOldNode, copy);
+		} else if ((*pOldNode & 1) != 0) {
+			copy = AllocateLeafBlock(mm);
+			*copy = *pOldNode;
+		} else {
+			copy = AllocateNodeBlock(mm);
+			copy[0] = pOldNode[0];
+			copy[1] = pOldNode[1];
+			for (int c = 0; c < 8; c++) {
+				aql(a, (byte**)(copy + 2 + 4 * c), nLevel + 1, (byte*)*(uint*)(pOldNode + 2 + 4 * c));
+			}
+		}
+		*(uint*)pSlot = (uint)copy;
+	}
+	unsafe internal static void aqk(OcTree* a, byte* pNode, int nLevel) { throw new NotImplementedException("issue 5"); }
 }

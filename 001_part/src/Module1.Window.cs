@@ -111,10 +111,6 @@ internal partial class Module1 {
 			DrawOcTreeByFlags(tree);
 		}
 	}
-	unsafe internal static void DrawOcTreeByFlags(OcTree* tree)
-	{
-		throw new NotImplementedException("issue 4");
-	}
 	/// <summary>
 	/// Multiplies the rotation at 200 by a rotation of deg degrees about the unit axis (x, y, z),
 	/// which is given in model space.
@@ -264,8 +260,8 @@ internal partial class Module1 {
 		Fl_Double_Window* w = (Fl_Double_Window*)@new(128);
 		CreateWindowAt((Fl_Window*)w, 900, 640, Crt.str("Octree cell complex"));
 		WidgetSetFlags((Fl_Widget*)w, 241);
-		WidgetSetUserData((Fl_Widget*)w, frm);
 		WidgetSetCallback(w, &cb_Quit, null);
+		WidgetSetUserData((Fl_Widget*)w, frm);
 		*(((uint*) frm)) = (uint)w;
 
 		Fl_Menu_Bar* menu = (Fl_Menu_Bar*)@new(104);
