@@ -32,7 +32,7 @@ internal partial class Module1 {
 	}
 	internal static bool IsKept(int e)
 	{
-		return (e & 3) == 1 || (e & 3) == 3;
+		return (e & 1) != 0;
 	}
 
 	// The four element kinds of a deepest leaf's header, by header bit.
@@ -484,7 +484,7 @@ internal partial class Module1 {
 		if (pOldNode == null) {
 		} else if (nLevel == *(((int*) ((byte*)a+ 8)))) {
 			copy = AllocateElementBlock(mm, countElements2(pOldNode));
-			CopyNodeCompact(a, pOldNode, copy);
+			CopyNodeCompactAlt(a, pOldNode, copy);
 		} else if ((*pOldNode & 1) != 0) {
 			copy = AllocateLeafBlock(mm);
 			*copy = *pOldNode;
@@ -498,5 +498,4 @@ internal partial class Module1 {
 		}
 		*(uint*)pSlot = (uint)copy;
 	}
-	unsafe internal static void aqk(OcTree* a, byte* pNode, int nLevel) { throw new NotImplementedException("issue 5"); }
 }
