@@ -27,6 +27,10 @@ internal partial class Module1 {
 	[UnmanagedCallersOnly]
 	unsafe static void OnWidgetCallback(void* block, void* item)
 	{
+		DispatchCallback(block, item);
+	}
+	unsafe internal static void DispatchCallback(void* block, void* item)
+	{
 		byte* source = item != null ? (byte*)item : (byte*)block;
 		int index = *(((int*) (source+ 8)));
 		if (index > 0) {
@@ -169,24 +173,24 @@ internal partial class Module1 {
 
 	// MainFrm: the window at 0, the menu bar at 4, the step buttons at 8..44, the GLWindow at 48
 	// and the display toggles at 52..88, each 4 bytes.
-	unsafe static MainFrm* FrameOf(Fl_Widget* o)
+	unsafe internal static MainFrm* FrameOf(Fl_Widget* o)
 	{
 		return (MainFrm*)WidgetGetUserData((Fl_Widget*)WidgetParent(o));
 	}
-	unsafe static void cb_StepOne(Fl_Widget* o, void* v) { OnStepOneClicked(FrameOf(o), (Fl_Button*)o, v); }
-	unsafe static void cb_StepTwo(Fl_Widget* o, void* v) { OnStepTwoClicked(FrameOf(o), (Fl_Button*)o, v); }
-	unsafe static void cb_StepThree(Fl_Widget* o, void* v) { OnStepThreeClicked(FrameOf(o), (Fl_Button*)o, v); }
-	unsafe static void cb_StepFour(Fl_Widget* o, void* v) { OnStepFourClicked(FrameOf(o), (Fl_Button*)o, v); }
-	unsafe static void cb_StepFive(Fl_Widget* o, void* v) { OnStepFiveClicked(FrameOf(o), (Fl_Button*)o, v); }
-	unsafe static void cb_StepSix(Fl_Widget* o, void* v) { OnStepSixClicked(FrameOf(o), (Fl_Button*)o, v); }
-	unsafe static void cb_StepSeven(Fl_Widget* o, void* v) { OnStepSevenClicked(FrameOf(o), (Fl_Button*)o, v); }
-	unsafe static void cb_StepEight(Fl_Widget* o, void* v) { OnStepEightClicked(FrameOf(o), (Fl_Button*)o, v); }
-	unsafe static void cb_StepNine(Fl_Widget* o, void* v) { OnStepNineClicked(FrameOf(o), (Fl_Button*)o, v); }
-	unsafe static void cb_DepthSpan(Fl_Widget* o, void* v) { OnDepthSpanClicked(FrameOf(o), (Fl_Button*)o, v); }
+	unsafe internal static void cb_StepOne(Fl_Widget* o, void* v) { OnStepOneClicked(FrameOf(o), (Fl_Button*)o, v); }
+	unsafe internal static void cb_StepTwo(Fl_Widget* o, void* v) { OnStepTwoClicked(FrameOf(o), (Fl_Button*)o, v); }
+	unsafe internal static void cb_StepThree(Fl_Widget* o, void* v) { OnStepThreeClicked(FrameOf(o), (Fl_Button*)o, v); }
+	unsafe internal static void cb_StepFour(Fl_Widget* o, void* v) { OnStepFourClicked(FrameOf(o), (Fl_Button*)o, v); }
+	unsafe internal static void cb_StepFive(Fl_Widget* o, void* v) { OnStepFiveClicked(FrameOf(o), (Fl_Button*)o, v); }
+	unsafe internal static void cb_StepSix(Fl_Widget* o, void* v) { OnStepSixClicked(FrameOf(o), (Fl_Button*)o, v); }
+	unsafe internal static void cb_StepSeven(Fl_Widget* o, void* v) { OnStepSevenClicked(FrameOf(o), (Fl_Button*)o, v); }
+	unsafe internal static void cb_StepEight(Fl_Widget* o, void* v) { OnStepEightClicked(FrameOf(o), (Fl_Button*)o, v); }
+	unsafe internal static void cb_StepNine(Fl_Widget* o, void* v) { OnStepNineClicked(FrameOf(o), (Fl_Button*)o, v); }
+	unsafe internal static void cb_DepthSpan(Fl_Widget* o, void* v) { OnDepthSpanClicked(FrameOf(o), (Fl_Button*)o, v); }
 	/// <summary>
 	/// A display toggle: its user data is the offset of its flag in the tree.
 	/// </summary>
-	unsafe static void cb_Toggle(Fl_Widget* o, void* v)
+	unsafe internal static void cb_Toggle(Fl_Widget* o, void* v)
 	{
 		OcTree* tree = (OcTree*)*(((uint*) ((byte*)(GLWindow*)*(((uint*) ((byte*)FrameOf(o)+ 48)))+ 152)));
 		if (tree != null) {
@@ -208,11 +212,11 @@ internal partial class Module1 {
 	/// The file menu's items: each asks for a file and hands it to its job; a cancelled chooser
 	/// does nothing.
 	/// </summary>
-	unsafe static void cb_Open(Fl_Widget* o, void* v) { ChooseFileFor(FrameOf(o), "Open octree", 0); }
-	unsafe static void cb_OpenVolume(Fl_Widget* o, void* v) { ChooseFileFor(FrameOf(o), "Open volume", 1); }
-	unsafe static void cb_Save(Fl_Widget* o, void* v) { ChooseFileFor(FrameOf(o), "Save octree", 2); }
-	unsafe static void cb_Export(Fl_Widget* o, void* v) { ChooseFileFor(FrameOf(o), "Export PLY", 3); }
-	unsafe static void cb_Quit(Fl_Widget* o, void* v) { Environment.Exit(0); }
+	unsafe internal static void cb_Open(Fl_Widget* o, void* v) { ChooseFileFor(FrameOf(o), "Open octree", 0); }
+	unsafe internal static void cb_OpenVolume(Fl_Widget* o, void* v) { ChooseFileFor(FrameOf(o), "Open volume", 1); }
+	unsafe internal static void cb_Save(Fl_Widget* o, void* v) { ChooseFileFor(FrameOf(o), "Save octree", 2); }
+	unsafe internal static void cb_Export(Fl_Widget* o, void* v) { ChooseFileFor(FrameOf(o), "Export PLY", 3); }
+	unsafe internal static void cb_Quit(Fl_Widget* o, void* v) { Environment.Exit(0); }
 	unsafe static void ChooseFileFor(MainFrm* frm, string title, int job)
 	{
 		GLWindow* view = (GLWindow*)*(((uint*) ((byte*)frm+ 48)));
@@ -303,6 +307,21 @@ internal partial class Module1 {
 		return frm;
 	}
 
+	unsafe static MainFrm* mainFrame;
+
+	/// <summary>
+	/// The main window's tree is released when the module unloads, as a static object would be.
+	/// </summary>
+	unsafe static void ReleaseMainFrmTree()
+	{
+		GLWindow* view = (GLWindow*)*(((uint*) ((byte*)mainFrame+ 48)));
+		OcTree* tree = (OcTree*)*(((uint*) ((byte*)view+ 152)));
+		*(((uint*) ((byte*)view+ 152))) = 0;
+		if (tree != null) {
+			DisposeOcTree(tree, 1);
+		}
+	}
+
 	static void Main()
 	{
 		unsafe {
@@ -311,8 +330,9 @@ internal partial class Module1 {
 			LoadModuleSafe(a);
 			FreeHandleHolder(a);
 			SetManagedEntries(&OnWidgetCallback, &OnGlWindowDraw, &OnGlWindowHandle);
-			MainFrm* frm = CreateMainFrm();
-			DoubleWindowShow((Fl_Double_Window*)*(((uint*) frm)));
+			mainFrame = CreateMainFrm();
+			_atexit_m_appdomain(&ReleaseMainFrmTree);
+			DoubleWindowShow((Fl_Double_Window*)*(((uint*) mainFrame)));
 			MenuItemCount();
 		}
 	}

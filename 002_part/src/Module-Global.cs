@@ -1057,12 +1057,14 @@ internal partial class Module
   /// <summary>
   /// Popping an empty queue does nothing. When the count at 16 drops to 0, the int at 12 is reset
   /// to 0 as well.
+  /// Otherwise the front offset at 12 moves on by one, wrapping at the end of the map.
   /// </summary>
   public unsafe static void PopFront(std.fq* self)
   {
     uint num = (uint)(*(int*)((nint)self + 16));
     if (num != 0u)
     {
+      *(int*)((nint)self + 12) = (int)(((uint)*(int*)((nint)self + 12) + 1u) % ((uint)*(int*)((nint)self + 8) * 4u));
       uint num2 = num - 1u;
       *(int*)((nint)self + 16) = (int)num2;
       if (num2 == 0u)

@@ -25,7 +25,8 @@ internal partial class Module
 
     /// <summary>
     /// The count at +16 drops by one only when it is nonzero. When it reaches zero the value at +12
-    /// is also reset, so an emptied container starts again from offset 0.
+    /// is also reset, so an emptied container starts again from offset 0. Otherwise the front
+    /// offset at +12 moves on by one, wrapping at the end of the map.
     /// </summary>
     public static unsafe void bzm(fw* a)
     {
@@ -33,6 +34,7 @@ internal partial class Module
         uint c = (uint)(*(int*)((nint)a + 16));
         if (c != 0)
         {
+            *(int*)((nint)a + 12) = (int)(((uint)*(int*)((nint)a + 12) + 1u) % ((uint)*(int*)((nint)a + 8) * 4u));
             b = c - 1;
             *(int*)((nint)a + 16) = (int)b;
             if (b == 0)
