@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 // Helpers for the tests: files written to a temporary folder, and trees loaded through the
 // program's own Open volume.
 internal static unsafe class TestData
@@ -63,8 +65,8 @@ internal static unsafe class TestData
         return *(int*)((byte*)tree + 76 + 4 * dim);
     }
 
-    // A 10 x 10 plate 3 voxels thick, and a rod 2 x 2 x 10.
-    internal static string Slab = WriteVolume("slab.vol", 12, 12, 5, (x, y, z) => x >= 1 && x <= 10 && y >= 1 && y <= 10 && z >= 1 && z <= 3);
-    internal static string Rod = WriteVolume("rod.vol", 4, 4, 12, (x, y, z) => x >= 1 && x <= 2 && y >= 1 && y <= 2 && z >= 1 && z <= 10);
+    // A 16 x 16 plate 3 voxels thick, and a rod 2 x 2 x 20.
+    internal static string Slab = WriteVolume("slab.vol", 18, 18, 5, (x, y, z) => x >= 1 && x <= 16 && y >= 1 && y <= 16 && z >= 1 && z <= 3);
+    internal static string Rod = WriteVolume("rod.vol", 4, 4, 22, (x, y, z) => x >= 1 && x <= 2 && y >= 1 && y <= 2 && z >= 1 && z <= 20);
     internal static string Block = WriteVolume("block.vol", 4, 4, 4, (x, y, z) => x < 3 && y < 3 && z < 3);
 }
