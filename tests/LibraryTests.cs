@@ -1,0 +1,155 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Xunit;
+
+// Part 2's library: the PLY reader and the containers the skeleton code rests on.
+public unsafe class LibraryTests
+{
+    static byte[] Binary(bool bigEndian, Action<BinaryWriter, Func<byte[], byte[]>> body)
+    {
+        var ms = new MemoryStream();
+        var w = new BinaryWriter(ms);
+        body(w, b => { if (bigEndian == BitConverter.IsLittleEndian) Array.Reverse(b); return b; });
+        return ms.ToArray();
+    }
+
+    static string WritePly(string name, string format, byte[] data)
+    {
+        string header = "ply\nformat " + format + " 1.0\ncomment made by a test\ncomment second\nobj_info grid 2\n" +
+            "element vertex 2\nproperty float x\nproperty uchar flag\nproperty double y\n" +
+            "element face 1\nproperty list uchar int vertex_indices\nend_header\n";
+        string path = TestData.Temp(name);
+        File.WriteAllBytes(path, Encoding.ASCII.GetBytes(header).Concat(data).ToArray());
+        return path;
+    }
+
+    static void CheckPly(string path, int fileType)
+    {
+        PlyFile* ply = Module.ply_open_for_reading(TestData.C(path));
+        float version; int type, n;
+        Module.get_info_ply(ply, &version, &type);
+        Assert.Equal(fileType, type);
+        Assert.Equal(1f, version);
+        sbyte** comments = Module.get_comments_ply(ply, &n);
+        Assert.Equal(2, n);
+        Assert.Equal("made by a test", new string((sbyte*)*(int*)comments));
+        Assert.Equal("second", new string((sbyte*)((int*)comments)[1]));
+        sbyte** info = Module.get_obj_info_ply(ply, &n);
+        Assert.Equal("grid 2", new string((sbyte*)*(int*)info));
+
+        byte* want = stackalloc byte[32];
+        int* vertex = stackalloc int[3];
+        Assert.Equal(2, Module.ply_get_element_description(ply, TestData.C("vertex")));
+        foreach (var (prop, offset) in new[] { ("x", 0), ("y", 4) })
+        {
+            *(int*)want = (int)TestData.C(prop); *(int*)(want + 8) = 7; *(int*)(want + 12) = offset;
+            Assert.True(Module.ply_get_property(ply, TestData.C("vertex"), want));
+        }
+        Module.ply_get_element(ply, vertex);
+        Assert.Equal(new[] { 1.5f, -2f }, new[] { ((float*)vertex)[0], ((float*)vertex)[1] });
+        Module.ply_get_element(ply, vertex);
+        Assert.Equal(new[] { 3f, 4.25f }, new[] { ((float*)vertex)[0], ((float*)vertex)[1] });
+
+        Assert.Equal(1, Module.ply_get_element_description(ply, TestData.C("face")));
+        *(int*)want = (int)TestData.C("vertex_indices"); *(int*)(want + 8) = 3; *(int*)(want + 12) = 4;
+        *(int*)(want + 24) = 3; *(int*)(want + 28) = 0;
+        Assert.True(Module.ply_get_property(ply, TestData.C("face"), want));
+        int* face = stackalloc int[2];
+        Module.ply_get_element(ply, face);
+        Assert.Equal(3, face[0]);
+        Assert.Equal(new[] { 0, 1, 7 }, new[] { ((int*)face[1])[0], ((int*)face[1])[1], ((int*)face[1])[2] });
+        Module.ply_close(ply);
+    }
+
+    [Fact]
+    public void PlyFilesAreReadInAsciiAndBothByteOrders()
+    {
+        CheckPly(WritePly("a.ply", "ascii", Encoding.ASCII.GetBytes("1.5 9 -2\n3 0 4.25\n3 0 1 7\n")), 1);
+        foreach (bool big in new[] { true, false })
+        {
+            byte[] data = Binary(big, (w, o) =>
+            {
+                w.Write(o(BitConverter.GetBytes(1.5f))); w.Write((byte)9); w.Write(o(BitConverter.GetBytes(-2.0)));
+                w.Write(o(BitConverter.GetBytes(3f))); w.Write((byte)0); w.Write(o(BitConverter.GetBytes(4.25)));
+                w.Write((byte)3);
+                foreach (int i in new[] { 0, 1, 7 }) w.Write(o(BitConverter.GetBytes(i)));
+            });
+            CheckPly(WritePly("b.ply", big ? "binary_big_endian" : "binary_little_endian", data), big ? 2 : 3);
+        }
+        File.WriteAllText(TestData.Temp("not.ply"), "plyx\nformat ascii 1.0\nend_header\n");
+        Assert.True(Module.ply_open_for_reading(TestData.C(TestData.Temp("not.ply"))) == null);
+    }
+
+    [Fact]
+    public void SetIteratorVisitsTheValuesInOrder()
+    {
+        // A head (nil) and the tree 20 (10 (5, 15), 30 (25, -)), linked by hand.
+        int[] values = { 20, 10, 30, 5, 15, 25 };
+        int head = (int)Crt.zalloc(20);
+        *(sbyte*)(head + 17) = 1;
+        var node = new int[6];
+        for (int n = 0; n < 6; n++)
+        {
+            node[n] = (int)Crt.zalloc(20);
+            *(int*)(node[n] + 12) = values[n];
+            *(int*)node[n] = *(int*)(node[n] + 8) = head;
+        }
+        void Link(int parent, int child, bool right) { *(int*)(parent + (right ? 8 : 0)) = child; *(int*)(child + 4) = parent; }
+        *(int*)(node[0] + 4) = head;
+        Link(node[0], node[1], false); Link(node[0], node[2], true);
+        Link(node[1], node[3], false); Link(node[1], node[4], true); Link(node[2], node[5], false);
+        std.ff.const_iterator it;
+        *(int*)&it = node[3];
+        var seen = new System.Collections.Generic.List<int>();
+        for (; *(int*)&it != head; Module.Increment(&it))
+            seen.Add(*(int*)(*(int*)&it + 12));
+        Assert.Equal(new[] { 5, 10, 15, 20, 25, 30 }, seen);
+    }
+
+    [Fact]
+    public void QueueKeepsItsOrderAcrossBlocksAndMapGrowth()
+    {
+        std.fq* q = Module.Construct((std.fq*)Crt.zalloc(20));
+        int next = 0, expect = 0;
+        for (int round = 0; round < 50; round++)
+        {
+            for (int n = 0; n < 7; n++) { int v = next++; Module.PushBack(q, &v); }
+            for (int n = 0; n < 5; n++) { Assert.Equal(expect++, *Module.Front(q)); Module.PopFront(q); }
+        }
+        while (!Module.IsEmpty(q)) { Assert.Equal(expect++, *Module.Front(q)); Module.PopFront(q); }
+        Assert.Equal(next, expect);
+        Module.Destroy((std.fw*)q);
+    }
+
+    [Fact]
+    public void HitRecordCopyCopiesTheWholeList()
+    {
+        HitRecord* source = (HitRecord*)Crt.zalloc(12);
+        int head = (int)Crt.zalloc(80);
+        *(int*)((byte*)source + 4) = head;
+        int last = head;
+        for (int n = 0; n < 3; n++)
+        {
+            int node = (int)Crt.zalloc(80);
+            *(double*)(node + 8) = n + 0.5;
+            *(double*)(node + 72) = -n;
+            *(int*)last = node; *(int*)(node + 4) = last; last = node;
+        }
+        *(int*)last = head; *(int*)(head + 4) = last;
+        *(int*)((byte*)source + 8) = 3;
+
+        HitRecord* copy = Module.Construct((HitRecord*)Crt.zalloc(12), source);
+        Assert.Equal(3, *(int*)((byte*)copy + 8));
+        int copyHead = *(int*)((byte*)copy + 4), p = *(int*)copyHead;
+        for (int n = 0; n < 3; n++, p = *(int*)p)
+        {
+            Assert.NotEqual(p, *(int*)(*(int*)((byte*)source + 4)));
+            Assert.Equal(n + 0.5, *(double*)(p + 8));
+            Assert.Equal(-n, *(double*)(p + 72));
+        }
+        Assert.Equal(copyHead, p);
+        Module.Tidy((std.fo*)copy);
+    }
+}
