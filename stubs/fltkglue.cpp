@@ -32,7 +32,7 @@ static std::map<Fl_Widget*, void*> blocks;
 
 static void* blockOf(Fl_Widget* w) { return w && blocks.count(w) ? blocks[w] : 0; }
 
-// The fields the program's helpers read: parent, size, button value, GL validity.
+// The fields the program's helpers read: parent, size, button or valuator value, GL validity.
 static void syncRead() {
 	for (auto& p : widgets) {
 		void* b = p.first;
@@ -41,6 +41,7 @@ static void syncRead() {
 		AT(b, 20, short) = (short)w->w();
 		AT(b, 22, short) = (short)w->h();
 		if (Fl_Button* bt = dynamic_cast<Fl_Button*>(w)) AT(b, 72, char) = bt->value();
+		if (Fl_Valuator* v = dynamic_cast<Fl_Valuator*>(w)) AT(b, 72, double) = v->value();
 		if (Fl_Gl_Window* g = dynamic_cast<Fl_Gl_Window*>(w)) AT(b, 144, char) = (g->valid() ? 1 : 0) | (g->context_valid() ? 2 : 0);
 	}
 }
@@ -66,6 +67,7 @@ static void applyWrites() {
 			g->resizable(r && widgets.count(r) ? widgets[r] : (r == b ? w : 0));
 		}
 		if (Fl_Button* bt = dynamic_cast<Fl_Button*>(w)) bt->down_box((Fl_Boxtype)AT(b, 74, uchar));
+		if (Fl_Valuator* v = dynamic_cast<Fl_Valuator*>(w)) v->bounds(AT(b, 88, double), AT(b, 96, double));
 	}
 }
 
@@ -93,6 +95,10 @@ template <class W> static W* attach(void* b, W* w) {
 	AT(b, 60, uchar) = w->when();
 	if (Fl_Group* g = w->as_group()) AT(b, 76, uint32_t) = 0;
 	if (Fl_Button* bt = dynamic_cast<Fl_Button*>((Fl_Widget*)w)) AT(b, 74, uchar) = bt->down_box();
+	if (Fl_Valuator* v = dynamic_cast<Fl_Valuator*>((Fl_Widget*)w)) {
+		AT(b, 88, double) = v->minimum();
+		AT(b, 96, double) = v->maximum();
+	}
 	w->callback(widgetCallback);
 	syncRead();
 	return w;
@@ -166,7 +172,7 @@ void GroupClose(void* b) { ((Fl_Group*)widgets[b])->end(); }
 void* GroupCurrent() { return blockOf(Fl_Group::current()); }
 int ButtonProcessKey(void* b, int v) { int r = ((Fl_Button*)widgets[b])->value(v); AT(b, 72, char) = (char)v; return r; }
 void SetValuatorStep(void* b, double s) { ((Fl_Valuator*)widgets[b])->step(s); }
-int SetValuatorValue(void* b, double v) { return ((Fl_Valuator*)widgets[b])->value(v); }
+int SetValuatorValue(void* b, double v) { int r = ((Fl_Valuator*)widgets[b])->value(v); AT(b, 72, double) = v; return r; }
 void RedrawAll() { Fl::redraw(); }
 int MenuItemCount() { return Fl::run(); }
 int CheckEvents() { return Fl::check(); }

@@ -114,6 +114,9 @@ internal partial class Module1 {
 		if (tree != null) {
 			DrawOcTreeByFlags(tree);
 		}
+		if (Module.Complex != null) {
+			Module.DrawCellComplex(Module.Complex);
+		}
 	}
 	/// <summary>
 	/// Multiplies the rotation at 200 by a rotation of deg degrees about the unit axis (x, y, z),
@@ -333,6 +336,7 @@ internal partial class Module1 {
 			mainFrame = CreateMainFrm();
 			_atexit_m_appdomain(&ReleaseMainFrmTree);
 			DoubleWindowShow((Fl_Double_Window*)*(((uint*) mainFrame)));
+			WindowShow(Module.CreateSkeletonPanel());
 			MenuItemCount();
 		}
 	}

@@ -1,0 +1,265 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using std;
+
+// Edits of a skeleton, in the thinning model of Module.Skeleton.cs. Elements an edit removes
+// get -1 at +4, so ResetGraph can bring them back; the graph counts its edits at 396 and keeps
+// the time before the first one at 404.
+internal partial class Module
+{
+    /// <summary>
+    /// The live kept elements of dimension dim that share a face (an edge of faces, a point of
+    /// edges) with e.
+    /// </summary>
+    static unsafe int KeptNeighbours(CellComplex* c, byte* e, int dim, int type, bool all)
+    {
+        int least = int.MaxValue, total = 0, count;
+        int* faces = Faces(e, dim, &count);
+        for (int n = 0; n < count; n++)
+        {
+            int around, kept = 0;
+            int* co = Cofaces(Cell(c, dim - 1, faces[n]), dim - 1, &around);
+            for (int k = 0; k < around; k++)
+            {
+                if (co[k] >= 0 && IsLive(Cell(c, dim, co[k])) && ClassOf(Cell(c, dim, co[k]), dim) == type && Cell(c, dim, co[k]) != e) kept++;
+            }
+            least = Math.Min(least, kept);
+            total += kept;
+        }
+        return all ? total : least;
+    }
+
+    /// <summary>
+    /// Erosion: rounds times, the kept elements of dimension dim at the rim of their part (a face
+    /// they share with no other kept one) become eroded.
+    /// </summary>
+    static unsafe void Erode(CellComplex* c, int dim, int rounds)
+    {
+        for (int round = 0; round < rounds; round++)
+        {
+            var rim = new List<IntPtr>();
+            for (int i = 0; i < CellCount(c, dim); i++)
+            {
+                byte* e = Cell(c, dim, i);
+                if (IsLive(e) && ClassOf(e, dim) == Kept && KeptNeighbours(c, e, dim, Kept, false) == 0) rim.Add((IntPtr)e);
+            }
+            foreach (IntPtr e in rim)
+            {
+                int value;
+                ClassOf((byte*)e, dim, &value);
+                SetClass((byte*)e, dim, Eroded, value);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Dilation: rounds times, eroded elements next to a kept one are kept again; the eroded ones
+    /// left are removed, with the lower elements that this leaves bare and that are not kept.
+    /// </summary>
+    static unsafe void Dilate(CellComplex* c, int dim, int rounds)
+    {
+        for (int round = 0; round < rounds; round++)
+        {
+            var grow = new List<IntPtr>();
+            for (int i = 0; i < CellCount(c, dim); i++)
+            {
+                byte* e = Cell(c, dim, i);
+                if (IsLive(e) && ClassOf(e, dim) == Eroded && KeptNeighbours(c, e, dim, Kept, true) > 0) grow.Add((IntPtr)e);
+            }
+            foreach (IntPtr e in grow)
+            {
+                int value;
+                ClassOf((byte*)e, dim, &value);
+                SetClass((byte*)e, dim, Kept, value);
+            }
+        }
+        RemoveWithBareFaces(c, dim, e => ClassOf((byte*)e, dim) == Eroded, Math.Max(1, *(int*)((nint)c + 316)));
+    }
+
+    /// <summary>
+    /// Removes the live elements of dimension dim that match, and then, dimension by dimension,
+    /// the unkept elements below them that are left bare.
+    /// </summary>
+    static unsafe void RemoveWithBareFaces(CellComplex* c, int dim, Func<IntPtr, bool> match, int time)
+    {
+        var below = new HashSet<int>();
+        for (int i = 0; i < CellCount(c, dim); i++)
+        {
+            byte* e = Cell(c, dim, i);
+            if (!IsLive(e) || !match((IntPtr)e)) continue;
+            *(int*)(e + 4) = time;
+            int count;
+            int* faces = Faces(e, dim, &count);
+            for (int n = 0; n < count; n++) below.Add(faces[n]);
+        }
+        for (int d = dim - 1; d >= 0 && below.Count > 0; d--)
+        {
+            var next = new HashSet<int>();
+            foreach (int i in below)
+            {
+                byte* e = Cell(c, d, i);
+                int first, count;
+                if (!IsLive(e) || ClassOf(e, d) == Kept || LiveCofaces(c, e, d, &first) != 0) continue;
+                *(int*)(e + 4) = time;
+                int* faces = Faces(e, d, &count);
+                for (int n = 0; n < count; n++) next.Add(faces[n]);
+            }
+            below = next;
+        }
+    }
+
+    // The first erosion and dilation work on the surface part, the second on the curve part.
+    public static unsafe void crv(CellComplex* a) { Erode(a, 2, *(int*)((nint)a + 456)); }
+    public static unsafe void crw(CellComplex* a) { Dilate(a, 2, *(int*)((nint)a + 460)); }
+    public static unsafe void cry(CellComplex* a) { Erode(a, 1, *(int*)((nint)a + 464)); }
+    public static unsafe void crz(CellComplex* a) { Dilate(a, 1, *(int*)((nint)a + 468)); }
+
+    static unsafe bool InSkeleton(byte* e, int dim)
+    {
+        return IsLive(e) && dim < 3;
+    }
+
+    /// <summary>
+    /// buz: the skeleton's graph. Its connected parts go into the list at 548; the points where
+    /// three or more curve edges meet are its junctions (412), those with one its ends (416).
+    /// </summary>
+    public static unsafe void buz(CellComplex* a)
+    {
+        Classify(a);
+        StoreComponents(a, Components(a, (dim, e) => InSkeleton((byte*)e, dim)));
+        int junctions = 0, ends = 0;
+        for (int i = 0; i < CellCount(a, 0); i++)
+        {
+            byte* p = Cell(a, 0, i);
+            int degree = 0, count, first;
+            int* co = Cofaces(p, 0, &count);
+            for (int n = 0; n < count; n++)
+            {
+                if (co[n] >= 0 && IsLive(Cell(a, 1, co[n])) && LiveCofaces(a, Cell(a, 1, co[n]), 1, &first) == 0) degree++;
+            }
+            if (IsLive(p) && degree >= 3) junctions++;
+            if (IsLive(p) && degree == 1) ends++;
+        }
+        *(int*)((nint)a + 412) = junctions;
+        *(int*)((nint)a + 416) = ends;
+    }
+
+    /// <summary>
+    /// bva: the elements the edits removed come back.
+    /// </summary>
+    public static unsafe void bva(CellComplex* a)
+    {
+        for (int d = 0; d < 4; d++)
+        {
+            for (int i = 0; i < CellCount(a, d); i++)
+            {
+                if (*(int*)(Cell(a, d, i) + 4) == -1) *(int*)(Cell(a, d, i) + 4) = 0;
+            }
+        }
+    }
+
+    /// <summary>
+    /// bvb: whether edits were made since the graph was built, so there is a time to go back to.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    public static unsafe bool bvb(CellComplex* a)
+    {
+        return *(int*)((nint)a + 396) != 0;
+    }
+
+    /// <summary>
+    /// bvc: no edits any more, and the graph of the restored skeleton.
+    /// </summary>
+    public static unsafe void bvc(CellComplex* a)
+    {
+        *(int*)((nint)a + 396) = 0;
+        buz(a);
+    }
+
+    /// <summary>
+    /// cdp: one edit step, which cuts one edge from the end of every curve (with its end point).
+    /// The first edit keeps the time it started from.
+    /// </summary>
+    public static unsafe void cdp(CellComplex* a)
+    {
+        if (*(int*)((nint)a + 396) == 0)
+        {
+            *(int*)((nint)a + 404) = *(int*)((nint)a + 316);
+        }
+        *(int*)((nint)a + 396) += 1;
+        var cut = new List<IntPtr>();
+        for (int i = 0; i < CellCount(a, 1); i++)
+        {
+            byte* e = Cell(a, 1, i);
+            int count, first;
+            if (!IsLive(e) || LiveCofaces(a, e, 1, &first) != 0) continue;
+            int* ends = Faces(e, 1, &count);
+            for (int n = 0; n < count; n++)
+            {
+                byte* p = Cell(a, 0, ends[n]);
+                if (LiveCofaces(a, p, 0, &first) == 1)
+                {
+                    cut.Add((IntPtr)e);
+                    cut.Add((IntPtr)p);
+                }
+            }
+        }
+        foreach (IntPtr e in cut) *(int*)((byte*)e + 4) = -1;
+    }
+
+    /// <summary>
+    /// bvj: after edits, the classes and the list of parts again.
+    /// </summary>
+    public static unsafe void bvj(CellComplex* a)
+    {
+        Classify(a);
+        StoreComponents(a, Components(a, (dim, e) => IsLive((byte*)e)));
+    }
+
+    // The s1 mode: with s1Clr the surface part goes (ccy) with what it leaves bare (ccz), so the
+    // curves stay; without it the curves go (cda) with the points they leave bare (cdb).
+    public static unsafe void ccy(CellComplex* a)
+    {
+        int first;
+        for (int i = 0; i < CellCount(a, 2); i++)
+        {
+            byte* e = Cell(a, 2, i);
+            if (IsLive(e) && LiveCofaces(a, e, 2, &first) == 0) *(int*)(e + 4) = -2;
+        }
+    }
+
+    public static unsafe void ccz(CellComplex* a)
+    {
+        var surface = new HashSet<IntPtr>();
+        for (int i = 0; i < CellCount(a, 2); i++)
+        {
+            if (*(int*)(Cell(a, 2, i) + 4) == -2)
+            {
+                surface.Add((IntPtr)Cell(a, 2, i));
+                *(int*)(Cell(a, 2, i) + 4) = 0;
+            }
+        }
+        RemoveWithBareFaces(a, 2, surface.Contains, -1);
+    }
+
+    public static unsafe void cda(CellComplex* a)
+    {
+        int first;
+        for (int i = 0; i < CellCount(a, 1); i++)
+        {
+            byte* e = Cell(a, 1, i);
+            if (IsLive(e) && LiveCofaces(a, e, 1, &first) == 0) *(int*)(e + 4) = -1;
+        }
+    }
+
+    public static unsafe void cdb(CellComplex* a)
+    {
+        int first;
+        for (int i = 0; i < CellCount(a, 0); i++)
+        {
+            byte* p = Cell(a, 0, i);
+            if (IsLive(p) && LiveCofaces(a, p, 0, &first) == 0) *(int*)(p + 4) = -1;
+        }
+    }
+}
