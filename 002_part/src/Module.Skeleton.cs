@@ -317,7 +317,6 @@ internal partial class Module
         *(int*)((nint)a + 552) = list;
         *(int*)((nint)a + 556) = list + 16 * parts.Count;
         *(int*)((nint)a + 560) = list + 16 * parts.Count;
-        SetSelectedIndex(a, 1);
     }
 
     /// <summary>
