@@ -15,6 +15,20 @@ internal partial class Module1 {
 		return a;
 	}
 	/// <summary>
+	/// A new array of capacity 4-byte slots holding the count slots of old, which is released.
+	/// </summary>
+	unsafe static uint* GrowSlots(uint* old, int count, int capacity)
+	{
+		uint* grown = (uint*)AllocateBlock((uint)(capacity * 4));
+		for (int n = 0; n < count; n++) {
+			grown[n] = old[n];
+		}
+		if (old != null) {
+			ReleaseBlock(old);
+		}
+		return grown;
+	}
+	/// <summary>
 	/// Starts a new block for one allocation list: the block goes on the list (grown by doubling),
 	/// and the cursor and remainder move to it. All four slots are 4 bytes wide.
 	/// </summary>
@@ -23,14 +37,7 @@ internal partial class Module1 {
 		uint* list = (uint*)*(uint*)ptrBlocks;
 		int count = *blocksNum;
 		if ((count & (count - 1)) == 0) {
-			uint* grown = (uint*)AllocateBlock((uint)(count == 0 ? 4 : count * 8));
-			for (int n = 0; n < count; n++) {
-				grown[n] = list[n];
-			}
-			if (list != null) {
-				ReleaseBlock(list);
-			}
-			list = grown;
+			list = GrowSlots(list, count, count == 0 ? 1 : count * 2);
 			*(uint*)ptrBlocks = (uint)list;
 		}
 		byte* block = (byte*)AllocateBlock(MemoryBlockSize);
@@ -49,15 +56,8 @@ internal partial class Module1 {
 		uint* top = (uint*)*(uint*)p2;
 		if (top == (uint*)*(uint*)p3) {
 			int count = (int)(top - begin);
-			uint* grown = (uint*)AllocateBlock((uint)(count == 0 ? 64 : count * 8));
-			for (int n = 0; n < count; n++) {
-				grown[n] = begin[n];
-			}
-			if (begin != null) {
-				ReleaseBlock(begin);
-			}
-			begin = grown;
-			top = grown + count;
+			begin = GrowSlots(begin, count, count == 0 ? 16 : count * 2);
+			top = begin + count;
 			*(uint*)p1 = (uint)begin;
 			*(uint*)p3 = (uint)(begin + (count == 0 ? 16 : count * 2));
 		}

@@ -219,14 +219,22 @@ internal partial class Module
 
     // The s1 mode: with s1Clr the surface part goes (ccy) with what it leaves bare (ccz), so the
     // curves stay; without it the curves go (cda) with the points they leave bare (cdb).
-    public static unsafe void ccy(CellComplex* a)
+    /// <summary>
+    /// Marks every live element of dimension dim in no live element of the next one.
+    /// </summary>
+    static unsafe void MarkBare(CellComplex* a, int dim, int mark)
     {
         int first;
-        for (int i = 0; i < CellCount(a, 2); i++)
+        for (int i = 0; i < CellCount(a, dim); i++)
         {
-            byte* e = Cell(a, 2, i);
-            if (IsLive(e) && LiveCofaces(a, e, 2, &first) == 0) *(int*)(e + 4) = -2;
+            byte* e = Cell(a, dim, i);
+            if (IsLive(e) && LiveCofaces(a, e, dim, &first) == 0) *(int*)(e + 4) = mark;
         }
+    }
+
+    public static unsafe void ccy(CellComplex* a)
+    {
+        MarkBare(a, 2, -2);
     }
 
     public static unsafe void ccz(CellComplex* a)
@@ -245,21 +253,11 @@ internal partial class Module
 
     public static unsafe void cda(CellComplex* a)
     {
-        int first;
-        for (int i = 0; i < CellCount(a, 1); i++)
-        {
-            byte* e = Cell(a, 1, i);
-            if (IsLive(e) && LiveCofaces(a, e, 1, &first) == 0) *(int*)(e + 4) = -1;
-        }
+        MarkBare(a, 1, -1);
     }
 
     public static unsafe void cdb(CellComplex* a)
     {
-        int first;
-        for (int i = 0; i < CellCount(a, 0); i++)
-        {
-            byte* p = Cell(a, 0, i);
-            if (IsLive(p) && LiveCofaces(a, p, 0, &first) == 0) *(int*)(p + 4) = -1;
-        }
+        MarkBare(a, 0, -1);
     }
 }
