@@ -1,5 +1,4 @@
 global using exception = std.exception;
-using System.Runtime.InteropServices;
 
 // Native types of the program and of the libraries it was built with. Each is opaque memory
 // reached through offsets; a size is given only where a value of the type is passed or kept.
