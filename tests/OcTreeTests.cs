@@ -32,13 +32,18 @@ public unsafe class OcTreeTests
     }
 
     [Fact]
-    public void AFileThatIsNotATreeLeavesTheTreeEmpty()
+    public void AFileThatIsNotATreeLeavesTheTreeEmptyAndStepsAndSaveDoNothing()
     {
-        string bad = TestData.Temp("bad.oct");
+        string bad = TestData.Temp("bad.oct"), saved = TestData.Temp("kept.oct");
         File.WriteAllText(bad, "OCTREE\n\u0003\0\0\0\u0000");
+        File.WriteAllText(saved, "an earlier tree");
         GLWindow* view = (GLWindow*)Crt.zalloc(264);
         Module1.OpenOcTreeFile(view, TestData.C(bad));
         Assert.Equal(0u, *(uint*)((byte*)TestData.Tree(view) + 4));
+        Module1.ApplyTreeStepOne(view);
+        Module1.ApplyTreeStepSix(view);
+        Module1.ApplyTreeFileStep(view, TestData.C(saved));
+        Assert.Equal("an earlier tree", File.ReadAllText(saved));
         Module1.ReloadOcTreeFile(view, TestData.C(TestData.Temp("missing.vol")));
         Assert.Equal(0u, *(uint*)((byte*)TestData.Tree(view) + 4));
     }

@@ -43,6 +43,26 @@ public unsafe class StepTests
     }
 
     [Fact]
+    public void AReopenedTreeThinsAsAFreshOne()
+    {
+        OcTree* fresh = TestData.Tree(Thinned(TestData.Slab));
+        GLWindow* view = TestData.ViewOf(TestData.Slab);
+        Module1.ApplyTreeStepNine(view);
+        for (int n = 0; n < 3; n++)
+            Module1.ApplyTreeStepEight(view);
+        Module1.ReloadOcTreeFile(view, TestData.C(TestData.Slab));
+        for (int n = 0; n < 40 && !Module1.dbStop; n++)
+            Module1.ApplyTreeStepEight(view);
+        OcTree* tree = TestData.Tree(view);
+        Assert.Equal(*(int*)((byte*)fresh + 12), *(int*)((byte*)tree + 12));
+        for (int d = 0; d < 4; d++)
+        {
+            Assert.Equal(TestData.Live(fresh, d), TestData.Live(tree, d));
+            Assert.Equal(TestData.Counter(fresh, d), TestData.Counter(tree, d));
+        }
+    }
+
+    [Fact]
     public void StepOneRestoresAndKeepsEverything()
     {
         GLWindow* view = Thinned(TestData.Block);

@@ -243,10 +243,14 @@ internal partial class Module1 {
 
 	/// <summary>
 	/// Step one: restore. Every removed element comes back and everything is kept
-	/// (PruneOcTreeNodes), and the kept faces and edges lose their times (ClearLeafFlags).
+	/// (PruneOcTreeNodes), and the kept faces and edges lose their times (ClearLeafFlags). A tree
+	/// with no root is left as it is.
 	/// </summary>
 	unsafe internal static void arx(OcTree* a)
 	{
+		if (*(((uint*) ((byte*)a+ 4))) == 0) {
+			return;
+		}
 		PruneOcTreeNodes(a);
 		ClearLeafFlags(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0);
 	}
@@ -318,10 +322,14 @@ internal partial class Module1 {
 	}
 	/// <summary>
 	/// Step six, through DestroyOcTreeNodes: avd drops the curve parts (bare edges and the points
-	/// left bare), ave compacts the leaves, avh restarts the times of the kept faces and edges.
+	/// left bare), ave compacts the leaves, avh restarts the times of the kept faces and edges. A
+	/// tree with no root is left as it is.
 	/// </summary>
 	unsafe internal static void aun(OcTree* a)
 	{
+		if (*(((uint*) ((byte*)a+ 4))) == 0) {
+			return;
+		}
 		DestroyOcTreeNodes(a);
 	}
 	unsafe internal static void avd(OcTree* a, byte* pNode, int nLevel)

@@ -87,7 +87,8 @@ internal partial class Module1 {
 		float* normal = stackalloc float[3];
 		normal[axis] = side == 0 ? -1 : 1;
 		glNormal3fv(normal);
-		int u = (axis + 1) % 3, v = (axis + 2) % 3;
+		// The corners go round the outward normal: (u, v) is (y, z) for +x, (z, y) for -x.
+		int u = (axis + 2 - side) % 3, v = (axis + 1 + side) % 3;
 		int* off = stackalloc int[3];
 		off[axis] = side;
 		for (int n = 0; n < 4; n++) {
@@ -246,8 +247,19 @@ internal partial class Module1 {
 		Crt.free(key);
 		return ok;
 	}
+	/// <summary>
+	/// A newly read tree starts with no iteration and no removal counted (offsets 12 and 76..88).
+	/// </summary>
+	unsafe static void ClearStepState(OcTree* a)
+	{
+		*(((int*) ((byte*)a+ 12))) = 0;
+		for (int n = 76; n <= 88; n += 4) {
+			*(((int*) ((byte*)a+ n))) = 0;
+		}
+	}
 	unsafe internal static void aqz(OcTree* a, sbyte* fname)
 	{
+		ClearStepState(a);
 		_iobuf* f = fopen(fname, ReadBinary);
 		if (f == null) {
 			return;
@@ -282,11 +294,11 @@ internal partial class Module1 {
 	unsafe internal static void aud(OcTree* a, sbyte* fname)
 	{
 		byte* root = (byte*)*(((uint*) ((byte*)a+ 4)));
+		if (root == null) {
+			return;
+		}
 		_iobuf* f = fopen(fname, WriteBinary);
-		if (f == null || root == null) {
-			if (f != null) {
-				fclose(f);
-			}
+		if (f == null) {
 			return;
 		}
 		WriteText(f, "OCTREE\n");
@@ -304,6 +316,7 @@ internal partial class Module1 {
 	// first; empty voxels are deepest leaves with no elements, empty regions shallow leaves.
 	unsafe internal static void are(OcTree* a, sbyte* fname)
 	{
+		ClearStepState(a);
 		_iobuf* f = fopen(fname, ReadBinary);
 		if (f == null) {
 			return;

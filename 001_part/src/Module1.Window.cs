@@ -66,6 +66,8 @@ internal partial class Module1 {
 		glEnable(2929);
 		glDepthFunc(515);
 		glShadeModel(7425);
+		// The light is set in eye space, before the model's rotation.
+		glLoadIdentity();
 		glLightfv(16384, 4611, light);
 		glEnable(16384);
 		glLightModeli(2898, 1);
