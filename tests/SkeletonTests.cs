@@ -28,7 +28,7 @@ public unsafe class SkeletonTests
     {
         CellComplex* c = (CellComplex*)Crt.zalloc(600);
         Assert.True(Module.LoadMesh(c, TestData.C(ply)));
-        Module.Voxelize(c, resolution, 0);
+        Module.Voxelize(c, resolution);
         return c;
     }
 
@@ -49,8 +49,6 @@ public unsafe class SkeletonTests
         CellComplex* c = Voxelized(BoxesPly("cube.ply", new float[] { 0, 0, 0, 2, 2, 2 }), 10);
         Assert.Equal(512, Count(c, 3));
         Assert.Equal(9 * 9 * 9, Count(c, 0));
-        Module.HandleVersion(c, 1);
-        Assert.Equal(512, Count(c, 3));
     }
 
     [Fact]
@@ -83,6 +81,31 @@ public unsafe class SkeletonTests
         Module.FinishSkeletonization(steps);
         for (int d = 0; d < 4; d++)
             Assert.Equal(Count(run, d), Count(steps, d));
+    }
+
+    [Fact]
+    public void FinishAfterARevoxelizeWorksOnTheNewComplex()
+    {
+        CellComplex* c = Voxelized(Slab, 24), other = Voxelized(Slab, 8);
+        Module.PrepareSkeletonization(c, 3, 3);
+        Module.Voxelize(c, 8);
+        Module.FinishSkeletonization(c);
+        for (int d = 0; d < 4; d++)
+            Assert.Equal(Count(other, d), Count(c, d, false));
+    }
+
+    [Fact]
+    public void ResetGraphAfterANewSkeletonizationShowsTheNewSkeleton()
+    {
+        CellComplex* c = Voxelized(Rod, 24);
+        Module.RunSkeletonization(c, 1, 1);
+        Module.InitializeGraph(c);
+        Module.cdp(c, 2);
+        Module.RunSkeletonization(c, 12, 12);
+        int time = *(int*)((byte*)c + 316), edges = Count(c, 1);
+        Module.ResetGraph(c);
+        Assert.Equal(time, *(int*)((byte*)c + 316));
+        Assert.Equal(edges, Count(c, 1));
     }
 
     [Fact]

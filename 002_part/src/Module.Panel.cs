@@ -25,7 +25,8 @@ internal partial class Module
 
     /// <summary>
     /// Reads the vertices and faces of a PLY file into the mesh at 84, centred and scaled into
-    /// -0.5..0.5 with its bounding box; faces become fans of triangles.
+    /// -0.5..0.5 with its bounding box; faces become fans of triangles. A file it rejects leaves
+    /// the complex as it was.
     /// </summary>
     public static unsafe bool LoadMesh(CellComplex* a, sbyte* fname)
     {
@@ -34,9 +35,8 @@ internal partial class Module
         {
             return false;
         }
-        ClearAll(a);
-        var positions = new List<float>();
-        var corners = new List<uint>();
+        List<float> positions = new List<float>();
+        List<uint> corners = new List<uint>();
         byte* want = stackalloc byte[32];
         int* item = stackalloc int[8];
         sbyte* vertex = stackalloc sbyte[] { (sbyte)'v', (sbyte)'e', (sbyte)'r', (sbyte)'t', (sbyte)'e', (sbyte)'x', 0 };
@@ -45,7 +45,7 @@ internal partial class Module
             sbyte* name = (sbyte*)*(int*)((int*)*(int*)((nint)ply + 16))[n];
             int count = ply_get_element_description(ply, name);
             bool isVertex = equal_strings(name, vertex) != 0;
-            string[] props = isVertex ? new[] { "x", "y", "z" } : new[] { "vertex_indices", "vertex_index" };
+            string[] props = isVertex ? new string[] { "x", "y", "z" } : new string[] { "vertex_indices", "vertex_index" };
             for (int k = 0; k < props.Length; k++)
             {
                 *(int*)want = (int)Crt.str(props[k]);
@@ -58,33 +58,51 @@ internal partial class Module
             }
             for (int e = 0; e < count; e++)
             {
-                item[0] = item[1] = 0;
+                item[0] = 0;
+                item[1] = 0;
                 ply_get_element(ply, item);
                 if (isVertex)
                 {
-                    positions.AddRange(new[] { ((float*)item)[0], ((float*)item)[1], ((float*)item)[2] });
+                    for (int k = 0; k < 3; k++)
+                    {
+                        positions.Add(((float*)item)[k]);
+                    }
                 }
                 else if (item[1] != 0)
                 {
+                    int* indices = (int*)item[1];
                     for (int k = 2; k < item[0]; k++)
                     {
-                        corners.AddRange(new[] { (uint)((int*)item[1])[0], (uint)((int*)item[1])[k - 1], (uint)((int*)item[1])[k] });
+                        corners.Add((uint)indices[0]);
+                        corners.Add((uint)indices[k - 1]);
+                        corners.Add((uint)indices[k]);
                     }
-                    free((void*)item[1]);
+                    free(indices);
                 }
             }
         }
         ply_close(ply);
         int vertices = positions.Count / 3;
-        if (vertices == 0 || corners.Exists(c => c >= vertices))
+        if (vertices == 0)
         {
             return false;
         }
+        foreach (uint corner in corners)
+        {
+            if (corner >= vertices)
+            {
+                return false;
+            }
+        }
+        ClearAll(a);
         CBoundingBox* box = ConstructBoundingBox((CBoundingBox*)@new(24u));
         float* p = stackalloc float[3];
         for (int v = 0; v < vertices; v++)
         {
-            p[0] = positions[3 * v]; p[1] = positions[3 * v + 1]; p[2] = positions[3 * v + 2];
+            for (int k = 0; k < 3; k++)
+            {
+                p[k] = positions[3 * v + k];
+            }
             Extend(box, p);
         }
         double* center = stackalloc double[3];
@@ -118,11 +136,11 @@ internal partial class Module
     /// <summary>
     /// A new volume of resolution n, filled from the mesh by HandleVersion.
     /// </summary>
-    internal static unsafe void Voxelize(CellComplex* a, int n, int version)
+    internal static unsafe void Voxelize(CellComplex* a, int n)
     {
         FreeVolume(a);
         NewVolume(a, n);
-        HandleVersion(a, version);
+        HandleVersion(a, 0);
     }
 
     static unsafe int DisplayTime(CellComplex* a, int dim)
@@ -157,12 +175,15 @@ internal partial class Module
         {
             return;
         }
-        var selected = new HashSet<int>();
+        HashSet<int> selected = new HashSet<int>();
         int index = *(int*)((nint)a + 564);
         if (index > 0 && *(int*)((nint)a + 552) != 0)
         {
             int entry = *(int*)((nint)a + 552) + 16 * (index - 1);
-            for (int code = *(int*)(entry + 4); code < *(int*)(entry + 8); code += 4) selected.Add(*(int*)code);
+            for (int code = *(int*)(entry + 4); code < *(int*)(entry + 8); code += 4)
+            {
+                selected.Add(*(int*)code);
+            }
         }
         int count;
         float* n = stackalloc float[3];
@@ -173,18 +194,42 @@ internal partial class Module
             int* cells = Faces(f, 2, &count);
             int* co = Cofaces(f, 2, &count);
             int shownCells = 0;
-            for (int k = 0; k < 2; k++) if (co[k] >= 0 && Shown(a, 3, co[k])) shownCells++;
-            if (!Shown(a, 2, i) || shownCells == 2) continue;
+            for (int k = 0; k < 2; k++)
+            {
+                if (co[k] >= 0 && Shown(a, 3, co[k]))
+                {
+                    shownCells++;
+                }
+            }
+            if (!Shown(a, 2, i) || shownCells == 2)
+            {
+                continue;
+            }
             int type = ClassOf(f, 2);
-            if (selected.Contains(i * 4 + 2)) glColor3f(1, 1, 0.2f);
-            else if (type == Kept) glColor3f(1, 0.6f, 0.1f);
-            else if (shownCells == 0) glColor3f(0.4f, 0.9f, 0.4f);
-            else glColor3f(0.55f, 0.75f, 1);
+            if (selected.Contains(i * 4 + 2))
+            {
+                glColor3f(1, 1, 0.2f);
+            }
+            else if (type == Kept)
+            {
+                glColor3f(1, 0.6f, 0.1f);
+            }
+            else if (shownCells == 0)
+            {
+                glColor3f(0.4f, 0.9f, 0.4f);
+            }
+            else
+            {
+                glColor3f(0.55f, 0.75f, 1);
+            }
             // The corners: both ends of the first edge, then of the second edge in reverse.
             int* e0 = Faces(Cell(a, 1, cells[0]), 1, &count);
             int* e1 = Faces(Cell(a, 1, cells[1]), 1, &count);
             byte* p0 = Cell(a, 0, e0[0]), p1 = Cell(a, 0, e0[1]), p2 = Cell(a, 0, e1[0]);
-            for (int k = 0; k < 3; k++) n[k] = *(int*)(p0 + 8 + 4 * k) == *(int*)(p1 + 8 + 4 * k) && *(int*)(p0 + 8 + 4 * k) == *(int*)(p2 + 8 + 4 * k) ? 1 : 0;
+            for (int k = 0; k < 3; k++)
+            {
+                n[k] = *(int*)(p0 + 8 + 4 * k) == *(int*)(p1 + 8 + 4 * k) && *(int*)(p0 + 8 + 4 * k) == *(int*)(p2 + 8 + 4 * k) ? 1 : 0;
+            }
             glNormal3f(n[0], n[1], n[2]);
             GridVertex(a, e0[0]);
             GridVertex(a, e0[1]);
@@ -198,12 +243,18 @@ internal partial class Module
         for (int i = 0; i < CellCount(a, 1); i++)
         {
             byte* e = Cell(a, 1, i);
-            int* co = Cofaces(e, 1, &count);
-            bool bare = true;
-            for (int k = 0; k < count; k++) bare &= co[k] < 0 || !Shown(a, 2, co[k]);
-            if (!Shown(a, 1, i) || !bare) continue;
-            if (selected.Contains(i * 4 + 1)) glColor3f(1, 1, 0.2f);
-            else glColor3f(1, 0.2f, 0.2f);
+            if (!Shown(a, 1, i) || !ShownBare(a, e, 1))
+            {
+                continue;
+            }
+            if (selected.Contains(i * 4 + 1))
+            {
+                glColor3f(1, 1, 0.2f);
+            }
+            else
+            {
+                glColor3f(1, 0.2f, 0.2f);
+            }
             int* ends = Faces(e, 1, &count);
             GridVertex(a, ends[0]);
             GridVertex(a, ends[1]);
@@ -214,28 +265,51 @@ internal partial class Module
         glColor3f(1, 1, 1);
         for (int i = 0; i < CellCount(a, 0); i++)
         {
-            int* co = Cofaces(Cell(a, 0, i), 0, &count);
-            bool bare = true;
-            for (int k = 0; k < count; k++) bare &= co[k] < 0 || !Shown(a, 1, co[k]);
-            if (Shown(a, 0, i) && bare) GridVertex(a, i);
+            if (Shown(a, 0, i) && ShownBare(a, Cell(a, 0, i), 0))
+            {
+                GridVertex(a, i);
+            }
         }
         glEnd();
         glLineWidth(1);
         glEnable(2896);
     }
 
+    /// <summary>
+    /// Whether no element of dimension dim + 1 that contains e is shown.
+    /// </summary>
+    static unsafe bool ShownBare(CellComplex* a, byte* e, int dim)
+    {
+        int count;
+        int* co = Cofaces(e, dim, &count);
+        for (int k = 0; k < count; k++)
+        {
+            if (co[k] >= 0 && Shown(a, dim + 1, co[k]))
+            {
+                return false;
+            }
+        }
+        return true;
+    }
+
     // The panel's controls, by index into Controls.
-    const int OpenMesh = 0, Resolution = 1, Version0 = 2, Version1 = 3, VoxelizeButton = 4, FaceThreshold = 5, EdgeThreshold = 6,
-        Skeletonize = 7, Prepare = 8, Finish = 9, FacePatch = 10, EdgePatch = 11, SetPatches = 12, Erosion1 = 13, Dilation1 = 14,
-        Open1 = 15, Erosion2 = 16, Dilation2 = 17, Open2 = 18, BuildGraph = 19, ResetGraphButton = 20, Selection = 21,
-        S1Clear = 22, ApplyS1 = 23, Times = 24, Repeat = 25, Clear = 26, Last = 27;
+    const int OpenMesh = 0, Resolution = 1, VoxelizeButton = 2, FaceThreshold = 3, EdgeThreshold = 4,
+        Skeletonize = 5, Prepare = 6, Finish = 7, FacePatch = 8, EdgePatch = 9, SetPatches = 10, Erosion1 = 11, Dilation1 = 12,
+        Open1 = 13, Erosion2 = 14, Dilation2 = 15, Open2 = 16, BuildGraph = 17, ResetGraphButton = 18, Selection = 19,
+        S1Clear = 20, ApplyS1 = 21, Times = 22, Repeat = 23, Clear = 24, Last = 25;
 
     static unsafe void SetControlsActive(bool active)
     {
         for (int n = Resolution; n < Last; n++)
         {
-            if (active) ActivateWidget((Fl_Widget*)Controls[n]);
-            else DeactivateWidget((Fl_Widget*)Controls[n]);
+            if (active)
+            {
+                ActivateWidget((Fl_Widget*)Controls[n]);
+            }
+            else
+            {
+                DeactivateWidget((Fl_Widget*)Controls[n]);
+            }
         }
     }
 
@@ -246,12 +320,15 @@ internal partial class Module
         {
             case OpenMesh:
                 sbyte* fname = fl_file_chooser(Crt.str("Open mesh"), Crt.str("*.ply"), null, 0);
-                if (fname == null || !LoadMesh(c, fname)) return;
-                Voxelize(c, (int)ValuatorValue(Resolution), 0);
+                if (fname == null || !LoadMesh(c, fname))
+                {
+                    return;
+                }
+                Voxelize(c, (int)ValuatorValue(Resolution));
                 SetControlsActive(true);
                 break;
             case VoxelizeButton:
-                Voxelize(c, (int)ValuatorValue(Resolution), Module1.ButtonGetState((Fl_Button*)Controls[Version0]) != 0 ? 0 : 1);
+                Voxelize(c, (int)ValuatorValue(Resolution));
                 break;
             case Skeletonize:
                 RunSkeletonization(c, (float)ValuatorValue(FaceThreshold), (float)ValuatorValue(EdgeThreshold));
@@ -337,12 +414,7 @@ internal partial class Module
         Button(OpenMesh, 10, 10, 310, "Open mesh...");
         Control(Resolution, (Fl_Widget*)ConstructValueSlider((Fl_Value_Slider*)@new(120u), 100, 40, 220, 25, Crt.str("Resolution")), 5, 32, 8, 96);
         Module1.WidgetSetStateByte((Fl_Widget*)Controls[Resolution], 4);
-        Fl_Group* versions = ConstructGroup((Fl_Group*)@new(88u), 10, 70, 200, 25, null);
-        Control(Version0, (Fl_Widget*)ConstructRoundButton((Fl_Round_Button*)@new(76u), 10, 70, 100, 25, Crt.str("Version 0")), 102, 0, 0, 0);
-        Control(Version1, (Fl_Widget*)ConstructRoundButton((Fl_Round_Button*)@new(76u), 110, 70, 100, 25, Crt.str("Version 1")), 102, 0, 0, 0);
-        SetButtonValue((Fl_Button*)Controls[Version0], 1);
-        EndGroup(versions);
-        Button(VoxelizeButton, 220, 70, 100, "Voxelize");
+        Button(VoxelizeButton, 10, 70, 310, "Voxelize");
         Input(FaceThreshold, 130, 105, "Face / edge thr.", 4);
         Input(EdgeThreshold, 190, 105, null, 4);
         Button(Skeletonize, 10, 140, 100, "Skeletonize");

@@ -97,7 +97,8 @@ internal partial class Module
     }
 
     /// <summary>
-    /// bsp: a fresh run; every element lives again, unclassified, and the list at 548 is empty.
+    /// bsp: a fresh run; every element lives again, unclassified, the list at 548 is empty and
+    /// no edits are counted (396, 404).
     /// </summary>
     public static unsafe void bsp(CellComplex* a)
     {
@@ -113,6 +114,7 @@ internal partial class Module
             }
         }
         bxm(a);
+        *(int*)((nint)a + 396) = *(int*)((nint)a + 404) = 0;
         iterNum = 0;
     }
 
@@ -149,10 +151,15 @@ internal partial class Module
     /// bst: the thinning. Each iteration first dates the new bare faces and edges and keeps those
     /// bare for the threshold (344 faces, 340 edges), then removes the free pairs of the elements
     /// queued before it, queueing the faces of what it removed. iterNum is the last iteration.
+    /// With nothing queued (nothing prepared) the complex and iterNum stay as they are.
     /// </summary>
     public static unsafe void bst(CellComplex* a)
     {
         fq* queue = (fq*)((nint)a + 136);
+        if (IsEmpty(queue))
+        {
+            return;
+        }
         int time = 0;
         while (true)
         {
@@ -531,6 +538,7 @@ internal partial class Module
     {
         bxj(a);
         bxm(a);
+        Destroy((fq*)((nint)a + 136));
         int n = *(int*)((nint)a + 80);
         var keys = new Dictionary<long, int>[4];
         var order = new List<long>[4];
@@ -670,7 +678,7 @@ internal partial class Module
     }
 
     /// <summary>
-    /// bxn: frees the work queue, the volume and the mesh, and clears the times.
+    /// bxn: frees the work queue, the volume and the mesh, and clears the times and the edits.
     /// </summary>
     public static unsafe void bxn(CellComplex* a)
     {
@@ -679,6 +687,7 @@ internal partial class Module
         Destroy((ShapeNameSpace.Shape*)((nint)a + 84));
         *(int*)((nint)a + 80) = 0;
         *(int*)((nint)a + 316) = *(int*)((nint)a + 532) = *(int*)((nint)a + 536) = *(int*)((nint)a + 540) = 0;
+        *(int*)((nint)a + 396) = *(int*)((nint)a + 404) = 0;
         iterNum = 0;
     }
 }
