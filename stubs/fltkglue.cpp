@@ -11,7 +11,6 @@
 #include <FL/Fl_Group.H>
 #include <FL/Fl_Button.H>
 #include <FL/Fl_Check_Button.H>
-#include <FL/Fl_Round_Button.H>
 #include <FL/Fl_Menu_Bar.H>
 #include <FL/Fl_Menu_Item.H>
 #include <FL/Fl_Value_Slider.H>
@@ -141,7 +140,6 @@ void* CreateWindowAt(void* b, int w, int h, const char* l) { attach(b, new Fl_Do
 void* CreateGroup(void* b, int x, int y, int w, int h, const char* l) { attach(b, new Fl_Group(x, y, w, h, l)); return b; }
 void* CreateButton(void* b, int x, int y, int w, int h, const char* l) { attach(b, new Fl_Button(x, y, w, h, l)); return b; }
 void* CreateCheckButton(void* b, int x, int y, int w, int h, const char* l) { attach(b, new Fl_Check_Button(x, y, w, h, l)); return b; }
-void* ConstructRoundButton(void* b, int x, int y, int w, int h, const char* l) { attach(b, new Fl_Round_Button(x, y, w, h, l)); return b; }
 void* CreateMenu(void* b, int x, int y, int w, int h, const char* l) { attach(b, new Fl_Menu_Bar(x, y, w, h, l)); return b; }
 void* ConstructValueSlider(void* b, int x, int y, int w, int h, const char* l) { attach(b, new Fl_Value_Slider(x, y, w, h, l)); return b; }
 void* ConstructValueInput(void* b, int x, int y, int w, int h, const char* l) { attach(b, new Fl_Value_Input(x, y, w, h, l)); return b; }
@@ -170,11 +168,11 @@ void ActivateWidget(void* b) { widgets[b]->activate(); }
 void DeactivateWidget(void* b) { widgets[b]->deactivate(); }
 void GroupClose(void* b) { ((Fl_Group*)widgets[b])->end(); }
 void* GroupCurrent() { return blockOf(Fl_Group::current()); }
-int ButtonProcessKey(void* b, int v) { int r = ((Fl_Button*)widgets[b])->value(v); AT(b, 72, char) = (char)v; return r; }
+int SetButtonValue(void* b, int v) { int r = ((Fl_Button*)widgets[b])->value(v); AT(b, 72, char) = (char)v; return r; }
 void SetValuatorStep(void* b, double s) { ((Fl_Valuator*)widgets[b])->step(s); }
 int SetValuatorValue(void* b, double v) { int r = ((Fl_Valuator*)widgets[b])->value(v); AT(b, 72, double) = v; return r; }
 void RedrawAll() { Fl::redraw(); }
-int MenuItemCount() { return Fl::run(); }
+int RunEventLoop() { return Fl::run(); }
 int CheckEvents() { return Fl::check(); }
 int NativeIntValue(int mode) { return Fl::visual(mode); }
 char* FileChooser(const char* message, const char* pattern, const char* fname, int relative) { return fl_file_chooser(message, pattern, fname, relative); }

@@ -209,7 +209,7 @@ internal partial class Module1 {
 	{
 		OcTree* tree = (OcTree*)*(((uint*) ((byte*)(GLWindow*)*(((uint*) ((byte*)frm+ 48)))+ 152)));
 		for (int n = 0; n < 10; n++) {
-			ButtonProcessKey((Fl_Button*)*(((uint*) ((byte*)frm+ 52 + 4 * n))), tree != null ? *(((sbyte*) ((byte*)tree+ 113 + n))) : 0);
+			Module.SetButtonValue((Fl_Button*)*(((uint*) ((byte*)frm+ 52 + 4 * n))), tree != null ? *(((sbyte*) ((byte*)tree+ 113 + n))) : 0);
 		}
 	}
 	/// <summary>
@@ -220,6 +220,7 @@ internal partial class Module1 {
 	unsafe internal static void cb_OpenVolume(Fl_Widget* o, void* v) { ChooseFileFor(FrameOf(o), "Open volume", 1); }
 	unsafe internal static void cb_Save(Fl_Widget* o, void* v) { ChooseFileFor(FrameOf(o), "Save octree", 2); }
 	unsafe internal static void cb_Export(Fl_Widget* o, void* v) { ChooseFileFor(FrameOf(o), "Export PLY", 3); }
+	// Closing the main window ends the program.
 	unsafe internal static void cb_Quit(Fl_Widget* o, void* v) { Environment.Exit(0); }
 	unsafe static void ChooseFileFor(MainFrm* frm, string title, int job)
 	{
@@ -274,15 +275,14 @@ internal partial class Module1 {
 
 		Fl_Menu_Bar* menu = (Fl_Menu_Bar*)@new(104);
 		CreateMenu((Fl_Menu_*)menu, 0, 0, 900, 25, null);
-		byte* items = (byte*)@new(28 * 8);
+		byte* items = (byte*)@new(28 * 7);
 		SetMenuItem(items, "&File", null, 64);
 		SetMenuItem(items + 28, "Open...", &cb_Open, 0);
 		SetMenuItem(items + 56, "Open volume...", &cb_OpenVolume, 0);
 		SetMenuItem(items + 84, "Save...", &cb_Save, 0);
-		SetMenuItem(items + 112, "Export...", &cb_Export, 128);
-		SetMenuItem(items + 140, "Quit", &cb_Quit, 0);
+		SetMenuItem(items + 112, "Export...", &cb_Export, 0);
+		SetMenuItem(items + 140, null, null, 0);
 		SetMenuItem(items + 168, null, null, 0);
-		SetMenuItem(items + 196, null, null, 0);
 		MenuAddItem((Fl_Menu_*)menu, (Fl_Menu_Item*)items);
 		*(((uint*) ((byte*)frm+ 4))) = (uint)menu;
 
@@ -338,7 +338,7 @@ internal partial class Module1 {
 			_atexit_m_appdomain(&ReleaseMainFrmTree);
 			DoubleWindowShow((Fl_Double_Window*)*(((uint*) mainFrame)));
 			WindowShow(Module.CreateSkeletonPanel());
-			MenuItemCount();
+			Module.RunEventLoop();
 		}
 	}
 }

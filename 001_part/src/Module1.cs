@@ -37,13 +37,13 @@ internal partial class Module1 {
 
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe void* _encode_pointer(void* p0) => Crt._encode_pointer(p0);
+	public static unsafe void* _encode_pointer(void* p0) { return Crt._encode_pointer(p0); }
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe void* _decode_pointer(void* p0) => Crt._decode_pointer(p0);
+	public static unsafe void* _decode_pointer(void* p0) { return Crt._decode_pointer(p0); }
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe void* _encoded_null() => Crt._encoded_null();
+	public static unsafe void* _encoded_null() { return Crt._encoded_null(); }
 	[DllImport("MSVCR80.dll")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern uint _mainCRTStartup();
@@ -78,9 +78,9 @@ internal partial class Module1 {
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int toupper(int p0);
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe void delete(void* p0) => Crt.free(p0);
+	public static unsafe void delete(void* p0) { Crt.free(p0); }
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe void ReleaseBlock(void* p0) => Crt.free(p0);
+	public static unsafe void ReleaseBlock(void* p0) { Crt.free(p0); }
 	[DllImport("libc", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int tolower(int p0);
@@ -103,7 +103,7 @@ internal partial class Module1 {
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glColor3f(float p0, float p1, float p2);
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe int fclose(_iobuf* p0) => Crt.fclose(p0);
+	public static unsafe int fclose(_iobuf* p0) { return Crt.fclose(p0); }
 	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glFrontFace(uint p0);
@@ -171,7 +171,7 @@ internal partial class Module1 {
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glPopMatrix();
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe _iobuf* fopen(sbyte* p0, sbyte* p1) => Crt.fopen(p0, p1);
+	public static unsafe _iobuf* fopen(sbyte* p0, sbyte* p1) { return Crt.fopen(p0, p1); }
 	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glShadeModel(uint p0);
@@ -203,7 +203,7 @@ internal partial class Module1 {
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void glMaterialfv(uint p0, uint p1, float* p2);
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe void* @new(uint p0) => Crt.malloc(p0);
+	public static unsafe void* @new(uint p0) { return Crt.malloc(p0); }
 	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe Fl_Check_Button* CreateCheckButton(Fl_Check_Button* p0, int p1, int p2, int p3, int p4, sbyte* p5);
@@ -216,7 +216,7 @@ internal partial class Module1 {
 	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void MenuAddItem(Fl_Menu_* p0, Fl_Menu_Item* p1);
-	[DllImport("fltkglue")]
+	[DllImport("fltkglue", EntryPoint = "RunEventLoop")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int MenuItemCount();
 	[DllImport("fltkglue")]
@@ -226,7 +226,7 @@ internal partial class Module1 {
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void DoubleWindowShow(Fl_Double_Window* p0);
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe sbyte* fgets(sbyte* p0, int p1, _iobuf* p2) => Crt.fgets(p0, p1, p2);
+	public static unsafe sbyte* fgets(sbyte* p0, int p1, _iobuf* p2) { return Crt.fgets(p0, p1, p2); }
 	[DllImport("fltkglue", EntryPoint = "FileChooser")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe sbyte* fl_file_chooser(sbyte* p0, sbyte* p1, sbyte* p2, int p3);
@@ -242,11 +242,11 @@ internal partial class Module1 {
 	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe Fl_Button* CreateButton(Fl_Button* p0, int p1, int p2, int p3, int p4, sbyte* p5);
-	[DllImport("fltkglue")]
+	[DllImport("fltkglue", EntryPoint = "SetButtonValue")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int ButtonProcessKey(Fl_Button* p0, int p1);
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe void* AllocateBlock(uint p0) => Crt.malloc(p0);
+	public static unsafe void* AllocateBlock(uint p0) { return Crt.malloc(p0); }
 	[DllImport("libc", EntryPoint = "strlen", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe uint CStringLength(sbyte* p0);
@@ -320,7 +320,7 @@ internal partial class Module1 {
 	[return: MarshalAs(UnmanagedType.U1)]
 	public static extern bool UnwindIsActive();
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe uint fread(void* p0, uint p1, uint p2, _iobuf* p3) => Crt.fread(p0, p1, p2, p3);
+	public static unsafe uint fread(void* p0, uint p1, uint p2, _iobuf* p3) { return Crt.fread(p0, p1, p2, p3); }
 	[DllImport("libc", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int strncmp(sbyte* p0, sbyte* p1, uint p2);
@@ -343,11 +343,11 @@ internal partial class Module1 {
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int clock();
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe int fseek(_iobuf* p0, int p1, int p2) => Crt.fseek(p0, p1, p2);
+	public static unsafe int fseek(_iobuf* p0, int p1, int p2) { return Crt.fseek(p0, p1, p2); }
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe int ftell(_iobuf* p0) => Crt.ftell(p0);
+	public static unsafe int ftell(_iobuf* p0) { return Crt.ftell(p0); }
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe uint fwrite(void* p0, uint p1, uint p2, _iobuf* p3) => Crt.fwrite(p0, p1, p2, p3);
+	public static unsafe uint fwrite(void* p0, uint p1, uint p2, _iobuf* p3) { return Crt.fwrite(p0, p1, p2, p3); }
 	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe OutputStream* StreamWriteDouble(OutputStream* p0, double p1);
@@ -370,17 +370,17 @@ internal partial class Module1 {
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void Sleep(uint p0);
 	[SuppressUnmanagedCodeSecurity]
-	public static void ReportFatalError(string p0, Exception p1) => Crt.ReportFatalError(p0, p1);
+	public static void ReportFatalError(string p0, Exception p1) { Crt.ReportFatalError(p0, p1); }
 	[SuppressUnmanagedCodeSecurity]
-	public static void ReportMessage(string p0) => Crt.ReportMessage(p0);
+	public static void ReportMessage(string p0) { Crt.ReportMessage(p0); }
 	[SuppressUnmanagedCodeSecurity]
-	public static void AbortProcess() => Crt.AbortProcess();
+	public static void AbortProcess() { Crt.AbortProcess(); }
 	[SuppressUnmanagedCodeSecurity]
-	public static void ChainException(Exception p0, Exception p1) => Crt.ChainException(p0, p1);
+	public static void ChainException(Exception p0, Exception p1) { Crt.ChainException(p0, p1); }
 	[SuppressUnmanagedCodeSecurity]
-	public static void RegisterUnloadHandler(EventHandler p0) => Crt.RegisterUnloadHandler(p0);
+	public static void RegisterUnloadHandler(EventHandler p0) { Crt.RegisterUnloadHandler(p0); }
 	[SuppressUnmanagedCodeSecurity]
-	public static void _cexit() => Crt._cexit();
+	public static void _cexit() { Crt._cexit(); }
 	[DllImport("MSVCR80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
@@ -2212,8 +2212,8 @@ internal partial class Module1 {
 		bool flag = true;
 		int result = 0;
 		if (CheckLockObjectPresent() == flag) {
-			// 128 bytes gives 32 four-byte slots, matching the size 32. The list is kept encoded,
-			// and begin equal to end means empty.
+			// 32 pointer-sized slots, matching the size 32. The list is kept encoded, and begin
+			// equal to end means empty.
 			IntPtr intPtr = Marshal.AllocHGlobal(32 * sizeof(void*));
 			aih = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
 			aii = aih;

@@ -22,9 +22,9 @@ internal unsafe partial class Module
 	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue")]
 	public static extern void DestroyWidget(Fl_Widget*  p0);
 	[SuppressUnmanagedCodeSecurity]
-	public static void delete(void*  p0) => Crt.free(p0);
+	public static void delete(void*  p0) { Crt.free(p0); }
 	[SuppressUnmanagedCodeSecurity]
-	public static void* @new(uint  p0) => Crt.malloc(p0);
+	public static void* @new(uint  p0) { return Crt.malloc(p0); }
 	[SuppressUnmanagedCodeSecurity, DllImport("MSVCP80.dll")]
 	public static extern void ThrowStringLengthError(std._String_base*  p0);
 	[SuppressUnmanagedCodeSecurity, DllImport("MSVCR80.dll")]
@@ -46,7 +46,7 @@ internal unsafe partial class Module
 	[SuppressUnmanagedCodeSecurity, DllImport("MSVCP80.dll")]
 	public static extern _Cvtvec _Getcvt();
 	[SuppressUnmanagedCodeSecurity]
-	public static void DeleteArray(void*  p0) => Crt.free(p0);
+	public static void DeleteArray(void*  p0) { Crt.free(p0); }
 	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue")]
 	public static extern void DestroyGlWindow(Fl_Gl_Window* p0);
 	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue", EntryPoint = "CreateWindowWithLabel")]
@@ -62,27 +62,27 @@ internal unsafe partial class Module
 	/// The stream pointer is invalid afterwards, even when EOF is returned.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	public static int fclose(_iobuf*  p0) => Crt.fclose(p0);
+	public static int fclose(_iobuf*  p0) { return Crt.fclose(p0); }
 	/// <summary>
 	/// p2 is the origin: 0 start, 1 current, 2 end. The offset is 32-bit, so positions past
 	/// 2147483647 cannot be reached.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	public static int fseek(_iobuf*  p0, int  p1, int  p2) => Crt.fseek(p0, p1, p2);
+	public static int fseek(_iobuf*  p0, int  p1, int  p2) { return Crt.fseek(p0, p1, p2); }
 	/// <summary>
 	/// Returns whole items read, not bytes. A short count means end of file or an error. For
 	/// example, p1 = 4 and p2 = 10 returning 7 leaves the last three items invalid.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	public static uint fread(void*  p0, uint  p1, uint  p2, _iobuf*  p3) => Crt.fread(p0, p1, p2, p3);
+	public static uint fread(void*  p0, uint  p1, uint  p2, _iobuf*  p3) { return Crt.fread(p0, p1, p2, p3); }
 	/// <summary>
 	/// Returns null when the file cannot be opened. Each non-null result must reach fclose exactly
 	/// once.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	public static _iobuf* fopen(sbyte*  p0, sbyte* p1) => Crt.fopen(p0, p1);
+	public static _iobuf* fopen(sbyte*  p0, sbyte* p1) { return Crt.fopen(p0, p1); }
 	[SuppressUnmanagedCodeSecurity]
-	public static void* NewArray(uint  p0) => Crt.malloc(p0);
+	public static void* NewArray(uint  p0) { return Crt.malloc(p0); }
 	/// <summary>
 	/// Has effect only while GL_COLOR_MATERIAL is enabled. Then later glColor calls replace the
 	/// chosen material property.
@@ -233,7 +233,7 @@ internal unsafe partial class Module
 	/// <summary>
 	/// Returns only after every window has closed.
 	/// </summary>
-	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue", EntryPoint = "MenuItemCount")]
+	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue")]
 	public static extern int RunEventLoop();
 	/// <summary>
 	/// Returns null when the user cancels. The text lives in storage that the chooser reuses, so
@@ -241,7 +241,7 @@ internal unsafe partial class Module
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue", EntryPoint = "FileChooser")]
 	public static extern sbyte* fl_file_chooser(sbyte* p0, sbyte*  p1, sbyte*  p2, int  p3);
-	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue", EntryPoint = "ButtonProcessKey")]
+	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue")]
 	public static extern int SetButtonValue(Fl_Button* p0, int  p1);
 	/// <summary>
 	/// Leaves the destination unterminated when the source has p2 or more characters, and pads it
@@ -304,9 +304,9 @@ internal unsafe partial class Module
 	/// anything was read.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	public static sbyte* fgets(sbyte* p0, int  p1, _iobuf*  p2) => Crt.fgets(p0, p1, p2);
+	public static sbyte* fgets(sbyte* p0, int  p1, _iobuf*  p2) { return Crt.fgets(p0, p1, p2); }
 	[SuppressUnmanagedCodeSecurity]
-	public static uint fwrite(void* p0, uint  p1, uint  p2, _iobuf*  p3) => Crt.fwrite(p0, p1, p2, p3);
+	public static uint fwrite(void* p0, uint  p1, uint  p2, _iobuf*  p3) { return Crt.fwrite(p0, p1, p2, p3); }
 	[SuppressUnmanagedCodeSecurity, DllImport("libGL.so.1")]
 	public static extern void glVertex3fv(float*  p0);
 	[SuppressUnmanagedCodeSecurity, DllImport("libGL.so.1")]
@@ -314,7 +314,7 @@ internal unsafe partial class Module
 	[SuppressUnmanagedCodeSecurity, DllImport("libGL.so.1")]
 	public static extern void glColor4fv(float*  p0);
 	[SuppressUnmanagedCodeSecurity]
-	public static int fgetc(_iobuf*  p0) => Crt.fgetc(p0);
+	public static int fgetc(_iobuf*  p0) { return Crt.fgetc(p0); }
 	/// <summary>
 	/// An empty p1 returns p0, and no match returns null.
 	/// </summary>
@@ -324,13 +324,13 @@ internal unsafe partial class Module
 	/// Blocks from malloc, realloc and strdup go back through free, never through delete.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	public static void* malloc(uint  p0) => Crt.malloc(p0);
+	public static void* malloc(uint  p0) { return Crt.malloc(p0); }
 	/// <summary>
 	/// On failure returns null and leaves p0 allocated, so keep p0 until the result is checked. A
 	/// null p0 behaves like malloc.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	public static void* realloc(void* p0, uint  p1) => Crt.realloc(p0, p1);
+	public static void* realloc(void* p0, uint  p1) { return Crt.realloc(p0, p1); }
 	/// <summary>
 	/// Compares at most p2 characters and stops at the first zero; p2 = 0 always yields 0.
 	/// </summary>
@@ -340,7 +340,7 @@ internal unsafe partial class Module
 	/// Returns -1 on failure.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	public static int ftell(_iobuf*  p0) => Crt.ftell(p0);
+	public static int ftell(_iobuf*  p0) { return Crt.ftell(p0); }
 	[SuppressUnmanagedCodeSecurity, DllImport("libGL.so.1")]
 	public static extern void glNormal3fv(float*  p0);
 	[SuppressUnmanagedCodeSecurity, DllImport("libGL.so.1")]
@@ -368,7 +368,7 @@ internal unsafe partial class Module
 	[SuppressUnmanagedCodeSecurity, DllImport("MSVCP80.dll")]
 	public static extern _Ctypevec _Getctype();
 	[SuppressUnmanagedCodeSecurity]
-	public static void free(void*  p0) => Crt.free(p0);
+	public static void free(void*  p0) { Crt.free(p0); }
 	[SuppressUnmanagedCodeSecurity, DllImport("MSVCP80.dll")]
 	public static extern void DestroyIosBase(std.ios_base*  p0);
 	[SuppressUnmanagedCodeSecurity, DllImport("MSVCP80.dll")]
@@ -386,33 +386,33 @@ internal unsafe partial class Module
 	/// outlive the stream.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	public static int setvbuf(_iobuf*  p0, sbyte* p1, int  p2, uint  p3) => Crt.setvbuf(p0, p1, p2, p3);
+	public static int setvbuf(_iobuf*  p0, sbyte* p1, int  p2, uint  p3) { return Crt.setvbuf(p0, p1, p2, p3); }
 	/// <summary>
 	/// A null stream flushes every output stream.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	public static int fflush(_iobuf*  p0) => Crt.fflush(p0);
+	public static int fflush(_iobuf*  p0) { return Crt.fflush(p0); }
 	/// <summary>
 	/// Only one character of push-back is guaranteed. Pushing back EOF fails and leaves the stream
 	/// unchanged.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	public static int ungetc(int  p0, _iobuf*  p1) => Crt.ungetc(p0, p1);
+	public static int ungetc(int  p0, _iobuf*  p1) { return Crt.ungetc(p0, p1); }
 	[SuppressUnmanagedCodeSecurity, DllImport("MSVCP80.dll")]
 	public static extern void InitIosBase(std.ios_base*  p0);
 	[SuppressUnmanagedCodeSecurity, DllImport("MSVCP80.dll")]
 	public static extern void AddStandardStream(std.ios_base*  p0);
 	[SuppressUnmanagedCodeSecurity]
-	public static _iobuf* OpenFile(sbyte* p0, int  p1, int  p2) => Crt.OpenFile(p0, p1, p2);
+	public static _iobuf* OpenFile(sbyte* p0, int  p1, int  p2) { return Crt.OpenFile(p0, p1, p2); }
 	[SuppressUnmanagedCodeSecurity]
-	public static int fputc(int  p0, _iobuf*  p1) => Crt.fputc(p0, p1);
+	public static int fputc(int  p0, _iobuf*  p1) { return Crt.fputc(p0, p1); }
 	/// <summary>
 	/// The position is opaque and may only be handed back to fsetpos on the same stream.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	public static int fgetpos(_iobuf*  p0, long*  p1) => Crt.fgetpos(p0, p1);
+	public static int fgetpos(_iobuf*  p0, long*  p1) { return Crt.fgetpos(p0, p1); }
 	[SuppressUnmanagedCodeSecurity]
-	public static int fsetpos(_iobuf*  p0, long*  p1) => Crt.fsetpos(p0, p1);
+	public static int fsetpos(_iobuf*  p0, long*  p1) { return Crt.fsetpos(p0, p1); }
 	/// <summary>
 	/// p0 needs room for both strings plus the terminator.
 	/// </summary>
@@ -439,7 +439,7 @@ internal unsafe partial class Module
 	/// The copy is allocated with malloc and belongs to the caller, who must free it.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	public static sbyte* strdup(sbyte*  p0) => Crt.strdup(p0);
+	public static sbyte* strdup(sbyte*  p0) { return Crt.strdup(p0); }
 	/// <summary>
 	/// Rounds toward negative infinity; for example, -1.5 gives -2.
 	/// </summary>
