@@ -12,9 +12,12 @@ using System.Collections.Generic;
 internal partial class Module1 {
 	internal static bool dbStop;
 
+	// An element: where it is stored, its dimension and key (x, y, z, axis), and the header bit
+	// and position of the deepest leaf that stores it.
 	internal unsafe struct Elem {
 		internal int* p;
-		internal int dim, x, y, z, axis;
+		internal int dim, x, y, z, axis, bit;
+		internal ulong pos;
 	}
 
 	/// <summary>
@@ -45,8 +48,6 @@ internal partial class Module1 {
 		return node;
 	}
 
-	static int Axis(int d, int n) { return n == 0 ? d : n == 1 ? EdgeAxisU(d) : EdgeAxisV(d); }
-
 	/// <summary>
 	/// The stored element of a key, looked up in the cells around it with the get*Element
 	/// helpers: a cell at voxel (x, y, z); a face of the given axis on the low side of that voxel;
@@ -62,7 +63,9 @@ internal partial class Module1 {
 		int* e;
 		int count = dim == 3 ? 1 : dim == 2 ? 2 : dim == 1 ? 4 : 8;
 		for (int index = 0; index < count; index++) {
-			v[0] = g[0]; v[1] = g[1]; v[2] = g[2];
+			v[0] = g[0];
+			v[1] = g[1];
+			v[2] = g[2];
 			if (dim == 2) {
 				v[axis] -= 1 - index;
 			} else if (dim == 1) {
@@ -88,46 +91,59 @@ internal partial class Module1 {
 	}
 
 	/// <summary>
+	/// Adds every element stored in the deepest leaves under pNode to list, with its key.
+	/// </summary>
+	unsafe internal static void ListElements(OcTree* a, byte* pNode, int nLevel, ulong n64Pos, List<Elem> list)
+	{
+		int depth = *(((int*) ((byte*)a+ 8)));
+		if (pNode == null) {
+			return;
+		}
+		if (nLevel != depth) {
+			if ((*pNode & 1) == 0) {
+				for (int c = 0; c < 8; c++) {
+					ListElements(a, (byte*)*(uint*)(pNode + 2 + 4 * c), nLevel + 1, getCornerPos(n64Pos, c >> 2, c >> 1 & 1, c & 1, nLevel + 1), list);
+				}
+			}
+			return;
+		}
+		int* leaf = (int*)pNode;
+		int* p = leaf + 1;
+		int shift = 19 - depth;
+		int* v = stackalloc int[3];
+		for (int bit = 5; bit < 32; bit++) {
+			if ((*leaf >> bit & 1) == 0) {
+				continue;
+			}
+			v[0] = (int)(n64Pos >> 40 & 1048575) >> shift;
+			v[1] = (int)(n64Pos >> 20 & 1048575) >> shift;
+			v[2] = (int)(n64Pos & 1048575) >> shift;
+			Elem e = new Elem { p = p++, dim = KindOfBit(bit), bit = bit, pos = n64Pos };
+			if (e.dim == 2) {
+				e.axis = (bit - 6) >> 1;
+				v[e.axis] += (bit - 6) & 1;
+			} else if (e.dim == 1) {
+				e.axis = (bit - 12) >> 2;
+				v[EdgeAxisU(e.axis)] += (bit - 12) >> 1 & 1;
+				v[EdgeAxisV(e.axis)] += (bit - 12) & 1;
+			} else if (e.dim == 0) {
+				v[0] += (bit - 24) >> 2 & 1;
+				v[1] += (bit - 24) >> 1 & 1;
+				v[2] += (bit - 24) & 1;
+			}
+			e.x = v[0];
+			e.y = v[1];
+			e.z = v[2];
+			list.Add(e);
+		}
+	}
+	/// <summary>
 	/// Every element the tree stores, with its key.
 	/// </summary>
 	unsafe internal static List<Elem> ListElements(OcTree* a)
 	{
 		List<Elem> list = new List<Elem>();
-		int depth = *(((int*) ((byte*)a+ 8)));
-		VisitLeaves(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0, (node, level, pos) => {
-			if (level != depth) {
-				return;
-			}
-			int* leaf = (int*)node;
-			int* p = leaf + 1;
-			int shift = 19 - depth;
-			int* v = stackalloc int[3];
-			for (int bit = 5; bit < 32; bit++) {
-				if ((*leaf >> bit & 1) == 0) {
-					continue;
-				}
-				v[0] = (int)(pos >> 40 & 1048575) >> shift;
-				v[1] = (int)(pos >> 20 & 1048575) >> shift;
-				v[2] = (int)(pos & 1048575) >> shift;
-				Elem e = new Elem { p = p++, dim = KindOfBit(bit) };
-				if (e.dim == 2) {
-					e.axis = (bit - 6) >> 1;
-					v[e.axis] += (bit - 6) & 1;
-				} else if (e.dim == 1) {
-					e.axis = (bit - 12) >> 2;
-					v[EdgeAxisU(e.axis)] += (bit - 12) >> 1 & 1;
-					v[EdgeAxisV(e.axis)] += (bit - 12) & 1;
-				} else if (e.dim == 0) {
-					v[0] += (bit - 24) >> 2 & 1;
-					v[1] += (bit - 24) >> 1 & 1;
-					v[2] += (bit - 24) & 1;
-				}
-				e.x = v[0];
-				e.y = v[1];
-				e.z = v[2];
-				list.Add(e);
-			}
-		});
+		ListElements(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0, list);
 		return list;
 	}
 
@@ -141,7 +157,9 @@ internal partial class Module1 {
 		*first = null;
 		int* g = stackalloc int[3];
 		for (int n = 0; n < (e.dim == 2 ? 2 : e.dim == 1 ? 4 : e.dim == 0 ? 6 : 0); n++) {
-			g[0] = e.x; g[1] = e.y; g[2] = e.z;
+			g[0] = e.x;
+			g[1] = e.y;
+			g[2] = e.z;
 			int* c;
 			if (e.dim == 2) {
 				g[e.axis] -= n;
@@ -362,11 +380,18 @@ internal partial class Module1 {
 	/// </summary>
 	unsafe internal static void ari(OcTree* a, byte* pNode, int nLevel)
 	{
-		VisitLeaves(a, pNode, nLevel, 0, (node, level, pos) => {
-			if (level == *(((int*) ((byte*)a+ 8))) && countElements2((byte*)node) != countElements((int*)node)) {
-				*(int*)node |= 16;
+		if (pNode == null) {
+			return;
+		}
+		if (nLevel == *(((int*) ((byte*)a+ 8)))) {
+			if (countElements2(pNode) != countElements((int*)pNode)) {
+				*(int*)pNode |= 16;
 			}
-		});
+		} else if ((*pNode & 1) == 0) {
+			for (int c = 0; c < 8; c++) {
+				ari(a, (byte*)*(uint*)(pNode + 2 + 4 * c), nLevel + 1);
+			}
+		}
 	}
 	/// <summary>
 	/// Compaction: each marked deepest leaf is copied without its dropped elements into a block

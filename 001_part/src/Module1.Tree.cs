@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Text;
 
 internal partial class Module1 {
@@ -8,15 +9,33 @@ internal partial class Module1 {
 	unsafe internal static void DrawOcTreeByFlags(OcTree* tree)
 	{
 		sbyte* flag = (sbyte*)((byte*)tree + 113);
-		if (flag[0] != 0) DrawOcTreeQuads(tree);
-		if (flag[1] != 0) DrawOcTreeEdgesNoLight(tree);
-		if (flag[2] != 0) DrawOcTreePoints(tree);
-		if (flag[3] != 0) DrawOcTreePointsSmall(tree);
-		if (flag[4] != 0) DrawOcTreeSolid(tree);
-		if (flag[5] != 0) DrawOcTreeEdges(tree);
-		if (flag[6] != 0) DrawOcTreeQuadsAlt(tree);
-		if (flag[7] != 0) DrawOcTreeSmallPoints(tree);
-		if (flag[8] != 0) DrawOcTreeOverlay(tree);
+		if (flag[0] != 0) {
+			DrawOcTreeQuads(tree);
+		}
+		if (flag[1] != 0) {
+			DrawOcTreeEdgesNoLight(tree);
+		}
+		if (flag[2] != 0) {
+			DrawOcTreePoints(tree);
+		}
+		if (flag[3] != 0) {
+			DrawOcTreePointsSmall(tree);
+		}
+		if (flag[4] != 0) {
+			DrawOcTreeSolid(tree);
+		}
+		if (flag[5] != 0) {
+			DrawOcTreeEdges(tree);
+		}
+		if (flag[6] != 0) {
+			DrawOcTreeQuadsAlt(tree);
+		}
+		if (flag[7] != 0) {
+			DrawOcTreeSmallPoints(tree);
+		}
+		if (flag[8] != 0) {
+			DrawOcTreeOverlay(tree);
+		}
 		if (flag[9] != 0) {
 			DrawOcTreeOverlayPoints(tree);
 			DrawOcTreeSolidAlt(tree);
@@ -38,23 +57,6 @@ internal partial class Module1 {
 	internal static int KindOfBit(int bit)
 	{
 		return bit == 5 ? 3 : bit < 12 ? 2 : bit < 24 ? 1 : 0;
-	}
-
-	/// <summary>
-	/// Calls visit for every deepest-level leaf under pNode with its position.
-	/// </summary>
-	unsafe internal static void VisitLeaves(OcTree* a, byte* pNode, int nLevel, ulong n64Pos, Action<IntPtr, int, ulong> visit)
-	{
-		if (pNode == null) {
-			return;
-		}
-		if ((*pNode & 1) == 0) {
-			for (int c = 0; c < 8; c++) {
-				VisitLeaves(a, (byte*)*(uint*)(pNode + 2 + 4 * c), nLevel + 1, getCornerPos(n64Pos, c >> 2, c >> 1 & 1, c & 1, nLevel + 1), visit);
-			}
-			return;
-		}
-		visit((IntPtr)pNode, nLevel, n64Pos);
 	}
 
 	/// <summary>
@@ -80,21 +82,29 @@ internal partial class Module1 {
 		glVertex3fv(pt);
 	}
 	/// <summary>
-	/// The quad on side (0 low, 1 high) of axis of the cube at n64Pos.
+	/// The four corners of the quad on side (0 low, 1 high) of axis of the cube at n64Pos, in the
+	/// order that goes round its outward normal: (u, v) is (y, z) for +x and (z, y) for -x.
 	/// </summary>
-	unsafe static void EmitFace(ulong n64Pos, int size, int axis, int side)
+	unsafe static void FaceCorners(ulong n64Pos, int size, int axis, int side, float* pts)
 	{
-		float* normal = stackalloc float[3];
-		normal[axis] = side == 0 ? -1 : 1;
-		glNormal3fv(normal);
-		// The corners go round the outward normal: (u, v) is (y, z) for +x, (z, y) for -x.
 		int u = (axis + 2 - side) % 3, v = (axis + 1 + side) % 3;
 		int* off = stackalloc int[3];
 		off[axis] = side;
 		for (int n = 0; n < 4; n++) {
 			off[u] = n == 1 || n == 2 ? 1 : 0;
 			off[v] = n >= 2 ? 1 : 0;
-			EmitCorner(n64Pos, off, size);
+			CornerPoint(n64Pos, off[0], off[1], off[2], size, pts + 3 * n);
+		}
+	}
+	unsafe static void EmitFace(ulong n64Pos, int size, int axis, int side)
+	{
+		float* normal = stackalloc float[3];
+		float* pts = stackalloc float[12];
+		normal[axis] = side == 0 ? -1 : 1;
+		glNormal3fv(normal);
+		FaceCorners(n64Pos, size, axis, side, pts);
+		for (int n = 0; n < 4; n++) {
+			glVertex3fv(pts + 3 * n);
 		}
 	}
 	unsafe static void EmitEdge(ulong n64Pos, int size, int d, int m)
@@ -118,79 +128,85 @@ internal partial class Module1 {
 		glVertex3fv(pt);
 	}
 
+	// Which elements a walker draws: 0 the live ones, 1 the dropped ones, 2 the kept live ones.
+	static bool IsDrawn(int value, int which)
+	{
+		if (which == 1) {
+			return IsDropped(value);
+		}
+		return !IsDropped(value) && (which == 0 || IsKept(value));
+	}
+
 	/// <summary>
 	/// Emits, for every deepest leaf under pNode, the elements of one kind (3 cells, 2 faces,
-	/// 1 edges, 0 points) that pass the test, coloured by state.
+	/// 1 edges, 0 points) that IsDrawn selects, coloured by state.
 	/// </summary>
-	unsafe static void DrawElements(OcTree* a, byte* pNode, int nLevel, ulong n64Pos, int kind, Func<int, bool> test, bool cubes)
+	unsafe static void DrawElements(OcTree* a, byte* pNode, int nLevel, ulong n64Pos, int kind, int which, bool cubes)
 	{
-		int depth = *(((int*) ((byte*)a+ 8)));
-		int size = 1 << 19 - depth;
-		VisitLeaves(a, pNode, nLevel, n64Pos, (node, level, pos) => {
-			if (level != depth) {
-				return;
+		int size = 1 << 19 - *(((int*) ((byte*)a+ 8)));
+		List<Elem> list = new List<Elem>();
+		ListElements(a, pNode, nLevel, n64Pos, list);
+		foreach (Elem e in list) {
+			int value = *e.p;
+			if (e.dim != kind || !IsDrawn(value, which)) {
+				continue;
 			}
-			int* leaf = (int*)node;
-			int* e = leaf + 1;
-			for (int bit = 5; bit < 32; bit++) {
-				if ((*leaf >> bit & 1) == 0) {
-					continue;
-				}
-				int value = *e++;
-				if (KindOfBit(bit) != kind || !test(value)) {
-					continue;
-				}
-				if (IsDropped(value)) {
-					glColor3f(0.6f, 0.25f, 0.25f);
-				} else if (IsKept(value)) {
-					glColor3f(1, 0.6f, 0.1f);
-				} else {
-					glColor3f(0.55f, 0.75f, 1);
-				}
-				if (kind == 3 && cubes) {
-					for (int f = 0; f < 6; f++) {
-						EmitFace(pos, size, f >> 1, f & 1);
-					}
-				} else if (kind == 3) {
-					EmitCellCenter(pos, size);
-				} else if (kind == 2) {
-					EmitFace(pos, size, (bit - 6) >> 1, (bit - 6) & 1);
-				} else if (kind == 1) {
-					EmitEdge(pos, size, (bit - 12) >> 2, (bit - 12) & 3);
-				} else {
-					EmitPoint(pos, size, bit - 24);
-				}
+			if (IsDropped(value)) {
+				glColor3f(0.6f, 0.25f, 0.25f);
+			} else if (IsKept(value)) {
+				glColor3f(1, 0.6f, 0.1f);
+			} else {
+				glColor3f(0.55f, 0.75f, 1);
 			}
-		});
+			if (kind == 3 && cubes) {
+				for (int f = 0; f < 6; f++) {
+					EmitFace(e.pos, size, f >> 1, f & 1);
+				}
+			} else if (kind == 3) {
+				EmitCellCenter(e.pos, size);
+			} else if (kind == 2) {
+				EmitFace(e.pos, size, (e.bit - 6) >> 1, (e.bit - 6) & 1);
+			} else if (kind == 1) {
+				EmitEdge(e.pos, size, (e.bit - 12) >> 2, (e.bit - 12) & 3);
+			} else {
+				EmitPoint(e.pos, size, e.bit - 24);
+			}
+		}
 	}
 
 	// The draw walkers, each between the glBegin and glEnd of its wrapper.
-	unsafe internal static void aso(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 2, e => !IsDropped(e), false); }
-	unsafe internal static void asq(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 1, e => !IsDropped(e), false); }
-	unsafe internal static void asc(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 0, e => !IsDropped(e), false); }
-	unsafe internal static void asd(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 3, e => !IsDropped(e), false); }
-	unsafe internal static void ask(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 3, e => !IsDropped(e), true); }
-	unsafe internal static void ase(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 2, IsDropped, false); }
-	unsafe internal static void ash(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 0, IsDropped, false); }
-	unsafe internal static void asi(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 0, e => IsKept(e) && !IsDropped(e), false); }
-	unsafe internal static void asm(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 1, e => IsKept(e) && !IsDropped(e), false); }
-	unsafe internal static void asj(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 3, e => IsKept(e) && !IsDropped(e), false); }
-	unsafe internal static void asl(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 2, e => IsKept(e) && !IsDropped(e), false); }
+	unsafe internal static void aso(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 2, 0, false); }
+	unsafe internal static void asq(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 1, 0, false); }
+	unsafe internal static void asc(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 0, 0, false); }
+	unsafe internal static void asd(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 3, 0, false); }
+	unsafe internal static void ask(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 3, 0, true); }
+	unsafe internal static void ase(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 2, 1, false); }
+	unsafe internal static void ash(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 0, 1, false); }
+	unsafe internal static void asi(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 0, 2, false); }
+	unsafe internal static void asm(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 1, 2, false); }
+	unsafe internal static void asj(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 3, 2, false); }
+	unsafe internal static void asl(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 2, 2, false); }
 	/// <summary>
 	/// The octree itself: the twelve edges of every leaf, empty deepest leaves left out.
 	/// </summary>
 	unsafe internal static void asg(OcTree* a, byte* pNode, int nLevel, ulong n64Pos)
 	{
-		int depth = *(((int*) ((byte*)a+ 8)));
+		if (pNode == null) {
+			return;
+		}
+		if ((*pNode & 1) == 0) {
+			for (int c = 0; c < 8; c++) {
+				asg(a, (byte*)*(uint*)(pNode + 2 + 4 * c), nLevel + 1, getCornerPos(n64Pos, c >> 2, c >> 1 & 1, c & 1, nLevel + 1));
+			}
+			return;
+		}
+		if (nLevel == *(((int*) ((byte*)a+ 8))) && (*(int*)pNode & 32) == 0) {
+			return;
+		}
 		glColor3f(0.5f, 0.5f, 0.5f);
-		VisitLeaves(a, pNode, nLevel, n64Pos, (node, level, pos) => {
-			if (level == depth && (*(int*)node & 32) == 0) {
-				return;
-			}
-			for (int m = 0; m < 12; m++) {
-				EmitEdge(pos, 1 << 19 - level, m >> 2, m & 3);
-			}
-		});
+		for (int m = 0; m < 12; m++) {
+			EmitEdge(n64Pos, 1 << 19 - nLevel, m >> 2, m & 3);
+		}
 	}
 
 	// Octree files (Open reads them, Save writes them):
@@ -327,28 +343,34 @@ internal partial class Module1 {
 			byte[] voxels = new byte[count];
 			fixed (byte* v = voxels) {
 				if (fread(v, 1, (uint)count, f) == (uint)count) {
-					BuildFromVoxels(a, v, size[0], size[1], size[2]);
+					BuildFromVoxels(a, v, size);
 				}
 			}
 		}
 		fclose(f);
 	}
-	unsafe internal static void BuildFromVoxels(OcTree* a, byte* v, int nx, int ny, int nz)
+	unsafe internal static void BuildFromVoxels(OcTree* a, byte* v, int* size)
 	{
 		int depth = 0;
-		while (1 << depth < Math.Max(nx, Math.Max(ny, nz))) {
+		while (1 << depth < Math.Max(size[0], Math.Max(size[1], size[2]))) {
 			depth++;
 		}
 		*(((int*) ((byte*)a+ 8))) = depth;
-		Func<int, int, int, bool> full = (x, y, z) => x >= 0 && y >= 0 && z >= 0 && x < nx && y < ny && z < nz && v[((long)x * ny + y) * nz + z] != 0;
-		*(((uint*) ((byte*)a+ 4))) = (uint)BuildNode(a, full, 0, depth, 0, 0, 0);
+		*(((uint*) ((byte*)a+ 4))) = (uint)BuildNode(a, v, size, 0, depth, 0, 0, 0);
 	}
-	unsafe static bool RegionHasVoxel(Func<int, int, int, bool> full, int x0, int y0, int z0, int span)
+	/// <summary>
+	/// Whether voxel (x, y, z) of the volume v of the given size is full; outside it is empty.
+	/// </summary>
+	unsafe static bool IsFull(byte* v, int* size, int x, int y, int z)
+	{
+		return x >= 0 && y >= 0 && z >= 0 && x < size[0] && y < size[1] && z < size[2] && v[((long)x * size[1] + y) * size[2] + z] != 0;
+	}
+	unsafe static bool RegionHasVoxel(byte* v, int* size, int x0, int y0, int z0, int span)
 	{
 		for (int x = x0; x < x0 + span; x++) {
 			for (int y = y0; y < y0 + span; y++) {
 				for (int z = z0; z < z0 + span; z++) {
-					if (full(x, y, z)) {
+					if (IsFull(v, size, x, y, z)) {
 						return true;
 					}
 				}
@@ -356,11 +378,11 @@ internal partial class Module1 {
 		}
 		return false;
 	}
-	unsafe static byte* BuildNode(OcTree* a, Func<int, int, int, bool> full, int nLevel, int depth, int x, int y, int z)
+	unsafe static byte* BuildNode(OcTree* a, byte* v, int* size, int nLevel, int depth, int x, int y, int z)
 	{
 		MemoryManager* mm = (MemoryManager*)*((uint*) a);
 		if (nLevel == depth) {
-			int header = VoxelHeader(full, x, y, z);
+			int header = VoxelHeader(v, size, x, y, z);
 			byte* leaf = AllocateElementBlock(mm, countElements(&header));
 			*(int*)leaf = header;
 			for (int n = countElements(&header); n > 0; n--) {
@@ -369,7 +391,7 @@ internal partial class Module1 {
 			return leaf;
 		}
 		int span = 1 << depth - nLevel;
-		if (!RegionHasVoxel(full, x, y, z, span)) {
+		if (!RegionHasVoxel(v, size, x, y, z, span)) {
 			byte* shallow = AllocateLeafBlock(mm);
 			*shallow = 1;
 			return shallow;
@@ -379,7 +401,7 @@ internal partial class Module1 {
 		node[1] = 0;
 		for (int c = 0; c < 8; c++) {
 			int half = span / 2;
-			*(uint*)(node + 2 + 4 * c) = (uint)BuildNode(a, full, nLevel + 1, depth, x + (c >> 2) * half, y + (c >> 1 & 1) * half, z + (c & 1) * half);
+			*(uint*)(node + 2 + 4 * c) = (uint)BuildNode(a, v, size, nLevel + 1, depth, x + (c >> 2) * half, y + (c >> 1 & 1) * half, z + (c & 1) * half);
 		}
 		return node;
 	}
@@ -387,9 +409,9 @@ internal partial class Module1 {
 	/// The header of the deepest leaf for voxel (x, y, z): its cell, and each face, edge and point
 	/// of its boundary that no full neighbour met earlier in the getter's order owns.
 	/// </summary>
-	unsafe internal static int VoxelHeader(Func<int, int, int, bool> full, int x, int y, int z)
+	unsafe internal static int VoxelHeader(byte* v, int* size, int x, int y, int z)
 	{
-		if (!full(x, y, z)) {
+		if (!IsFull(v, size, x, y, z)) {
 			return 1;
 		}
 		int header = 1 | 32;
@@ -397,9 +419,11 @@ internal partial class Module1 {
 		int* p = stackalloc int[3];
 		for (int f = 0; f < 6; f++) {
 			// The lower of the two cells at a face owns it.
-			p[0] = c[0]; p[1] = c[1]; p[2] = c[2];
+			p[0] = c[0];
+			p[1] = c[1];
+			p[2] = c[2];
 			p[f >> 1]--;
-			if ((f & 1) == 1 || !full(p[0], p[1], p[2])) {
+			if ((f & 1) == 1 || !IsFull(v, size, p[0], p[1], p[2])) {
 				header |= 1 << 6 + f;
 			}
 		}
@@ -410,10 +434,12 @@ internal partial class Module1 {
 				int u = m >> 1, vv = m & 1;
 				bool owner = true;
 				for (int index = 0; index < (1 - u) * 2 + (1 - vv); index++) {
-					p[0] = c[0]; p[1] = c[1]; p[2] = c[2];
+					p[0] = c[0];
+					p[1] = c[1];
+					p[2] = c[2];
 					p[EdgeAxisU(d)] += u - (1 - (index >> 1));
 					p[EdgeAxisV(d)] += vv - (1 - (index & 1));
-					owner &= !full(p[0], p[1], p[2]);
+					owner &= !IsFull(v, size, p[0], p[1], p[2]);
 				}
 				if (owner) {
 					header |= 1 << 12 + 4 * d + m;
@@ -426,7 +452,7 @@ internal partial class Module1 {
 				p[0] = c[0] + (corner >> 2 & 1) - (1 - (index >> 2 & 1));
 				p[1] = c[1] + (corner >> 1 & 1) - (1 - (index >> 1 & 1));
 				p[2] = c[2] + (corner & 1) - (1 - (index & 1));
-				owner &= !full(p[0], p[1], p[2]);
+				owner &= !IsFull(v, size, p[0], p[1], p[2]);
 			}
 			if (owner) {
 				header |= 1 << 24 + corner;
@@ -438,37 +464,20 @@ internal partial class Module1 {
 	// Export: the live faces as an ASCII PLY mesh, one quad (four vertices) per face.
 	unsafe internal static void aue(OcTree* a, sbyte* fname)
 	{
-		int depth = *(((int*) ((byte*)a+ 8)));
-		int size = 1 << 19 - depth;
+		int size = 1 << 19 - *(((int*) ((byte*)a+ 8)));
 		StringBuilder vertices = new StringBuilder();
 		int faces = 0;
-		VisitLeaves(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0, (node, level, pos) => {
-			int* leaf = (int*)node;
-			if (level != depth) {
-				return;
+		float* pts = stackalloc float[12];
+		foreach (Elem e in ListElements(a)) {
+			if (e.dim != 2 || IsDropped(*e.p)) {
+				continue;
 			}
-			int* e = leaf + 1;
-			int* off = stackalloc int[3];
-			float* pt = stackalloc float[3];
-			for (int bit = 5; bit < 32; bit++) {
-				if ((*leaf >> bit & 1) == 0) {
-					continue;
-				}
-				int value = *e++;
-				if (KindOfBit(bit) != 2 || IsDropped(value)) {
-					continue;
-				}
-				int axis = (bit - 6) >> 1, u = (axis + 1) % 3, w = (axis + 2) % 3;
-				off[axis] = (bit - 6) & 1;
-				for (int n = 0; n < 4; n++) {
-					off[u] = n == 1 || n == 2 ? 1 : 0;
-					off[w] = n >= 2 ? 1 : 0;
-					CornerPoint(pos, off[0], off[1], off[2], size, pt);
-					vertices.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "{0} {1} {2}\n", pt[0], pt[1], pt[2]);
-				}
-				faces++;
+			FaceCorners(e.pos, size, (e.bit - 6) >> 1, (e.bit - 6) & 1, pts);
+			for (int n = 0; n < 4; n++) {
+				vertices.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "{0} {1} {2}\n", pts[3 * n], pts[3 * n + 1], pts[3 * n + 2]);
 			}
-		});
+			faces++;
+		}
 		_iobuf* f = fopen(fname, WriteBinary);
 		if (f == null) {
 			return;

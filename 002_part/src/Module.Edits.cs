@@ -22,7 +22,10 @@ internal partial class Module
             int* co = Cofaces(Cell(c, dim - 1, faces[n]), dim - 1, &around);
             for (int k = 0; k < around; k++)
             {
-                if (co[k] >= 0 && IsLive(Cell(c, dim, co[k])) && ClassOf(Cell(c, dim, co[k]), dim) == type && Cell(c, dim, co[k]) != e) kept++;
+                if (co[k] >= 0 && IsLive(Cell(c, dim, co[k])) && ClassOf(Cell(c, dim, co[k]), dim) == type && Cell(c, dim, co[k]) != e)
+                {
+                    kept++;
+                }
             }
             least = Math.Min(least, kept);
             total += kept;
@@ -31,94 +34,99 @@ internal partial class Module
     }
 
     /// <summary>
-    /// Erosion: rounds times, the kept elements of dimension dim at the rim of their part (a face
-    /// they share with no other kept one) become eroded.
+    /// Erosion (grow false), rounds times: the kept elements of dimension dim at the rim of their
+    /// part (a face they share with no other kept one) become eroded. Dilation (grow true): eroded
+    /// elements next to a kept one are kept again.
     /// </summary>
-    static unsafe void Erode(CellComplex* c, int dim, int rounds)
+    static unsafe void Reclass(CellComplex* c, int dim, int rounds, bool grow)
     {
         for (int round = 0; round < rounds; round++)
         {
-            var rim = new List<IntPtr>();
+            List<IntPtr> change = new List<IntPtr>();
             for (int i = 0; i < CellCount(c, dim); i++)
             {
                 byte* e = Cell(c, dim, i);
-                if (IsLive(e) && ClassOf(e, dim) == Kept && KeptNeighbours(c, e, dim, Kept, false) == 0) rim.Add((IntPtr)e);
+                if (IsLive(e) && ClassOf(e, dim) == (grow ? Eroded : Kept) && (KeptNeighbours(c, e, dim, Kept, grow) > 0) == grow)
+                {
+                    change.Add((IntPtr)e);
+                }
             }
-            foreach (IntPtr e in rim)
+            foreach (IntPtr e in change)
             {
                 int value;
                 ClassOf((byte*)e, dim, &value);
-                SetClass((byte*)e, dim, Eroded, value);
+                SetClass((byte*)e, dim, grow ? Kept : Eroded, value);
             }
         }
     }
 
     /// <summary>
-    /// Dilation: rounds times, eroded elements next to a kept one are kept again; the eroded ones
-    /// left are removed, with the lower elements that this leaves bare and that are not kept.
+    /// Dilation, then the eroded elements left are removed, with the lower elements that this
+    /// leaves bare and that are not kept.
     /// </summary>
     static unsafe void Dilate(CellComplex* c, int dim, int rounds)
     {
-        for (int round = 0; round < rounds; round++)
+        Reclass(c, dim, rounds, true);
+        HashSet<IntPtr> eroded = new HashSet<IntPtr>();
+        for (int i = 0; i < CellCount(c, dim); i++)
         {
-            var grow = new List<IntPtr>();
-            for (int i = 0; i < CellCount(c, dim); i++)
+            if (ClassOf(Cell(c, dim, i), dim) == Eroded)
             {
-                byte* e = Cell(c, dim, i);
-                if (IsLive(e) && ClassOf(e, dim) == Eroded && KeptNeighbours(c, e, dim, Kept, true) > 0) grow.Add((IntPtr)e);
-            }
-            foreach (IntPtr e in grow)
-            {
-                int value;
-                ClassOf((byte*)e, dim, &value);
-                SetClass((byte*)e, dim, Kept, value);
+                eroded.Add((IntPtr)Cell(c, dim, i));
             }
         }
-        RemoveWithBareFaces(c, dim, e => ClassOf((byte*)e, dim) == Eroded, Math.Max(1, *(int*)((nint)c + 316)));
+        RemoveWithBareFaces(c, dim, eroded, Math.Max(1, *(int*)((nint)c + 316)));
     }
 
     /// <summary>
-    /// Removes the live elements of dimension dim that match, and then, dimension by dimension,
+    /// Removes the live elements of dimension dim in remove, and then, dimension by dimension,
     /// the unkept elements below them that are left bare.
     /// </summary>
-    static unsafe void RemoveWithBareFaces(CellComplex* c, int dim, Func<IntPtr, bool> match, int time)
+    static unsafe void RemoveWithBareFaces(CellComplex* c, int dim, HashSet<IntPtr> remove, int time)
     {
-        var below = new HashSet<int>();
-        for (int i = 0; i < CellCount(c, dim); i++)
+        HashSet<int> below = new HashSet<int>();
+        foreach (IntPtr p in remove)
         {
-            byte* e = Cell(c, dim, i);
-            if (!IsLive(e) || !match((IntPtr)e)) continue;
+            byte* e = (byte*)p;
+            if (!IsLive(e))
+            {
+                continue;
+            }
             *(int*)(e + 4) = time;
             int count;
             int* faces = Faces(e, dim, &count);
-            for (int n = 0; n < count; n++) below.Add(faces[n]);
+            for (int n = 0; n < count; n++)
+            {
+                below.Add(faces[n]);
+            }
         }
         for (int d = dim - 1; d >= 0 && below.Count > 0; d--)
         {
-            var next = new HashSet<int>();
+            HashSet<int> next = new HashSet<int>();
             foreach (int i in below)
             {
                 byte* e = Cell(c, d, i);
                 int first, count;
-                if (!IsLive(e) || ClassOf(e, d) == Kept || LiveCofaces(c, e, d, &first) != 0) continue;
+                if (!IsLive(e) || ClassOf(e, d) == Kept || LiveCofaces(c, e, d, &first) != 0)
+                {
+                    continue;
+                }
                 *(int*)(e + 4) = time;
                 int* faces = Faces(e, d, &count);
-                for (int n = 0; n < count; n++) next.Add(faces[n]);
+                for (int n = 0; n < count; n++)
+                {
+                    next.Add(faces[n]);
+                }
             }
             below = next;
         }
     }
 
     // The first erosion and dilation work on the surface part, the second on the curve part.
-    public static unsafe void crv(CellComplex* a) { Erode(a, 2, *(int*)((nint)a + 456)); }
+    public static unsafe void crv(CellComplex* a) { Reclass(a, 2, *(int*)((nint)a + 456), false); }
     public static unsafe void crw(CellComplex* a) { Dilate(a, 2, *(int*)((nint)a + 460)); }
-    public static unsafe void cry(CellComplex* a) { Erode(a, 1, *(int*)((nint)a + 464)); }
+    public static unsafe void cry(CellComplex* a) { Reclass(a, 1, *(int*)((nint)a + 464), false); }
     public static unsafe void crz(CellComplex* a) { Dilate(a, 1, *(int*)((nint)a + 468)); }
-
-    static unsafe bool InSkeleton(byte* e, int dim)
-    {
-        return IsLive(e) && dim < 3;
-    }
 
     /// <summary>
     /// buz: the skeleton's graph. Its connected parts go into the list at 548; the points where
@@ -127,7 +135,7 @@ internal partial class Module
     public static unsafe void buz(CellComplex* a)
     {
         Classify(a);
-        StoreComponents(a, Components(a, (dim, e) => InSkeleton((byte*)e, dim)));
+        StoreComponents(a, Components(a, 3));
         int junctions = 0, ends = 0;
         for (int i = 0; i < CellCount(a, 0); i++)
         {
@@ -136,10 +144,19 @@ internal partial class Module
             int* co = Cofaces(p, 0, &count);
             for (int n = 0; n < count; n++)
             {
-                if (co[n] >= 0 && IsLive(Cell(a, 1, co[n])) && LiveCofaces(a, Cell(a, 1, co[n]), 1, &first) == 0) degree++;
+                if (co[n] >= 0 && IsLive(Cell(a, 1, co[n])) && LiveCofaces(a, Cell(a, 1, co[n]), 1, &first) == 0)
+                {
+                    degree++;
+                }
             }
-            if (IsLive(p) && degree >= 3) junctions++;
-            if (IsLive(p) && degree == 1) ends++;
+            if (IsLive(p) && degree >= 3)
+            {
+                junctions++;
+            }
+            if (IsLive(p) && degree == 1)
+            {
+                ends++;
+            }
         }
         *(int*)((nint)a + 412) = junctions;
         *(int*)((nint)a + 416) = ends;
@@ -154,7 +171,10 @@ internal partial class Module
         {
             for (int i = 0; i < CellCount(a, d); i++)
             {
-                if (*(int*)(Cell(a, d, i) + 4) == -1) *(int*)(Cell(a, d, i) + 4) = 0;
+                if (*(int*)(Cell(a, d, i) + 4) == -1)
+                {
+                    *(int*)(Cell(a, d, i) + 4) = 0;
+                }
             }
         }
     }
@@ -188,12 +208,15 @@ internal partial class Module
             *(int*)((nint)a + 404) = *(int*)((nint)a + 316);
         }
         *(int*)((nint)a + 396) += 1;
-        var cut = new List<IntPtr>();
+        List<IntPtr> cut = new List<IntPtr>();
         for (int i = 0; i < CellCount(a, 1); i++)
         {
             byte* e = Cell(a, 1, i);
             int count, first;
-            if (!IsLive(e) || LiveCofaces(a, e, 1, &first) != 0) continue;
+            if (!IsLive(e) || LiveCofaces(a, e, 1, &first) != 0)
+            {
+                continue;
+            }
             int* ends = Faces(e, 1, &count);
             for (int n = 0; n < count; n++)
             {
@@ -205,7 +228,10 @@ internal partial class Module
                 }
             }
         }
-        foreach (IntPtr e in cut) *(int*)((byte*)e + 4) = -1;
+        foreach (IntPtr e in cut)
+        {
+            *(int*)((byte*)e + 4) = -1;
+        }
     }
 
     /// <summary>
@@ -214,7 +240,7 @@ internal partial class Module
     public static unsafe void bvj(CellComplex* a)
     {
         Classify(a);
-        StoreComponents(a, Components(a, (dim, e) => IsLive((byte*)e)));
+        StoreComponents(a, Components(a, 4));
     }
 
     // The s1 mode: with s1Clr the surface part goes (ccy) with what it leaves bare (ccz), so the
@@ -228,7 +254,10 @@ internal partial class Module
         for (int i = 0; i < CellCount(a, dim); i++)
         {
             byte* e = Cell(a, dim, i);
-            if (IsLive(e) && LiveCofaces(a, e, dim, &first) == 0) *(int*)(e + 4) = mark;
+            if (IsLive(e) && LiveCofaces(a, e, dim, &first) == 0)
+            {
+                *(int*)(e + 4) = mark;
+            }
         }
     }
 
@@ -239,7 +268,7 @@ internal partial class Module
 
     public static unsafe void ccz(CellComplex* a)
     {
-        var surface = new HashSet<IntPtr>();
+        HashSet<IntPtr> surface = new HashSet<IntPtr>();
         for (int i = 0; i < CellCount(a, 2); i++)
         {
             if (*(int*)(Cell(a, 2, i) + 4) == -2)
@@ -248,7 +277,7 @@ internal partial class Module
                 *(int*)(Cell(a, 2, i) + 4) = 0;
             }
         }
-        RemoveWithBareFaces(a, 2, surface.Contains, -1);
+        RemoveWithBareFaces(a, 2, surface, -1);
     }
 
     public static unsafe void cda(CellComplex* a)

@@ -287,46 +287,50 @@ internal partial class Module
     }
 
     /// <summary>
-    /// Copy-constructs the byte vectors [_First, _Last) into raw memory at _Dest; if one throws,
-    /// those already made are destroyed.
+    /// Copy-constructs the 16-byte vectors [_First, _Last), vector&lt;vector&lt;uchar&gt;&gt;
+    /// objects (rows) or vector&lt;uchar&gt; ones, into raw memory at _Dest; if one throws, those
+    /// already made are destroyed. Returns the end of the copies.
     /// </summary>
-    public static unsafe ha* crd(ha* _First, ha* _Last, ha* _Dest, hc* _Al, _Nonscalar_ptr_iterator_tag b)
+    static unsafe int CopyVectors(int _First, int _Last, int _Dest, bool rows)
     {
-        ha* start = _Dest;
+        int start = _Dest;
         try
         {
-            for (; _First != _Last; _First = (ha*)((nint)_First + 16), _Dest = (ha*)((nint)_Dest + 16))
+            for (; _First != _Last; _First += 16, _Dest += 16)
             {
-                cmn(_Dest, _First);
+                if (rows)
+                {
+                    cmk((gz*)_Dest, (gz*)_First);
+                }
+                else
+                {
+                    cmn((ha*)_Dest, (ha*)_First);
+                }
             }
         }
         catch
         {
-            DestroyByteVectors(start, _Dest, _Al, b);
+            if (rows)
+            {
+                DestroyRows((gz*)start, (gz*)_Dest, null, default(_Nonscalar_ptr_iterator_tag));
+            }
+            else
+            {
+                DestroyByteVectors((ha*)start, (ha*)_Dest, null, default(_Nonscalar_ptr_iterator_tag));
+            }
             throw;
         }
         return _Dest;
     }
 
-    /// <summary>
-    /// The same for vector&lt;vector&lt;uchar&gt;&gt; objects.
-    /// </summary>
+    public static unsafe ha* crd(ha* _First, ha* _Last, ha* _Dest, hc* _Al, _Nonscalar_ptr_iterator_tag b)
+    {
+        return (ha*)CopyVectors((int)_First, (int)_Last, (int)_Dest, false);
+    }
+
     public static unsafe gz* crc(gz* _First, gz* _Last, gz* _Dest, gy* _Al, _Nonscalar_ptr_iterator_tag b)
     {
-        gz* start = _Dest;
-        try
-        {
-            for (; _First != _Last; _First = (gz*)((nint)_First + 16), _Dest = (gz*)((nint)_Dest + 16))
-            {
-                cmk(_Dest, _First);
-            }
-        }
-        catch
-        {
-            DestroyRows(start, _Dest, _Al, b);
-            throw;
-        }
-        return _Dest;
+        return (gz*)CopyVectors((int)_First, (int)_Last, (int)_Dest, true);
     }
 
     public static unsafe ha* crg(gz.const_iterator _First, gz.const_iterator _Last, ha* _Dest, hc* _Al, _Nonscalar_ptr_iterator_tag b)

@@ -7,7 +7,7 @@ using std;
 internal partial class Module
 {
     internal static unsafe CellComplex* Complex;
-    static int[] Controls = new int[32];
+    internal static int[] Controls = new int[32];
 
     /// <summary>
     /// Fl_Valuator's value (the double at 72) and its bounds (88, 96), FLTK 1.1's inline members.

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
 
 // Reading PLY files. PlyFile: +0 the file, +4 its type (1 ascii, 2 binary big endian, 3 binary
 // little endian), +8 the version, +12 the element count, +16 the elements, +20/+24 the comments,
@@ -55,9 +57,9 @@ internal partial class Module
     /// <summary>
     /// Cuts a line into its words in place.
     /// </summary>
-    static unsafe System.Collections.Generic.List<IntPtr> PlyWords(sbyte* line)
+    static unsafe List<IntPtr> PlyWords(sbyte* line)
     {
-        var words = new System.Collections.Generic.List<IntPtr>();
+        List<IntPtr> words = new List<IntPtr>();
         while (*line != 0)
         {
             while (*line == ' ' || *line == '\t')
@@ -110,7 +112,7 @@ internal partial class Module
                 break;
             }
             string text = new string(line);
-            var words = PlyWords(line);
+            List<IntPtr> words = PlyWords(line);
             string key = words.Count > 0 ? new string((sbyte*)words[0]) : "";
             if (key == "end_header")
             {
@@ -118,7 +120,7 @@ internal partial class Module
             }
             if (key == "comment" || key == "obj_info")
             {
-                sbyte* original = (sbyte*)System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(text);
+                sbyte* original = (sbyte*)Marshal.StringToHGlobalAnsi(text);
                 if (key == "comment")
                 {
                     add_comment(plyfile, original);
@@ -127,7 +129,7 @@ internal partial class Module
                 {
                     add_obj_info(plyfile, original);
                 }
-                System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)original);
+                Marshal.FreeHGlobal((IntPtr)original);
             }
             else if (key == "format" && words.Count == 3)
             {
@@ -232,47 +234,118 @@ internal partial class Module
     {
         switch (type)
         {
-            case 1: *(sbyte*)dest = (sbyte)value; break;
-            case 2: *(short*)dest = (short)value; break;
-            case 3: *(int*)dest = (int)value; break;
-            case 4: *dest = (byte)value; break;
-            case 5: *(ushort*)dest = (ushort)value; break;
-            case 6: *(uint*)dest = (uint)value; break;
-            case 7: *(float*)dest = (float)value; break;
-            default: *(double*)dest = value; break;
+            case 1:
+                *(sbyte*)dest = (sbyte)value;
+                break;
+            case 2:
+                *(short*)dest = (short)value;
+                break;
+            case 3:
+                *(int*)dest = (int)value;
+                break;
+            case 4:
+                *dest = (byte)value;
+                break;
+            case 5:
+                *(ushort*)dest = (ushort)value;
+                break;
+            case 6:
+                *(uint*)dest = (uint)value;
+                break;
+            case 7:
+                *(float*)dest = (float)value;
+                break;
+            default:
+                *(double*)dest = value;
+                break;
         }
     }
 
     /// <summary>
-    /// Stores one property value (or list) read by next into elem_ptr as the property asks.
+    /// The next value of a file type: in an ASCII file the next of the line's words (0 past the
+    /// last), in a binary file the next item in the file's byte order.
     /// </summary>
-    static unsafe void StorePlyProperty(byte* prop, bool store, sbyte* elem_ptr, Func<int, double> next)
+    static unsafe double NextPlyValue(PlyFile* plyfile, int type, List<IntPtr> words, ref int word)
     {
-        if (*(int*)(prop + 16) != 0)
+        if (*(int*)((nint)plyfile + 4) == 1)
         {
-            int count = (int)next(*(int*)(prop + 20));
-            int size = PlyTypeSizes[*(int*)(prop + 8)];
-            byte* items = store && count > 0 ? (byte*)malloc((uint)(count * size)) : null;
-            if (store)
+            if (word >= words.Count)
             {
-                StorePlyItem((byte*)elem_ptr + *(int*)(prop + 28), *(int*)(prop + 24), count);
-                *(int*)(elem_ptr + *(int*)(prop + 12)) = (int)items;
+                return 0;
             }
-            for (int n = 0; n < count; n++)
+            sbyte* text = (sbyte*)words[word++];
+            return type == 7 || type == 8 ? atof(text) : type == 6 ? strtoul(text, null, 10) : atoi(text);
+        }
+        byte* b = stackalloc byte[8];
+        int size = PlyTypeSizes[type];
+        bool swap = (*(int*)((nint)plyfile + 4) == 2) == BitConverter.IsLittleEndian;
+        *(long*)b = 0;
+        fread(b, (uint)size, 1u, (_iobuf*)*(int*)plyfile);
+        for (int n = 0; swap && n < size / 2; n++)
+        {
+            byte t = b[n];
+            b[n] = b[size - 1 - n];
+            b[size - 1 - n] = t;
+        }
+        switch (type)
+        {
+            case 1:
+                return *(sbyte*)b;
+            case 2:
+                return *(short*)b;
+            case 3:
+                return *(int*)b;
+            case 4:
+                return *b;
+            case 5:
+                return *(ushort*)b;
+            case 6:
+                return *(uint*)b;
+            case 7:
+                return *(float*)b;
+            default:
+                return *(double*)b;
+        }
+    }
+
+    /// <summary>
+    /// Reads the properties of the current element into elem_ptr as each property asks: a value,
+    /// or a list's count and a new array of its items.
+    /// </summary>
+    static unsafe void ReadPlyProperties(PlyFile* plyfile, sbyte* elem_ptr, List<IntPtr> words)
+    {
+        byte* elem = (byte*)*(int*)((nint)plyfile + 36);
+        int word = 0;
+        for (int n = 0; n < *(int*)(elem + 8); n++)
+        {
+            byte* prop = (byte*)((int*)*(int*)(elem + 12))[n];
+            bool store = ((byte*)*(int*)(elem + 16))[n] != 0;
+            if (*(int*)(prop + 16) != 0)
             {
-                double value = next(*(int*)(prop + 4));
+                int count = (int)NextPlyValue(plyfile, *(int*)(prop + 20), words, ref word);
+                int size = PlyTypeSizes[*(int*)(prop + 8)];
+                byte* items = store && count > 0 ? (byte*)malloc((uint)(count * size)) : null;
                 if (store)
                 {
-                    StorePlyItem(items + n * size, *(int*)(prop + 8), value);
+                    StorePlyItem((byte*)elem_ptr + *(int*)(prop + 28), *(int*)(prop + 24), count);
+                    *(int*)(elem_ptr + *(int*)(prop + 12)) = (int)items;
+                }
+                for (int k = 0; k < count; k++)
+                {
+                    double value = NextPlyValue(plyfile, *(int*)(prop + 4), words, ref word);
+                    if (store)
+                    {
+                        StorePlyItem(items + k * size, *(int*)(prop + 8), value);
+                    }
                 }
             }
-        }
-        else
-        {
-            double value = next(*(int*)(prop + 4));
-            if (store)
+            else
             {
-                StorePlyItem((byte*)elem_ptr + *(int*)(prop + 12), *(int*)(prop + 8), value);
+                double value = NextPlyValue(plyfile, *(int*)(prop + 4), words, ref word);
+                if (store)
+                {
+                    StorePlyItem((byte*)elem_ptr + *(int*)(prop + 12), *(int*)(prop + 8), value);
+                }
             }
         }
     }
@@ -282,16 +355,10 @@ internal partial class Module
     /// </summary>
     public static unsafe void ascii_get_element(PlyFile* plyfile, sbyte* elem_ptr)
     {
-        byte* elem = (byte*)*(int*)((nint)plyfile + 36);
         int capacity = 256;
         sbyte* line = (sbyte*)malloc((uint)capacity);
-        var words = ReadPlyLine((_iobuf*)*(int*)plyfile, ref line, ref capacity) != null ? PlyWords(line) : new System.Collections.Generic.List<IntPtr>();
-        int word = 0;
-        Func<int, double> next = type => word >= words.Count ? 0 : type == 7 || type == 8 ? atof((sbyte*)words[word++]) : type == 6 ? strtoul((sbyte*)words[word++], null, 10) : atoi((sbyte*)words[word++]);
-        for (int n = 0; n < *(int*)(elem + 8); n++)
-        {
-            StorePlyProperty((byte*)((int*)*(int*)(elem + 12))[n], ((byte*)*(int*)(elem + 16))[n] != 0, elem_ptr, next);
-        }
+        List<IntPtr> words = ReadPlyLine((_iobuf*)*(int*)plyfile, ref line, ref capacity) != null ? PlyWords(line) : new List<IntPtr>();
+        ReadPlyProperties(plyfile, elem_ptr, words);
         free(line);
     }
 
@@ -300,37 +367,7 @@ internal partial class Module
     /// </summary>
     public static unsafe void binary_get_element(PlyFile* plyfile, sbyte* elem_ptr)
     {
-        byte* elem = (byte*)*(int*)((nint)plyfile + 36);
-        _iobuf* fp = (_iobuf*)*(int*)plyfile;
-        bool swap = (*(int*)((nint)plyfile + 4) == 2) == BitConverter.IsLittleEndian;
-        Func<int, double> next = type =>
-        {
-            byte* b = stackalloc byte[8];
-            int size = PlyTypeSizes[type];
-            *(long*)b = 0;
-            fread(b, (uint)size, 1u, fp);
-            for (int n = 0; swap && n < size / 2; n++)
-            {
-                byte t = b[n];
-                b[n] = b[size - 1 - n];
-                b[size - 1 - n] = t;
-            }
-            switch (type)
-            {
-                case 1: return *(sbyte*)b;
-                case 2: return *(short*)b;
-                case 3: return *(int*)b;
-                case 4: return *b;
-                case 5: return *(ushort*)b;
-                case 6: return *(uint*)b;
-                case 7: return *(float*)b;
-                default: return *(double*)b;
-            }
-        };
-        for (int n = 0; n < *(int*)(elem + 8); n++)
-        {
-            StorePlyProperty((byte*)((int*)*(int*)(elem + 12))[n], ((byte*)*(int*)(elem + 16))[n] != 0, elem_ptr, next);
-        }
+        ReadPlyProperties(plyfile, elem_ptr, null);
     }
 
     static unsafe void AppendPlyText(PlyFile* plyfile, int countOffset, sbyte* text)

@@ -30,20 +30,42 @@ internal partial class Module
     {
         int type = Inner;
         *value = 0;
-        if (dim == 0) GetElementType((elementU_0d*)e, &type, value);
-        if (dim == 1) GetElementType((elementU_1d*)e, &type, value);
-        if (dim == 2) GetElementType((elementU_2d*)e, &type, value);
+        if (dim == 0)
+        {
+            GetElementType((elementU_0d*)e, &type, value);
+        }
+        if (dim == 1)
+        {
+            GetElementType((elementU_1d*)e, &type, value);
+        }
+        if (dim == 2)
+        {
+            GetElementType((elementU_2d*)e, &type, value);
+        }
         return type;
     }
 
     static unsafe void SetClass(byte* e, int dim, int type, int value)
     {
-        if (dim == 0) SetElementType((elementU_0d*)e, type, value);
-        if (dim == 1) SetElementType((elementU_1d*)e, type, value);
-        if (dim == 2) SetElementType((elementU_2d*)e, type, value);
+        if (dim == 0)
+        {
+            SetElementType((elementU_0d*)e, type, value);
+        }
+        if (dim == 1)
+        {
+            SetElementType((elementU_1d*)e, type, value);
+        }
+        if (dim == 2)
+        {
+            SetElementType((elementU_2d*)e, type, value);
+        }
     }
 
-    static unsafe int ClassOf(byte* e, int dim) { int value; return ClassOf(e, dim, &value); }
+    static unsafe int ClassOf(byte* e, int dim)
+    {
+        int value;
+        return ClassOf(e, dim, &value);
+    }
 
     /// <summary>
     /// The indices of the elements of dimension dim + 1 that contain e (-1 for none).
@@ -69,7 +91,10 @@ internal partial class Module
         {
             if (co[n] >= 0 && IsLive(Cell(c, dim + 1, co[n])))
             {
-                if (live++ == 0) *first = co[n];
+                if (live++ == 0)
+                {
+                    *first = co[n];
+                }
             }
         }
         return live;
@@ -109,8 +134,14 @@ internal partial class Module
                 byte* e = Cell(a, dim, i);
                 *(int*)(e + 4) = 0;
                 SetClass(e, dim, Inner, 0);
-                if (dim == 1) SetMarkRadius((elementU_1d*)e, 0);
-                if (dim == 2) SetMarkRadius((elementU_2d*)e, 0);
+                if (dim == 1)
+                {
+                    SetMarkRadius((elementU_1d*)e, 0);
+                }
+                if (dim == 2)
+                {
+                    SetMarkRadius((elementU_2d*)e, 0);
+                }
             }
         }
         bxm(a);
@@ -183,14 +214,20 @@ internal partial class Module
                     SetClass(e, dim, life >= threshold ? Kept : Bare, value);
                     if (life >= threshold)
                     {
-                        if (dim == 1) SetMarkRadius((elementU_1d*)e, (byte)Math.Min(life, 255));
-                        else SetMarkRadius((elementU_2d*)e, (byte)Math.Min(life, 255));
+                        if (dim == 1)
+                        {
+                            SetMarkRadius((elementU_1d*)e, (byte)Math.Min(life, 255));
+                        }
+                        else
+                        {
+                            SetMarkRadius((elementU_2d*)e, (byte)Math.Min(life, 255));
+                        }
                     }
                 }
             }
             // The queued elements that are free now; removing one pair must not free others
             // within the same iteration.
-            var candidates = new List<int>();
+            List<int> candidates = new List<int>();
             for (int layer = *(int*)((nint)queue + 16); layer > 0; layer--)
             {
                 int code = *Front(queue);
@@ -261,23 +298,31 @@ internal partial class Module
     }
 
     /// <summary>
-    /// The connected parts of the live complex (through shared faces), each as the codes of its
-    /// elements.
+    /// Whether element i of dimension dim is live and of a dimension below dims.
     /// </summary>
-    static unsafe List<List<int>> Components(CellComplex* a, Func<int, IntPtr, bool> member)
+    static unsafe bool InComponent(CellComplex* a, int dim, int i, int dims)
     {
-        var parts = new List<List<int>>();
-        var seen = new HashSet<int>();
+        return dim < dims && IsLive(Cell(a, dim, i));
+    }
+
+    /// <summary>
+    /// The connected parts of the live complex of the dimensions below dims (through shared
+    /// faces), each as the codes of its elements.
+    /// </summary>
+    static unsafe List<List<int>> Components(CellComplex* a, int dims)
+    {
+        List<List<int>> parts = new List<List<int>>();
+        HashSet<int> seen = new HashSet<int>();
         for (int dim = 0; dim < 4; dim++)
         {
             for (int i = 0; i < CellCount(a, dim); i++)
             {
-                if (!member(dim, (IntPtr)Cell(a, dim, i)) || !seen.Add(i * 4 + dim))
+                if (!InComponent(a, dim, i, dims) || !seen.Add(i * 4 + dim))
                 {
                     continue;
                 }
-                var part = new List<int>();
-                var stack = new Stack<int>();
+                List<int> part = new List<int>();
+                Stack<int> stack = new Stack<int>();
                 stack.Push(i * 4 + dim);
                 while (stack.Count > 0)
                 {
@@ -287,12 +332,18 @@ internal partial class Module
                     int* near = Faces(e, d, &count);
                     for (int n = 0; n < count; n++)
                     {
-                        if (near[n] >= 0 && member(d - 1, (IntPtr)Cell(a, d - 1, near[n])) && seen.Add(near[n] * 4 + d - 1)) stack.Push(near[n] * 4 + d - 1);
+                        if (near[n] >= 0 && InComponent(a, d - 1, near[n], dims) && seen.Add(near[n] * 4 + d - 1))
+                        {
+                            stack.Push(near[n] * 4 + d - 1);
+                        }
                     }
                     near = Cofaces(e, d, &count);
                     for (int n = 0; n < count; n++)
                     {
-                        if (near[n] >= 0 && member(d + 1, (IntPtr)Cell(a, d + 1, near[n])) && seen.Add(near[n] * 4 + d + 1)) stack.Push(near[n] * 4 + d + 1);
+                        if (near[n] >= 0 && InComponent(a, d + 1, near[n], dims) && seen.Add(near[n] * 4 + d + 1))
+                        {
+                            stack.Push(near[n] * 4 + d + 1);
+                        }
                     }
                 }
                 parts.Add(part);
@@ -332,11 +383,14 @@ internal partial class Module
     /// </summary>
     public static unsafe void bvd(CellComplex* a)
     {
-        foreach (var part in Components(a, (dim, e) => IsLive((byte*)e)))
+        foreach (List<int> part in Components(a, 4))
         {
-            int faces = part.FindAll(code => (code & 3) == 2).Count, edges = part.FindAll(code => (code & 3) == 1).Count;
-            bool cells = part.Exists(code => (code & 3) == 3);
-            if (!cells && (faces > 0 ? faces < *(int*)((nint)a + 368) : edges < *(int*)((nint)a + 364)))
+            int[] count = new int[4];
+            foreach (int code in part)
+            {
+                count[code & 3]++;
+            }
+            if (count[3] == 0 && (count[2] > 0 ? count[2] < *(int*)((nint)a + 368) : count[1] < *(int*)((nint)a + 364)))
             {
                 foreach (int code in part)
                 {
@@ -344,7 +398,7 @@ internal partial class Module
                 }
             }
         }
-        StoreComponents(a, Components(a, (dim, e) => IsLive((byte*)e)));
+        StoreComponents(a, Components(a, 4));
     }
 
     /// <summary>
@@ -364,14 +418,23 @@ internal partial class Module
     {
         ha* row = (ha*)@new(16u);
         cnt(row, (uint)n);
-        for (int z = 0; z < n; z++) ((byte*)*(int*)((nint)row + 4))[z] = 0;
+        for (int z = 0; z < n; z++)
+        {
+            ((byte*)*(int*)((nint)row + 4))[z] = 0;
+        }
         *(int*)((nint)row + 8) = *(int*)((nint)row + 4) + n;
         gz* plane = (gz*)@new(16u);
         cnm(plane, (uint)n);
-        for (int y = 0; y < n; y++) ConstructByteVectorAt((ha*)(*(int*)((nint)plane + 4) + 16 * y), row);
+        for (int y = 0; y < n; y++)
+        {
+            ConstructByteVectorAt((ha*)(*(int*)((nint)plane + 4) + 16 * y), row);
+        }
         *(int*)((nint)plane + 8) = *(int*)((nint)plane + 4) + 16 * n;
         int planes = (int)@new((uint)(16 * n));
-        for (int x = 0; x < n; x++) ConstructRowAt((gz*)(planes + 16 * x), plane);
+        for (int x = 0; x < n; x++)
+        {
+            ConstructRowAt((gz*)(planes + 16 * x), plane);
+        }
         *(int*)((nint)a + 68) = planes;
         *(int*)((nint)a + 72) = planes + 16 * n;
         *(int*)((nint)a + 76) = planes + 16 * n;
@@ -385,8 +448,14 @@ internal partial class Module
     static unsafe void FreeVolume(CellComplex* a)
     {
         int planes = *(int*)((nint)a + 68);
-        for (int x = 0; planes != 0 && x < *(int*)((nint)a + 80); x++) DestroyRowAt((gz*)(planes + 16 * x));
-        if (planes != 0) delete((void*)planes);
+        for (int x = 0; planes != 0 && x < *(int*)((nint)a + 80); x++)
+        {
+            DestroyRowAt((gz*)(planes + 16 * x));
+        }
+        if (planes != 0)
+        {
+            delete((void*)planes);
+        }
         *(int*)((nint)a + 68) = *(int*)((nint)a + 72) = *(int*)((nint)a + 76) = 0;
     }
 
@@ -470,7 +539,7 @@ internal partial class Module
             }
         }
         delete(single);
-        var depths = new List<double>();
+        List<double> depths = new List<double>();
         for (int i = 0; i < n; i++)
         {
             for (int j = 0; j < n; j++)
@@ -540,8 +609,8 @@ internal partial class Module
         bxm(a);
         Destroy((fq*)((nint)a + 136));
         int n = *(int*)((nint)a + 80);
-        var keys = new Dictionary<long, int>[4];
-        var order = new List<long>[4];
+        Dictionary<long, int>[] keys = new Dictionary<long, int>[4];
+        List<long>[] order = new List<long>[4];
         for (int d = 0; d < 4; d++)
         {
             keys[d] = new Dictionary<long, int>();
@@ -549,33 +618,39 @@ internal partial class Module
         }
         int* g = stackalloc int[3];
         for (int x = 0; x < n; x++)
-        for (int y = 0; y < n; y++)
-        for (int z = 0; z < n; z++)
         {
-            int bits = *Voxel(a, x, y, z) & 7;
-            if ((bits & 1) + (bits >> 1 & 1) + (bits >> 2) < 2)
+            for (int y = 0; y < n; y++)
             {
-                continue;
-            }
-            Index(keys[3], order[3], Key(3, 0, x, y, z));
-            for (int m = 0; m < 8; m++)
-            {
-                Index(keys[0], order[0], Key(0, 0, x + (m >> 2), y + (m >> 1 & 1), z + (m & 1)));
-            }
-            for (int axis = 0; axis < 3; axis++)
-            {
-                for (int s = 0; s < 4; s++)
+                for (int z = 0; z < n; z++)
                 {
-                    g[0] = x; g[1] = y; g[2] = z;
-                    g[(axis + 1) % 3] += s & 1;
-                    g[(axis + 2) % 3] += s >> 1;
-                    Index(keys[1], order[1], Key(1, axis, g[0], g[1], g[2]));
-                    g[(axis + 1) % 3] -= s & 1;
-                    g[(axis + 2) % 3] -= s >> 1;
-                    if (s < 2)
+                    int bits = *Voxel(a, x, y, z) & 7;
+                    if ((bits & 1) + (bits >> 1 & 1) + (bits >> 2) < 2)
                     {
-                        g[axis] += s;
-                        Index(keys[2], order[2], Key(2, axis, g[0], g[1], g[2]));
+                        continue;
+                    }
+                    Index(keys[3], order[3], Key(3, 0, x, y, z));
+                    for (int m = 0; m < 8; m++)
+                    {
+                        Index(keys[0], order[0], Key(0, 0, x + (m >> 2), y + (m >> 1 & 1), z + (m & 1)));
+                    }
+                    for (int axis = 0; axis < 3; axis++)
+                    {
+                        for (int s = 0; s < 4; s++)
+                        {
+                            g[0] = x;
+                            g[1] = y;
+                            g[2] = z;
+                            g[(axis + 1) % 3] += s & 1;
+                            g[(axis + 2) % 3] += s >> 1;
+                            Index(keys[1], order[1], Key(1, axis, g[0], g[1], g[2]));
+                            g[(axis + 1) % 3] -= s & 1;
+                            g[(axis + 2) % 3] -= s >> 1;
+                            if (s < 2)
+                            {
+                                g[axis] += s;
+                                Index(keys[2], order[2], Key(2, axis, g[0], g[1], g[2]));
+                            }
+                        }
                     }
                 }
             }
@@ -590,7 +665,10 @@ internal partial class Module
             for (int i = 0; i < order[d].Count; i++)
             {
                 byte* e = (byte*)@new((uint)sizes[d]);
-                for (int b = 0; b < sizes[d]; b += 4) *(int*)(e + b) = 0;
+                for (int b = 0; b < sizes[d]; b += 4)
+                {
+                    *(int*)(e + b) = 0;
+                }
                 long key = order[d][i];
                 int axis = (int)(key >> 56 & 15), x = (int)(key >> 36 & 262143), y = (int)(key >> 18 & 262143), z = (int)(key & 262143);
                 int u = (axis + 1) % 3, v = (axis + 2) % 3;
@@ -599,7 +677,9 @@ internal partial class Module
                 int* faces = Faces(e, d, &count);
                 for (int k = 0; k < count; k++)
                 {
-                    g[0] = x; g[1] = y; g[2] = z;
+                    g[0] = x;
+                    g[1] = y;
+                    g[2] = z;
                     if (d == 1)
                     {
                         g[axis] += k;
@@ -618,7 +698,9 @@ internal partial class Module
                 }
                 for (int k = 0; d < 3 && k < (d == 0 ? 6 : d == 1 ? 4 : 2); k++)
                 {
-                    g[0] = x; g[1] = y; g[2] = z;
+                    g[0] = x;
+                    g[1] = y;
+                    g[2] = z;
                     if (d == 0)
                     {
                         g[k >> 1] -= k & 1;
@@ -671,9 +753,15 @@ internal partial class Module
     {
         for (int entry = *(int*)((nint)a + 552); entry != 0 && entry < *(int*)((nint)a + 556); entry += 16)
         {
-            if (*(int*)(entry + 4) != 0) delete((void*)*(int*)(entry + 4));
+            if (*(int*)(entry + 4) != 0)
+            {
+                delete((void*)*(int*)(entry + 4));
+            }
         }
-        if (*(int*)((nint)a + 552) != 0) delete((void*)*(int*)((nint)a + 552));
+        if (*(int*)((nint)a + 552) != 0)
+        {
+            delete((void*)*(int*)((nint)a + 552));
+        }
         *(int*)((nint)a + 552) = *(int*)((nint)a + 556) = *(int*)((nint)a + 560) = *(int*)((nint)a + 564) = 0;
     }
 
