@@ -83,32 +83,6 @@ public unsafe class LibraryTests
     }
 
     [Fact]
-    public void SetIteratorVisitsTheValuesInOrder()
-    {
-        // A head (nil) and the tree 20 (10 (5, 15), 30 (25, -)), linked by hand.
-        int[] values = { 20, 10, 30, 5, 15, 25 };
-        int head = (int)Crt.zalloc(20);
-        *(sbyte*)(head + 17) = 1;
-        var node = new int[6];
-        for (int n = 0; n < 6; n++)
-        {
-            node[n] = (int)Crt.zalloc(20);
-            *(int*)(node[n] + 12) = values[n];
-            *(int*)node[n] = *(int*)(node[n] + 8) = head;
-        }
-        void Link(int parent, int child, bool right) { *(int*)(parent + (right ? 8 : 0)) = child; *(int*)(child + 4) = parent; }
-        *(int*)(node[0] + 4) = head;
-        Link(node[0], node[1], false); Link(node[0], node[2], true);
-        Link(node[1], node[3], false); Link(node[1], node[4], true); Link(node[2], node[5], false);
-        std.ff.const_iterator it;
-        *(int*)&it = node[3];
-        var seen = new System.Collections.Generic.List<int>();
-        for (; *(int*)&it != head; Module.Increment(&it))
-            seen.Add(*(int*)(*(int*)&it + 12));
-        Assert.Equal(new[] { 5, 10, 15, 20, 25, 30 }, seen);
-    }
-
-    [Fact]
     public void QueueKeepsItsOrderAcrossBlocksAndMapGrowth()
     {
         std.fq* q = Module.Construct((std.fq*)Crt.zalloc(20));

@@ -126,23 +126,38 @@ public unsafe class StepTests
         Assert.True(BytesInUse(tree) < before / 2);
     }
 
-    [Fact]
-    public void StepsSixAndSevenPruneCurvesAndSurfaces()
+    static int BareEdges(OcTree* tree)
     {
-        // A plate with a rod standing on it thins to a surface and a curve.
-        string shape = TestData.WriteVolume("plate-rod.vol", 12, 12, 14, (x, y, z) =>
-            (z >= 1 && z <= 3 && x >= 1 && x <= 10 && y >= 1 && y <= 10) || (x >= 5 && x <= 6 && y >= 5 && y <= 6 && z >= 4 && z <= 12));
-        GLWindow* view = Thinned(shape);
-        Module1.ApplyTreeStepNine(view);
-        OcTree* tree = TestData.Tree(view);
-        int faces = TestData.Live(tree, 2);
-        Module1.ApplyTreeStepSix(view);
-        Assert.Equal(faces, TestData.Live(tree, 2));
+        int count = 0;
         foreach (var e in Module1.ListElements(tree))
         {
             int* c;
-            Assert.True(e.dim != 1 || Module1.IsDropped(*e.p) || Module1.LiveCofaces(tree, e, &c) > 0);
+            if (e.dim == 1 && !Module1.IsDropped(*e.p) && Module1.LiveCofaces(tree, e, &c) == 0)
+                count++;
         }
+        return count;
+    }
+
+    [Fact]
+    public void StepsSixAndSevenPruneCurvesAndSurfacesButNotKeptOnes()
+    {
+        // A plate with a rod standing on it thins to a kept surface and a kept curve.
+        string shape = TestData.WriteVolume("plate-rod.vol", 12, 12, 14, (x, y, z) =>
+            (z >= 1 && z <= 3 && x >= 1 && x <= 10 && y >= 1 && y <= 10) || (x >= 5 && x <= 6 && y >= 5 && y <= 6 && z >= 4 && z <= 12));
+        GLWindow* view = Thinned(shape);
+        OcTree* tree = TestData.Tree(view);
+        int faces = TestData.Live(tree, 2), curve = BareEdges(tree);
+        Assert.True(faces > 0 && curve > 0);
+        Module1.ApplyTreeStepSix(view);
+        Module1.ApplyTreeStepSeven(view);
+        Assert.Equal(faces, TestData.Live(tree, 2));
+        Assert.Equal(curve, BareEdges(tree));
+
+        // Without the kept marks, step six prunes the curve and step seven the surface.
+        Module1.ApplyTreeStepNine(view);
+        Module1.ApplyTreeStepSix(view);
+        Assert.Equal(faces, TestData.Live(tree, 2));
+        Assert.Equal(0, BareEdges(tree));
         Module1.ApplyTreeStepSeven(view);
         Assert.Equal(0, TestData.Live(tree, 2));
     }

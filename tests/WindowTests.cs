@@ -1,36 +1,61 @@
+using System.Runtime.InteropServices;
 using Xunit;
 
-// The main window's rules: trampolines reach their handlers, dragging turns the view, and the
-// module start-up counts and runs the exit callbacks.
+// The main window: start, display toggles, dragging the view, and the module start-up and exit.
 public unsafe class WindowTests
 {
     static bool exitCallbackRan;
     static void ExitCallback() { exitCallbackRan = true; }
 
-    [Fact]
-    public void TrampolinesFindTheFrameThroughTheParentsUserData()
+    [DllImport("libGL.so.1")]
+    static extern void glReadPixels(int x, int y, int w, int h, uint format, uint type, byte* data);
+
+    static uint Slot(void* block, int offset)
     {
-        GLWindow* view = TestData.ViewOf(TestData.Block);
-        MainFrm* frm = (MainFrm*)Crt.zalloc(92);
-        *(uint*)((byte*)frm + 48) = (uint)view;
-        Fl_Widget* window = (Fl_Widget*)Crt.zalloc(128);
-        Module1.WidgetSetUserData(window, frm);
-        Fl_Widget* nine = (Fl_Widget*)Crt.zalloc(76);
-        Fl_Widget* toggle = (Fl_Widget*)Crt.zalloc(76);
-        *(uint*)((byte*)nine + 4) = (uint)window;
-        *(uint*)((byte*)toggle + 4) = (uint)window;
-        Module1.WidgetSetCallback(nine, &Module1.cb_StepNine, null);
-        Module1.WidgetSetCallback(toggle, &Module1.cb_Toggle, (void*)114);
+        return *(uint*)((byte*)block + offset);
+    }
 
-        Module1.dbStop = true;
-        *(int*)((byte*)TestData.Tree(view) + 80) = 7;
-        Module1.DispatchCallback(nine, null);
-        Assert.False(Module1.dbStop);
-        Assert.Equal(0, *(int*)((byte*)TestData.Tree(view) + 80));
+    [Fact]
+    public void StartBuildsTheMainWindowAndTheSkeletonPanel()
+    {
+        MainFrm* frm = Module1.CreateMainFrm();
+        // The menu bar at 4, the ten step buttons at 8..44, the view at 48, the ten toggles at 52..88.
+        for (int offset = 4; offset <= 88; offset += 4)
+            Assert.Equal(Slot(frm, 0), Slot((void*)Slot(frm, offset), 4));
+        Fl_Window* panel = Module.CreateSkeletonPanel();
+        int controls = System.Array.IndexOf(Module.Controls, 0);
+        Assert.Equal(25, controls);
+        for (int n = 0; n < controls; n++)
+            Assert.Equal((uint)panel, Slot((void*)Module.Controls[n], 4));
+    }
 
-        Assert.Equal(1, *((sbyte*)TestData.Tree(view) + 114));
+    static byte[] Frame(GLWindow* view)
+    {
+        Module1.GLWindowDraw(view);
+        byte[] pixels = new byte[200 * 200 * 4];
+        fixed (byte* p = pixels)
+            glReadPixels(245, 207, 200, 200, 6408, 5121, p);
+        return pixels;
+    }
+
+    [Fact]
+    public void ADisplayToggleSetsItsFlagAndChangesTheFrame()
+    {
+        MainFrm* frm = Module1.CreateMainFrm();
+        GLWindow* view = (GLWindow*)Slot(frm, 48);
+        Module1.ReloadOcTreeFile(view, TestData.C(TestData.Block));
+        Module1.DoubleWindowShow((Fl_Double_Window*)Slot(frm, 0));
+        for (int n = 0; n < 50; n++)
+            Module.CheckEvents();
+        byte[] faces = Frame(view);
+        Fl_Widget* toggle = (Fl_Widget*)Slot(frm, 52);
+        Module.SetButtonValue((Fl_Button*)toggle, 0);
         Module1.DispatchCallback(toggle, null);
-        Assert.Equal(0, *((sbyte*)TestData.Tree(view) + 114));
+        Assert.Equal(0, *((sbyte*)TestData.Tree(view) + 113));
+        Assert.NotEqual(faces, Frame(view));
+        Module.SetButtonValue((Fl_Button*)toggle, 1);
+        Module1.DispatchCallback(toggle, null);
+        Assert.Equal(faces, Frame(view));
     }
 
     [Fact]
