@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
 using std;
 
 // The cell complex (CellComplex, 600 bytes) and its skeleton.
