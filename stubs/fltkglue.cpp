@@ -137,7 +137,6 @@ void SetManagedEntries(void (*callback)(void*, void*), void (*draw)(void*), int 
 
 void* CreateWindowWithLabel(void* b, int x, int y, int w, int h, const char* l) { attach(b, new Fl_Double_Window(x, y, w, h, l)); return b; }
 void* CreateWindowAt(void* b, int w, int h, const char* l) { attach(b, new Fl_Double_Window(w, h, l)); return b; }
-void* CreateGroup(void* b, int x, int y, int w, int h, const char* l) { attach(b, new Fl_Group(x, y, w, h, l)); return b; }
 void* CreateButton(void* b, int x, int y, int w, int h, const char* l) { attach(b, new Fl_Button(x, y, w, h, l)); return b; }
 void* CreateCheckButton(void* b, int x, int y, int w, int h, const char* l) { attach(b, new Fl_Check_Button(x, y, w, h, l)); return b; }
 void* CreateMenu(void* b, int x, int y, int w, int h, const char* l) { attach(b, new Fl_Menu_Bar(x, y, w, h, l)); return b; }
@@ -155,9 +154,6 @@ void InitGlWindow(void* b) {
 	attach(b, new GlueGlWindow(x, y, w, h, l));
 }
 
-void DestroyGlWindow(void* b) { detach(b); }
-void DestroyWidget(void* b) { detach(b); }
-void DestroyDoubleWindow(void* b) { detach(b); }
 void MenuDispose(void* b) { detach(b); }
 
 void WindowShow(void* b) { applyWrites(); widgets[b]->show(); }
@@ -167,14 +163,12 @@ void WidgetInvalidate(void* b) { widgets[b]->redraw(); }
 void ActivateWidget(void* b) { widgets[b]->activate(); }
 void DeactivateWidget(void* b) { widgets[b]->deactivate(); }
 void GroupClose(void* b) { ((Fl_Group*)widgets[b])->end(); }
-void* GroupCurrent() { return blockOf(Fl_Group::current()); }
 int SetButtonValue(void* b, int v) { int r = ((Fl_Button*)widgets[b])->value(v); AT(b, 72, char) = (char)v; return r; }
 void SetValuatorStep(void* b, double s) { ((Fl_Valuator*)widgets[b])->step(s); }
 int SetValuatorValue(void* b, double v) { int r = ((Fl_Valuator*)widgets[b])->value(v); AT(b, 72, double) = v; return r; }
 void RedrawAll() { Fl::redraw(); }
 int RunEventLoop() { return Fl::run(); }
 int CheckEvents() { return Fl::check(); }
-int NativeIntValue(int mode) { return Fl::visual(mode); }
 char* FileChooser(const char* message, const char* pattern, const char* fname, int relative) { return fl_file_chooser(message, pattern, fname, relative); }
 
 // Fl_Menu_::menu(): the items are in FLTK 1.1's 28-byte layout (text 0, shortcut 4, callback 8,

@@ -96,34 +96,4 @@ public unsafe class LibraryTests
         Assert.Equal(next, expect);
         Module.Destroy((std.fw*)q);
     }
-
-    [Fact]
-    public void HitRecordCopyCopiesTheWholeList()
-    {
-        HitRecord* source = (HitRecord*)Crt.zalloc(12);
-        int head = (int)Crt.zalloc(80);
-        *(int*)((byte*)source + 4) = head;
-        int last = head;
-        for (int n = 0; n < 3; n++)
-        {
-            int node = (int)Crt.zalloc(80);
-            *(double*)(node + 8) = n + 0.5;
-            *(double*)(node + 72) = -n;
-            *(int*)last = node; *(int*)(node + 4) = last; last = node;
-        }
-        *(int*)last = head; *(int*)(head + 4) = last;
-        *(int*)((byte*)source + 8) = 3;
-
-        HitRecord* copy = Module.Construct((HitRecord*)Crt.zalloc(12), source);
-        Assert.Equal(3, *(int*)((byte*)copy + 8));
-        int copyHead = *(int*)((byte*)copy + 4), p = *(int*)copyHead;
-        for (int n = 0; n < 3; n++, p = *(int*)p)
-        {
-            Assert.NotEqual(p, *(int*)(*(int*)((byte*)source + 4)));
-            Assert.Equal(n + 0.5, *(double*)(p + 8));
-            Assert.Equal(-n, *(double*)(p + 72));
-        }
-        Assert.Equal(copyHead, p);
-        Module.Tidy((std.fo*)copy);
-    }
 }

@@ -91,7 +91,7 @@ public unsafe class SkeletonTests
         Module.Voxelize(c, 8);
         Module.FinishSkeletonization(c);
         for (int d = 0; d < 4; d++)
-            Assert.Equal(Count(other, d), Count(c, d, false));
+            Assert.Equal(Count(other, d), Count(c, d));
     }
 
     [Fact]

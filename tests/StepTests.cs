@@ -26,19 +26,28 @@ public unsafe class StepTests
         Assert.True(TestData.Kept(rod, 1) >= 3);
     }
 
+    // Through the main window: the step buttons' own callbacks on the window's view.
     [Fact]
     public void StepEightStopsAndStepNineLetsItRunAgain()
     {
-        GLWindow* view = Thinned(TestData.Slab);
+        MainFrm* frm = Module1.CreateMainFrm();
+        GLWindow* view = (GLWindow*)*(uint*)((byte*)frm + 48);
+        Module1.ReloadOcTreeFile(view, TestData.C(TestData.Slab));
+        Fl_Widget* eight = (Fl_Widget*)*(uint*)((byte*)frm + 8 + 4 * 7);
+        Fl_Widget* nine = (Fl_Widget*)*(uint*)((byte*)frm + 8 + 4 * 8);
+        Module1.DispatchCallback(nine, null);
+        for (int n = 0; n < 40 && !Module1.dbStop; n++)
+            Module1.DispatchCallback(eight, null);
+        Assert.True(Module1.dbStop);
         OcTree* tree = TestData.Tree(view);
         int faces = TestData.Live(tree, 2);
-        Module1.ApplyTreeStepEight(view);
+        Module1.DispatchCallback(eight, null);
         Assert.Equal(faces, TestData.Live(tree, 2));
-        Module1.ApplyTreeStepNine(view);
+        Module1.DispatchCallback(nine, null);
         Assert.False(Module1.dbStop);
         Assert.Equal(0, TestData.Kept(tree, 2));
         Assert.Equal(0, TestData.Counter(tree, 2));
-        Module1.ApplyTreeStepEight(view);
+        Module1.DispatchCallback(eight, null);
         Assert.True(TestData.Live(tree, 2) < faces);
     }
 

@@ -14,8 +14,8 @@ using System.Runtime.InteropServices;
 internal partial class Module
 {
     static readonly string[][] PlyTypeNames = {
-        null, new[] { "char", "int8" }, new[] { "short", "int16" }, new[] { "int", "int32" }, new[] { "uchar", "uint8" },
-        new[] { "ushort", "uint16" }, new[] { "uint", "uint32" }, new[] { "float", "float32" }, new[] { "double", "float64" } };
+        null, new string[] { "char", "int8" }, new string[] { "short", "int16" }, new string[] { "int", "int32" }, new string[] { "uchar", "uint8" },
+        new string[] { "ushort", "uint16" }, new string[] { "uint", "uint32" }, new string[] { "float", "float32" }, new string[] { "double", "float64" } };
     static readonly int[] PlyTypeSizes = { 0, 1, 2, 4, 1, 2, 4, 4, 8 };
 
     static int PlyType(string name)
