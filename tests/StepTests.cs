@@ -31,10 +31,10 @@ public unsafe class StepTests
     public void StepEightStopsAndStepNineLetsItRunAgain()
     {
         MainFrm* frm = Module1.CreateMainFrm();
-        GLWindow* view = (GLWindow*)*(uint*)((byte*)frm + 48);
+        GLWindow* view = (GLWindow*)WindowTests.Slot(frm, 48);
         Module1.ReloadOcTreeFile(view, TestData.C(TestData.Slab));
-        Fl_Widget* eight = (Fl_Widget*)*(uint*)((byte*)frm + 8 + 4 * 7);
-        Fl_Widget* nine = (Fl_Widget*)*(uint*)((byte*)frm + 8 + 4 * 8);
+        Fl_Widget* eight = (Fl_Widget*)WindowTests.Slot(frm, 8 + 4 * 7);
+        Fl_Widget* nine = (Fl_Widget*)WindowTests.Slot(frm, 8 + 4 * 8);
         Module1.DispatchCallback(nine, null);
         for (int n = 0; n < 40 && !Module1.dbStop; n++)
             Module1.DispatchCallback(eight, null);

@@ -10,7 +10,7 @@ public unsafe class WindowTests
     [DllImport("libGL.so.1")]
     static extern void glReadPixels(int x, int y, int w, int h, uint format, uint type, byte* data);
 
-    static uint Slot(void* block, int offset)
+    internal static uint Slot(void* block, int offset)
     {
         return *(uint*)((byte*)block + offset);
     }
