@@ -96,4 +96,13 @@ public unsafe class LibraryTests
         Assert.Equal(next, expect);
         Module.Destroy((std.fw*)q);
     }
+
+    [Fact]
+    public void ScaleByAVectorScalesEachComponentByItsOwn()
+    {
+        float* vec = stackalloc float[] { 1f, 2f, 3f };
+        float* ratio = stackalloc float[] { 2f, 3f, 4f };
+        Module.Scale(vec, ratio);
+        Assert.Equal(new[] { 2f, 6f, 12f }, new[] { vec[0], vec[1], vec[2] });
+    }
 }

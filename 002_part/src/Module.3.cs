@@ -740,7 +740,7 @@ internal partial class Module
     {
         for (int i = 0; i < 3; i++)
         {
-            vec[i] = ratio[3] * vec[i];
+            vec[i] = ratio[i] * vec[i];
         }
     }
 
