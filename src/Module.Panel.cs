@@ -358,7 +358,7 @@ internal partial class Module
                 SetSelectedIndex(c, (int)ValuatorValue(Selection));
                 break;
             case ApplyS1:
-                cdg(c, Module1.ButtonGetState((Fl_Button*)Controls[S1Clear]) != 0);
+                cdg(c, Module1.ButtonGetValue((Fl_Button*)Controls[S1Clear]) != 0);
                 break;
             case Repeat:
                 cdp(c, (int)ValuatorValue(Times));
@@ -377,7 +377,7 @@ internal partial class Module
         Module1.WidgetSetCallback(widget, &cb_Panel, (void*)index);
         if (type >= 0)
         {
-            Module1.WidgetSetFlags(widget, (byte)type);
+            Module1.WidgetSetType(widget, (byte)type);
         }
         if (max > min)
         {
@@ -413,7 +413,7 @@ internal partial class Module
         Fl_Window* w = ConstructWindow((Fl_Window*)@new(128u), 910, 0, 330, 560, Crt.str("Skeleton"));
         Button(OpenMesh, 10, 10, 310, "Open mesh...");
         Control(Resolution, (Fl_Widget*)ConstructValueSlider((Fl_Value_Slider*)@new(120u), 100, 40, 220, 25, Crt.str("Resolution")), 5, 32, 8, 96);
-        Module1.WidgetSetStateByte((Fl_Widget*)Controls[Resolution], 4);
+        Module1.WidgetSetAlign((Fl_Widget*)Controls[Resolution], 4);
         Button(VoxelizeButton, 10, 70, 310, "Voxelize");
         Input(FaceThreshold, 130, 105, "Face / edge thr.", 4);
         Input(EdgeThreshold, 190, 105, null, 4);
@@ -432,7 +432,7 @@ internal partial class Module
         Button(BuildGraph, 10, 280, 150, "Build graph");
         Button(ResetGraphButton, 170, 280, 150, "Reset graph");
         Control(Selection, (Fl_Widget*)ConstructValueSlider((Fl_Value_Slider*)@new(120u), 100, 315, 220, 25, Crt.str("Selected part")), 5, 0, 0, 20);
-        Module1.WidgetSetStateByte((Fl_Widget*)Controls[Selection], 4);
+        Module1.WidgetSetAlign((Fl_Widget*)Controls[Selection], 4);
         Control(S1Clear, (Fl_Widget*)ConstructCheckButton((Fl_Check_Button*)@new(76u), 10, 350, 150, 25, Crt.str("s1: clear surfaces")), -1, 0, 0, 0);
         Button(ApplyS1, 170, 350, 150, "Apply s1 mode");
         Input(Times, 130, 385, "Repeat", 1);

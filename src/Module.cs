@@ -49,7 +49,7 @@ internal unsafe partial class Module
 	public static void DeleteArray(void*  p0) { Crt.free(p0); }
 	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue")]
 	public static extern void DestroyGlWindow(Fl_Gl_Window* p0);
-	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue", EntryPoint = "CreateWindowWithLabel")]
+	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue", EntryPoint = "ConstructWindowAt")]
 	public static extern Fl_Window* ConstructWindow(Fl_Window* p0, int  p1, int  p2, int  p3, int  p4, sbyte*  p5);
 	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue")]
 	public static extern void InitGlWindow(Fl_Gl_Window*  p0);
@@ -186,9 +186,9 @@ internal unsafe partial class Module
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity, DllImport("libGL.so.1")]
 	public static extern void glRotatef(float  p0, float  p1, float  p2, float  p3);
-	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue", EntryPoint = "NativeIntValue")]
+	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue")]
 	public static extern int SelectGlVisual(int  p0);
-	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue", EntryPoint = "WindowGetValue")]
+	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue")]
 	public static extern int HandleWindowEvent(Fl_Window* p0, int  p1);
 	[SuppressUnmanagedCodeSecurity, DllImport("MSVCP80.dll")]
 	public static extern void DestroyLocinfo(std._Locinfo*  p0);
@@ -224,11 +224,11 @@ internal unsafe partial class Module
 	public static extern void* memchr(void*  p0, int  p1, uint  p2);
 	[SuppressUnmanagedCodeSecurity, DllImport("libc")]
 	public static extern uint strcspn(sbyte*  p0, sbyte*  p1);
-	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue", EntryPoint = "CreateWindowAt")]
+	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue")]
 	public static extern Fl_Window* ConstructWindow(Fl_Window* p0, int  p1, int  p2, sbyte*  p3);
 	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue")]
 	public static extern void DestroyDoubleWindow(Fl_Double_Window* p0);
-	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue", EntryPoint = "CreateMenu")]
+	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue")]
 	public static extern Fl_Menu_* ConstructMenu(Fl_Menu_* p0, int  p1, int  p2, int  p3, int  p4, sbyte*  p5);
 	/// <summary>
 	/// Returns only after every window has closed.
@@ -254,9 +254,9 @@ internal unsafe partial class Module
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity, DllImport("libc")]
 	public static extern sbyte* strchr(sbyte* p0, int  p1);
-	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue", EntryPoint = "MenuDispose")]
+	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue")]
 	public static extern void DestroyMenu(Fl_Menu_* p0);
-	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue", EntryPoint = "GroupCurrent")]
+	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue")]
 	public static extern Fl_Group* CurrentGroup();
 	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue")]
 	public static extern Fl_Value_Slider* ConstructValueSlider(Fl_Value_Slider* p0, int  p1, int  p2, int  p3, int  p4, sbyte* p5);
@@ -272,7 +272,7 @@ internal unsafe partial class Module
 	public static extern int CheckEvents();
 	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue")]
 	public static extern Fl_Round_Button* ConstructRoundButton(Fl_Round_Button* p0, int  p1, int  p2, int  p3, int  p4, sbyte* p5);
-	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue", EntryPoint = "CreateCheckButton")]
+	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue")]
 	public static extern Fl_Check_Button* ConstructCheckButton(Fl_Check_Button* p0, int  p1, int  p2, int  p3, int  p4, sbyte* p5);
 	/// <summary>
 	/// Values round to multiples of the step; a step of 0 turns rounding off.
@@ -283,7 +283,7 @@ internal unsafe partial class Module
 	/// New widgets join the current group. Each constructed group must be ended, or later widgets
 	/// become its children.
 	/// </summary>
-	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue", EntryPoint = "GroupClose")]
+	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue")]
 	public static extern void EndGroup(Fl_Group* p0);
 	/// <summary>
 	/// Returns nonzero only when the value actually changed. It does not run the widget callback.
@@ -292,11 +292,11 @@ internal unsafe partial class Module
 	public static extern int SetValuatorValue(Fl_Valuator* p0, double  p1);
 	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue")]
 	public static extern Fl_Value_Input* ConstructValueInput(Fl_Value_Input* p0, int  p1, int  p2, int  p3, int  p4, sbyte* p5);
-	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue", EntryPoint = "CreateButton")]
+	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue")]
 	public static extern Fl_Button* ConstructButton(Fl_Button* p0, int  p1, int  p2, int  p3, int  p4, sbyte* p5);
-	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue", EntryPoint = "CreateGroup")]
+	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue")]
 	public static extern Fl_Group* ConstructGroup(Fl_Group* p0, int  p1, int  p2, int  p3, int  p4, sbyte* p5);
-	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue", EntryPoint = "MenuAddItem")]
+	[SuppressUnmanagedCodeSecurity, DllImport("fltkglue")]
 	public static extern void SetMenuItems(Fl_Menu_* p0, Fl_Menu_Item*  p1);
 	/// <summary>
 	/// Reads at most p1 - 1 bytes and always terminates, keeping the newline when it fits. For

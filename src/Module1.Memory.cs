@@ -6,7 +6,7 @@ internal partial class Module1 {
 	/// <summary>
 	/// An empty manager: no blocks, no cursors, no free records, and the sizes the tree uses.
 	/// </summary>
-	unsafe internal static MemoryManager* apl(MemoryManager* a)
+	unsafe internal static MemoryManager* ConstructMemoryManager(MemoryManager* a)
 	{
 		for (int n = 0; n < 976; n += 4) {
 			*(((int*) ((byte*)a+ n))) = 0;
@@ -32,7 +32,7 @@ internal partial class Module1 {
 	/// Starts a new block for one allocation list: the block goes on the list (grown by doubling),
 	/// and the cursor and remainder move to it. All four slots are 4 bytes wide.
 	/// </summary>
-	unsafe internal static void app(MemoryManager* a, byte*** ptrBlocks, int* blocksNum, int* remBlockSize, byte** curPtr)
+	unsafe internal static void StartBlock(MemoryManager* a, byte*** ptrBlocks, int* blocksNum, int* remBlockSize, byte** curPtr)
 	{
 		uint* list = (uint*)*(uint*)ptrBlocks;
 		int count = *blocksNum;
@@ -50,7 +50,7 @@ internal partial class Module1 {
 	/// Records that ptr, a piece of a block, is no longer used: a stack of 4-byte entries whose
 	/// begin, top and end are in p1, p2 and p3 and whose length is in p4.
 	/// </summary>
-	unsafe internal static void apu(MemoryManager* a, byte**** p1, byte**** p2, byte**** p3, int* p4, byte* ptr)
+	unsafe internal static void RecordFreedPiece(MemoryManager* a, byte**** p1, byte**** p2, byte**** p3, int* p4, byte* ptr)
 	{
 		uint* begin = (uint*)*(uint*)p1;
 		uint* top = (uint*)*(uint*)p2;
@@ -78,7 +78,7 @@ internal partial class Module1 {
 	/// Frees every block and every free record, and returns the manager to its empty state with
 	/// its sizes kept.
 	/// </summary>
-	unsafe internal static void apm(MemoryManager* a)
+	unsafe internal static void ReleaseAllBlocks(MemoryManager* a)
 	{
 		ReleaseBlockList((uint*)*(uint*)a, *(((int*) ((byte*)a+ 4))));
 		ReleaseBlockList((uint*)*(((uint*) ((byte*)a+ 16))), *(((int*) ((byte*)a+ 20))));

@@ -6,49 +6,50 @@ internal partial class Module1 {
 	internal static uint __native_dllmain_reason = 4294967295U;
 	internal static uint __native_vcclrit_reason = 4294967295U;
 	internal static __enative_startup_state __native_startup_state;
-	// ahr: per-process initialisers ran; aht: native initialisers ran; ahs: the module is
-	// initialised; aic: the native CRT was initialised here and needs _cexit.
-	internal static bool ahr;
-	internal static bool aht;
-	internal static bool ahs;
-	internal static bool aic;
-	// The number of domains using the module; aya runs when it drops to 0.
-	internal static int ahu;
+	// ProcessInitialized: per-process initialisers ran; NativeInitialized: native initialisers ran;
+	// ModuleInitialized: the module is initialised; NativeCrtStarted: the native CRT was
+	// initialised here and needs _cexit.
+	internal static bool ProcessInitialized;
+	internal static bool NativeInitialized;
+	internal static bool ModuleInitialized;
+	internal static bool NativeCrtStarted;
+	// The number of domains using the module; CleanUpProcess runs when it drops to 0.
+	internal static int DomainCount;
 	// The process-wide exit table: encoded begin and end, and its capacity.
-	unsafe internal static delegate*<void>* aih;
-	unsafe internal static delegate*<void>* aii;
-	internal static uint aig;
+	unsafe internal static delegate*<void>* __onexitbegin_m;
+	unsafe internal static delegate*<void>* __onexitend_m;
+	internal static uint __exit_list_size;
 
-	internal static bool axf()
+	internal static bool HasPerProcessInitializers()
 	{
 		return false;
 	}
-	internal static bool axg()
+	internal static bool HasNativeInitializers()
 	{
 		return false;
 	}
 	/// <summary>
 	/// The default domain's initialisation: its exit table.
 	/// </summary>
-	internal static void axj()
+	internal static void InitializeDefaultDomain()
 	{
 		_initatexit_app_domain();
 	}
 	/// <summary>
 	/// The module initialiser. Each stage leaves its own failure message in the handle first.
 	/// </summary>
-	unsafe internal static void axx(e.LanguageSupport* a)
+	unsafe internal static void InitializeModule(e.LanguageSupport* a)
 	{
 		ReportModuleLoadFailure(a);
-		aic = true;
+		NativeCrtStarted = true;
 		SetGcHandleMessage((NativeHandleSlot*)a, "The C++ module failed to load during native initialization.\n");
-		aht = true;
+		NativeInitialized = true;
 		SetGcHandleMessage((NativeHandleSlot*)a, "The C++ module failed to load during process initialization.\n");
 		_initatexit_m();
-		ahr = true;
+		ProcessInitialized = true;
 		RegisterUnloadEvents(a);
 		UnloadRegistrations = 1;
-		ahs = true;
+		ModuleInitialized = true;
 	}
 	/// <summary>
 	/// Runs the entries of an exit table from the last registered to the first, then frees it.
@@ -68,7 +69,7 @@ internal partial class Module1 {
 	}
 	unsafe internal static void _exit_callback()
 	{
-		RunExitTable(ref aih, ref aii);
+		RunExitTable(ref __onexitbegin_m, ref __onexitend_m);
 	}
 	unsafe internal static void _app_exit_callback()
 	{
@@ -93,22 +94,22 @@ internal partial class Module1 {
 	/// <summary>
 	/// The final process clean-up once no domain uses the module.
 	/// </summary>
-	unsafe internal static void aya()
+	unsafe internal static void CleanUpProcess()
 	{
 		ExitCallbackHandler(null);
 	}
-	unsafe internal static void ayn(object value)
+	unsafe internal static void StoreLockObject(object value)
 	{
 		AppDomainHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
 	}
-	unsafe internal static object ayo()
+	unsafe internal static object GetLockObject()
 	{
 		if (AppDomainHandle == null) {
 			return null;
 		}
 		return GCHandle.FromIntPtr(new IntPtr(AppDomainHandle)).Target;
 	}
-	unsafe internal static void ayp()
+	unsafe internal static void FreeLockObject()
 	{
 		GCHandle.FromIntPtr(new IntPtr(AppDomainHandle)).Free();
 		AppDomainHandle = null;

@@ -215,7 +215,7 @@ internal partial class Module1 {
 	/// Step eight: one thinning iteration. Bare faces and edges get their time, those that stayed
 	/// bare long enough are kept, then the free pairs are removed; dbStop is set when none was.
 	/// </summary>
-	unsafe internal static void auk(OcTree* a)
+	unsafe internal static void RunThinningIteration(OcTree* a)
 	{
 		long start = GetCurrentTime64(null);
 		int time = *(((int*) ((byte*)a+ 12))) + 1;
@@ -247,7 +247,7 @@ internal partial class Module1 {
 	/// Step nine's walker: every live element loses its kept mark and its time, so the process
 	/// can run again from its first iteration.
 	/// </summary>
-	unsafe internal static void atv(OcTree* a, byte* pNode, int nLevel)
+	unsafe internal static void ResetElements(OcTree* a, byte* pNode, int nLevel)
 	{
 		if (nLevel == 0) {
 			*(((int*) ((byte*)a+ 12))) = 0;
@@ -261,15 +261,15 @@ internal partial class Module1 {
 
 	/// <summary>
 	/// Step one: restore. Every removed element comes back and everything is kept
-	/// (PruneOcTreeNodes), and the kept faces and edges lose their times (ClearLeafFlags). A tree
-	/// with no root is left as it is.
+	/// (RestoreOcTreeElements), and the kept faces and edges lose their times (ClearLeafFlags). A
+	/// tree with no root is left as it is.
 	/// </summary>
-	unsafe internal static void arx(OcTree* a)
+	unsafe internal static void RestoreOcTree(OcTree* a)
 	{
 		if (*(((uint*) ((byte*)a+ 4))) == 0) {
 			return;
 		}
-		PruneOcTreeNodes(a);
+		RestoreOcTreeElements(a);
 		ClearLeafFlags(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0);
 	}
 
@@ -277,7 +277,7 @@ internal partial class Module1 {
 	/// Step two: collapse. Free pairs are removed until none is left, whatever their times, so
 	/// only the kept elements and what they hold together remain.
 	/// </summary>
-	unsafe internal static void atc(OcTree* a)
+	unsafe internal static void CollapseToKeptElements(OcTree* a)
 	{
 		long start = GetCurrentTimeAlt(null);
 		List<Elem> list = ListElements(a);
@@ -302,14 +302,14 @@ internal partial class Module1 {
 	/// <summary>
 	/// Step three: the bare faces (surface parts) are kept.
 	/// </summary>
-	unsafe internal static void atd(OcTree* a)
+	unsafe internal static void KeepBareFaces(OcTree* a)
 	{
 		KeepBare(a, 2);
 	}
 	/// <summary>
 	/// Step four: the bare edges (curve parts) are kept.
 	/// </summary>
-	unsafe internal static void ate(OcTree* a)
+	unsafe internal static void KeepBareEdges(OcTree* a)
 	{
 		KeepBare(a, 1);
 	}
@@ -336,41 +336,41 @@ internal partial class Module1 {
 				}
 			}
 		}
-		ari(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0);
+		MarkLeavesWithDropped(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0);
 	}
 	/// <summary>
-	/// Step six, through DestroyOcTreeNodes: avd drops the curve parts (bare edges and the points
-	/// left bare), ave compacts the leaves, avh restarts the times of the kept faces and edges. A
-	/// tree with no root is left as it is.
+	/// Step six, through DropBareEdgesAndCompact: DropBareEdges drops the curve parts (bare edges
+	/// and the points left bare), CompactLeaves compacts the leaves, ClearKeptTimes restarts the
+	/// times of the kept faces and edges. A tree with no root is left as it is.
 	/// </summary>
-	unsafe internal static void aun(OcTree* a)
+	unsafe internal static void DropCurveParts(OcTree* a)
 	{
 		if (*(((uint*) ((byte*)a+ 4))) == 0) {
 			return;
 		}
-		DestroyOcTreeNodes(a);
+		DropBareEdgesAndCompact(a);
 	}
-	unsafe internal static void avd(OcTree* a, byte* pNode, int nLevel)
+	unsafe internal static void DropBareEdges(OcTree* a, byte* pNode, int nLevel)
 	{
 		DropBare(a, 1);
 	}
-	unsafe internal static void ave(OcTree* a, byte** pSlot, int nLevel)
+	unsafe internal static void CompactLeaves(OcTree* a, byte** pSlot, int nLevel)
 	{
-		arj(a, pSlot, nLevel);
+		CompactMarkedLeaves(a, pSlot, nLevel);
 	}
-	unsafe internal static void avh(OcTree* a, byte* pNode, int nLevel)
+	unsafe internal static void ClearKeptTimes(OcTree* a, byte* pNode, int nLevel)
 	{
 		ClearLeafFlags(a, pNode, nLevel);
 	}
 	/// <summary>
-	/// Step seven, through ReleaseOcTreeNodesAlt: aux drops the surface parts (bare faces and the
-	/// edges and points left bare), arj compacts the leaves.
+	/// Step seven, through DropBareFacesAndCompact: DropBareFaces drops the surface parts (bare
+	/// faces and the edges and points left bare), CompactMarkedLeaves compacts the leaves.
 	/// </summary>
-	unsafe internal static void awj(OcTree* a)
+	unsafe internal static void DropSurfaceParts(OcTree* a)
 	{
-		ReleaseOcTreeNodesAlt(a);
+		DropBareFacesAndCompact(a);
 	}
-	unsafe internal static void aux(OcTree* a, byte* pNode, int nLevel)
+	unsafe internal static void DropBareFaces(OcTree* a, byte* pNode, int nLevel)
 	{
 		DropBare(a, 2);
 	}
@@ -378,7 +378,7 @@ internal partial class Module1 {
 	/// <summary>
 	/// Step five's marking pass: every deepest leaf holding a dropped element gets mark bit 4.
 	/// </summary>
-	unsafe internal static void ari(OcTree* a, byte* pNode, int nLevel)
+	unsafe internal static void MarkLeavesWithDropped(OcTree* a, byte* pNode, int nLevel)
 	{
 		if (pNode == null) {
 			return;
@@ -389,7 +389,7 @@ internal partial class Module1 {
 			}
 		} else if ((*pNode & 1) == 0) {
 			for (int c = 0; c < 8; c++) {
-				ari(a, (byte*)*(uint*)(pNode + 2 + 4 * c), nLevel + 1);
+				MarkLeavesWithDropped(a, (byte*)*(uint*)(pNode + 2 + 4 * c), nLevel + 1);
 			}
 		}
 	}
@@ -398,7 +398,7 @@ internal partial class Module1 {
 	/// of the right size, the old block is released and the slot points at the copy. At the root
 	/// the whole tree then moves into fresh memory (ResetOcTree), which frees the old blocks.
 	/// </summary>
-	unsafe internal static void arj(OcTree* a, byte** pSlot, int nLevel)
+	unsafe internal static void CompactMarkedLeaves(OcTree* a, byte** pSlot, int nLevel)
 	{
 		byte* node = (byte*)*(uint*)pSlot;
 		MemoryManager* mm = (MemoryManager*)*((uint*) a);
@@ -414,7 +414,7 @@ internal partial class Module1 {
 			}
 		} else if ((*node & 1) == 0) {
 			for (int c = 0; c < 8; c++) {
-				arj(a, (byte**)(node + 2 + 4 * c), nLevel + 1);
+				CompactMarkedLeaves(a, (byte**)(node + 2 + 4 * c), nLevel + 1);
 			}
 		}
 		if (nLevel == 0) {
@@ -424,7 +424,7 @@ internal partial class Module1 {
 	/// <summary>
 	/// Clears the work mark (bit 4) of every node before the rebuild moves them.
 	/// </summary>
-	unsafe internal static void aqk(OcTree* a, byte* pNode, int nLevel)
+	unsafe internal static void ClearNodeMarks(OcTree* a, byte* pNode, int nLevel)
 	{
 		if (pNode == null) {
 			return;
@@ -435,7 +435,7 @@ internal partial class Module1 {
 			*pNode = (byte)(*pNode & 239);
 			if ((*pNode & 1) == 0) {
 				for (int c = 0; c < 8; c++) {
-					aqk(a, (byte*)*(uint*)(pNode + 2 + 4 * c), nLevel + 1);
+					ClearNodeMarks(a, (byte*)*(uint*)(pNode + 2 + 4 * c), nLevel + 1);
 				}
 			}
 		}
@@ -462,7 +462,7 @@ internal partial class Module1 {
 	/// Step five's first pass: a subtree above the deepest level whose leaves hold no live
 	/// element becomes one shallow leaf.
 	/// </summary>
-	unsafe internal static void auf(OcTree* a, byte** pSlot, int nLevel)
+	unsafe internal static void CollapseEmptySubtrees(OcTree* a, byte** pSlot, int nLevel)
 	{
 		byte* node = (byte*)*(uint*)pSlot;
 		int depth = *(((int*) ((byte*)a+ 8)));
@@ -472,7 +472,7 @@ internal partial class Module1 {
 		bool empty = true;
 		for (int c = 0; c < 8; c++) {
 			byte** child = (byte**)(node + 2 + 4 * c);
-			auf(a, child, nLevel + 1);
+			CollapseEmptySubtrees(a, child, nLevel + 1);
 			byte* n = (byte*)*(uint*)child;
 			empty &= nLevel + 1 < depth ? (*n & 1) != 0 : countElements2(n) == 0;
 		}
@@ -488,7 +488,7 @@ internal partial class Module1 {
 	/// Depth span: the tree spans one level more. A new root holds the old one as its first child
 	/// and shallow leaves beside it, and every level moves one down.
 	/// </summary>
-	unsafe internal static void aut(OcTree* a, byte** pSlot, int nLevel)
+	unsafe internal static void AddRootLevel(OcTree* a, byte** pSlot, int nLevel)
 	{
 		int depth = *(((int*) ((byte*)a+ 8)));
 		byte* root = (byte*)*(uint*)pSlot;

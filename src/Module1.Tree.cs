@@ -10,35 +10,35 @@ internal partial class Module1 {
 	{
 		sbyte* flag = (sbyte*)((byte*)tree + 113);
 		if (flag[0] != 0) {
-			DrawOcTreeQuads(tree);
+			DrawOcTreeFaces(tree);
 		}
 		if (flag[1] != 0) {
-			DrawOcTreeEdgesNoLight(tree);
+			DrawOcTreeEdges(tree);
 		}
 		if (flag[2] != 0) {
 			DrawOcTreePoints(tree);
 		}
 		if (flag[3] != 0) {
-			DrawOcTreePointsSmall(tree);
+			DrawOcTreeCells(tree);
 		}
 		if (flag[4] != 0) {
-			DrawOcTreeSolid(tree);
+			DrawOcTreeSolidCells(tree);
 		}
 		if (flag[5] != 0) {
-			DrawOcTreeEdges(tree);
+			DrawOcTreeStructure(tree);
 		}
 		if (flag[6] != 0) {
-			DrawOcTreeQuadsAlt(tree);
+			DrawOcTreeDroppedFaces(tree);
 		}
 		if (flag[7] != 0) {
-			DrawOcTreeSmallPoints(tree);
+			DrawOcTreeDroppedPoints(tree);
 		}
 		if (flag[8] != 0) {
-			DrawOcTreeOverlay(tree);
+			DrawOcTreeKeptPointsAndEdges(tree);
 		}
 		if (flag[9] != 0) {
-			DrawOcTreeOverlayPoints(tree);
-			DrawOcTreeSolidAlt(tree);
+			DrawOcTreeKeptCells(tree);
+			DrawOcTreeKeptFaces(tree);
 		}
 	}
 
@@ -175,28 +175,28 @@ internal partial class Module1 {
 	}
 
 	// The draw walkers, each between the glBegin and glEnd of its wrapper.
-	unsafe internal static void aso(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 2, 0, false); }
-	unsafe internal static void asq(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 1, 0, false); }
-	unsafe internal static void asc(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 0, 0, false); }
-	unsafe internal static void asd(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 3, 0, false); }
-	unsafe internal static void ask(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 3, 0, true); }
-	unsafe internal static void ase(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 2, 1, false); }
-	unsafe internal static void ash(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 0, 1, false); }
-	unsafe internal static void asi(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 0, 2, false); }
-	unsafe internal static void asm(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 1, 2, false); }
-	unsafe internal static void asj(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 3, 2, false); }
-	unsafe internal static void asl(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 2, 2, false); }
+	unsafe internal static void EmitLiveFaces(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 2, 0, false); }
+	unsafe internal static void EmitLiveEdges(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 1, 0, false); }
+	unsafe internal static void EmitLivePoints(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 0, 0, false); }
+	unsafe internal static void EmitLiveCells(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 3, 0, false); }
+	unsafe internal static void EmitSolidCells(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 3, 0, true); }
+	unsafe internal static void EmitDroppedFaces(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 2, 1, false); }
+	unsafe internal static void EmitDroppedPoints(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 0, 1, false); }
+	unsafe internal static void EmitKeptPoints(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 0, 2, false); }
+	unsafe internal static void EmitKeptEdges(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 1, 2, false); }
+	unsafe internal static void EmitKeptCells(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 3, 2, false); }
+	unsafe internal static void EmitKeptFaces(OcTree* a, byte* pNode, int nLevel, ulong n64Pos) { DrawElements(a, pNode, nLevel, n64Pos, 2, 2, false); }
 	/// <summary>
 	/// The octree itself: the twelve edges of every leaf, empty deepest leaves left out.
 	/// </summary>
-	unsafe internal static void asg(OcTree* a, byte* pNode, int nLevel, ulong n64Pos)
+	unsafe internal static void EmitOcTreeEdges(OcTree* a, byte* pNode, int nLevel, ulong n64Pos)
 	{
 		if (pNode == null) {
 			return;
 		}
 		if ((*pNode & 1) == 0) {
 			for (int c = 0; c < 8; c++) {
-				asg(a, (byte*)*(uint*)(pNode + 2 + 4 * c), nLevel + 1, getCornerPos(n64Pos, c >> 2, c >> 1 & 1, c & 1, nLevel + 1));
+				EmitOcTreeEdges(a, (byte*)*(uint*)(pNode + 2 + 4 * c), nLevel + 1, getCornerPos(n64Pos, c >> 2, c >> 1 & 1, c & 1, nLevel + 1));
 			}
 			return;
 		}
@@ -273,7 +273,7 @@ internal partial class Module1 {
 			*(((int*) ((byte*)a+ n))) = 0;
 		}
 	}
-	unsafe internal static void aqz(OcTree* a, sbyte* fname)
+	unsafe internal static void ReadOcTreeFile(OcTree* a, sbyte* fname)
 	{
 		ClearStepState(a);
 		_iobuf* f = fopen(fname, ReadBinary);
@@ -307,7 +307,7 @@ internal partial class Module1 {
 			fwrite(p, 1, (uint)bytes.Length, f);
 		}
 	}
-	unsafe internal static void aud(OcTree* a, sbyte* fname)
+	unsafe internal static void WriteOcTreeFile(OcTree* a, sbyte* fname)
 	{
 		byte* root = (byte*)*(((uint*) ((byte*)a+ 4)));
 		if (root == null) {
@@ -330,7 +330,7 @@ internal partial class Module1 {
 	// a deepest leaf holding its cell and the faces, edges and points of its boundary, each shared
 	// one stored only in the cell that getFaceElement, getEdgeElement and getPointElement look in
 	// first; empty voxels are deepest leaves with no elements, empty regions shallow leaves.
-	unsafe internal static void are(OcTree* a, sbyte* fname)
+	unsafe internal static void ReadVolumeFile(OcTree* a, sbyte* fname)
 	{
 		ClearStepState(a);
 		_iobuf* f = fopen(fname, ReadBinary);
@@ -462,7 +462,7 @@ internal partial class Module1 {
 	}
 
 	// Export: the live faces as an ASCII PLY mesh, one quad (four vertices) per face.
-	unsafe internal static void aue(OcTree* a, sbyte* fname)
+	unsafe internal static void WritePlyFile(OcTree* a, sbyte* fname)
 	{
 		int size = 1 << 19 - *(((int*) ((byte*)a+ 8)));
 		StringBuilder vertices = new StringBuilder();
@@ -498,7 +498,7 @@ internal partial class Module1 {
 	/// Copies the subtree at pOldNode into the tree's (new) manager and writes the copy into
 	/// pSlot; deepest leaves are copied compactly, so dropped elements are left behind.
 	/// </summary>
-	unsafe internal static void aql(OcTree* a, byte** pSlot, int nLevel, byte* pOldNode)
+	unsafe internal static void CopySubtree(OcTree* a, byte** pSlot, int nLevel, byte* pOldNode)
 	{
 		MemoryManager* mm = (MemoryManager*)*((uint*) a);
 		byte* copy = null;
@@ -514,7 +514,7 @@ internal partial class Module1 {
 			copy[0] = pOldNode[0];
 			copy[1] = pOldNode[1];
 			for (int c = 0; c < 8; c++) {
-				aql(a, (byte**)(copy + 2 + 4 * c), nLevel + 1, (byte*)*(uint*)(pOldNode + 2 + 4 * c));
+				CopySubtree(a, (byte**)(copy + 2 + 4 * c), nLevel + 1, (byte*)*(uint*)(pOldNode + 2 + 4 * c));
 			}
 		}
 		*(uint*)pSlot = (uint)copy;

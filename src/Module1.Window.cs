@@ -4,9 +4,9 @@ using System.Runtime.InteropServices;
 
 internal partial class Module1 {
 	// Fl::e_x, Fl::e_y and Fl::e_state of the event being handled, handed over by the glue.
-	internal static int aim;
-	internal static int aio;
-	internal static int ain;
+	internal static int e_x;
+	internal static int e_y;
+	internal static int e_state;
 
 	[DllImport("fltkglue")]
 	public static extern unsafe void SetManagedEntries(delegate* unmanaged<void*, void*, void> callback, delegate* unmanaged<void*, void> draw, delegate* unmanaged<void*, int, int, int, int, int> handle);
@@ -44,9 +44,9 @@ internal partial class Module1 {
 	[UnmanagedCallersOnly]
 	unsafe static int OnGlWindowHandle(void* block, int e, int x, int y, int state)
 	{
-		aim = x;
-		aio = y;
-		ain = state;
+		e_x = x;
+		e_y = y;
+		e_state = state;
 		return GLWindowHandle((GLWindow*)block, e);
 	}
 
@@ -58,7 +58,7 @@ internal partial class Module1 {
 	/// The GL state the view keeps: background, depth test, one light with two-sided lighting,
 	/// colours as materials, and lighting left on for the draw wrappers.
 	/// </summary>
-	unsafe internal static void ajx(GLWindow* a)
+	unsafe internal static void SetUpGlState(GLWindow* a)
 	{
 		float* light = stackalloc float[] { 1, 1, 2, 0 };
 		float* specular = stackalloc float[] { 0.3f, 0.3f, 0.3f, 1 };
@@ -86,8 +86,8 @@ internal partial class Module1 {
 	unsafe internal static GLWindow* CreateGLWindow(int x, int y, int w, int h)
 	{
 		GLWindow* a = (GLWindow*)@new(264);
-		CreateWindowWithLabel((Fl_Window*)a, x, y, w, h, null);
-		GlWindowRefresh((Fl_Gl_Window*)a);
+		ConstructWindow((Fl_Window*)a, x, y, w, h, null);
+		InitGlWindow((Fl_Gl_Window*)a);
 		*(((uint*) ((byte*)a+ 152))) = 0;
 		*(((int*) ((byte*)a+ 156))) = 1;
 		*(((int*) ((byte*)a+ 160))) = 100;
@@ -96,7 +96,7 @@ internal partial class Module1 {
 		for (int n = 0; n < 16; n++) {
 			m[n] = n % 5 == 0 ? 1 : 0;
 		}
-		GroupClose((Fl_Group*)a);
+		EndGroup((Fl_Group*)a);
 		return a;
 	}
 	/// <summary>
@@ -105,7 +105,7 @@ internal partial class Module1 {
 	unsafe internal static void GLWindowDraw(GLWindow* a)
 	{
 		if (GlWindowIsValid((Fl_Gl_Window*)a) == 0) {
-			ResizeGlView(a, WidgetPosX((Fl_Widget*)a), WidgetPosY((Fl_Widget*)a));
+			ResizeGlView(a, WidgetWidth((Fl_Widget*)a), WidgetHeight((Fl_Widget*)a));
 		}
 		glClear(16640);
 		glLoadIdentity();
@@ -150,16 +150,16 @@ internal partial class Module1 {
 	{
 		int* last = (int*)((byte*)a + 168);
 		if (e == 1) {
-			last[0] = GetPrimaryMode();
-			last[1] = GetSecondaryMode();
+			last[0] = EventX();
+			last[1] = EventY();
 			return 1;
 		}
 		if (e == 5) {
-			int dx = GetPrimaryMode() - last[0];
-			int dy = GetSecondaryMode() - last[1];
-			last[0] = GetPrimaryMode();
-			last[1] = GetSecondaryMode();
-			if (HasFlagLevel1() != 0) {
+			int dx = EventX() - last[0];
+			int dy = EventY() - last[1];
+			last[0] = EventX();
+			last[1] = EventY();
+			if (EventButton1() != 0) {
 				float* nx = stackalloc float[3];
 				float* ny = stackalloc float[3];
 				NormalizeVectorPair(a, nx, ny);
@@ -172,7 +172,7 @@ internal partial class Module1 {
 			WidgetInvalidate((Fl_Widget*)a);
 			return 1;
 		}
-		return WindowGetValue((Fl_Window*)a, e);
+		return HandleWindowEvent((Fl_Window*)a, e);
 	}
 
 	// MainFrm: the window at 0, the menu bar at 4, the step buttons at 8..44, the GLWindow at 48
@@ -198,7 +198,7 @@ internal partial class Module1 {
 	{
 		OcTree* tree = (OcTree*)*(((uint*) ((byte*)(GLWindow*)*(((uint*) ((byte*)FrameOf(o)+ 48)))+ 152)));
 		if (tree != null) {
-			*(((sbyte*) ((byte*)tree+ (int)v))) = ButtonGetState((Fl_Button*)o);
+			*(((sbyte*) ((byte*)tree+ (int)v))) = ButtonGetValue((Fl_Button*)o);
 			RedrawWindow();
 		}
 	}
@@ -209,7 +209,7 @@ internal partial class Module1 {
 	{
 		OcTree* tree = (OcTree*)*(((uint*) ((byte*)(GLWindow*)*(((uint*) ((byte*)frm+ 48)))+ 152)));
 		for (int n = 0; n < 10; n++) {
-			Module.SetButtonValue((Fl_Button*)*(((uint*) ((byte*)frm+ 52 + 4 * n))), tree != null ? *(((sbyte*) ((byte*)tree+ 113 + n))) : 0);
+			SetButtonValue((Fl_Button*)*(((uint*) ((byte*)frm+ 52 + 4 * n))), tree != null ? *(((sbyte*) ((byte*)tree+ 113 + n))) : 0);
 		}
 	}
 	/// <summary>
@@ -235,14 +235,14 @@ internal partial class Module1 {
 			SyncToggles(frm);
 			break;
 		case 1:
-			ReloadOcTreeFile(view, fname);
+			OpenVolumeFile(view, fname);
 			SyncToggles(frm);
 			break;
 		case 2:
-			ApplyTreeFileStep(view, fname);
+			SaveOcTreeFile(view, fname);
 			break;
 		default:
-			ApplyTreeFileStepTwo(view, fname);
+			ExportOcTreeFile(view, fname);
 			break;
 		}
 	}
@@ -267,14 +267,14 @@ internal partial class Module1 {
 	{
 		MainFrm* frm = (MainFrm*)@new(92);
 		Fl_Double_Window* w = (Fl_Double_Window*)@new(128);
-		CreateWindowAt((Fl_Window*)w, 900, 640, Crt.str("Octree cell complex"));
-		WidgetSetFlags((Fl_Widget*)w, 241);
+		ConstructWindow((Fl_Window*)w, 900, 640, Crt.str("Octree cell complex"));
+		WidgetSetType((Fl_Widget*)w, 241);
 		WidgetSetCallback(w, &cb_Quit, null);
 		WidgetSetUserData((Fl_Widget*)w, frm);
 		*(((uint*) frm)) = (uint)w;
 
 		Fl_Menu_Bar* menu = (Fl_Menu_Bar*)@new(104);
-		CreateMenu((Fl_Menu_*)menu, 0, 0, 900, 25, null);
+		ConstructMenu((Fl_Menu_*)menu, 0, 0, 900, 25, null);
 		byte* items = (byte*)@new(28 * 7);
 		SetMenuItem(items, "&File", null, 64);
 		SetMenuItem(items + 28, "Open...", &cb_Open, 0);
@@ -283,12 +283,12 @@ internal partial class Module1 {
 		SetMenuItem(items + 112, "Export...", &cb_Export, 0);
 		SetMenuItem(items + 140, null, null, 0);
 		SetMenuItem(items + 168, null, null, 0);
-		MenuAddItem((Fl_Menu_*)menu, (Fl_Menu_Item*)items);
+		SetMenuItems((Fl_Menu_*)menu, (Fl_Menu_Item*)items);
 		*(((uint*) ((byte*)frm+ 4))) = (uint)menu;
 
 		GLWindow* view = CreateGLWindow(0, 25, 690, 615);
 		*(((uint*) ((byte*)frm+ 48))) = (uint)view;
-		GroupSetChild((Fl_Group*)w, (Fl_Widget*)view);
+		GroupSetResizable((Fl_Group*)w, (Fl_Widget*)view);
 
 		string[] steps = { "Step one", "Step two", "Step three", "Step four", "Step five", "Step six", "Step seven", "Step eight", "Step nine", "Depth span" };
 		delegate*<Fl_Widget*, void*, void>* handlers = stackalloc delegate*<Fl_Widget*, void*, void>[] {
@@ -296,17 +296,17 @@ internal partial class Module1 {
 			&cb_StepSix, &cb_StepSeven, &cb_StepEight, &cb_StepNine, &cb_DepthSpan };
 		for (int n = 0; n < 10; n++) {
 			Fl_Button* b = (Fl_Button*)@new(76);
-			CreateButton(b, 700, 35 + 28 * n, 190, 25, Crt.str(steps[n]));
+			ConstructButton(b, 700, 35 + 28 * n, 190, 25, Crt.str(steps[n]));
 			WidgetSetCallback(b, handlers[n], null);
 			*(((uint*) ((byte*)frm+ 8 + 4 * n))) = (uint)b;
 		}
 		for (int n = 0; n < 10; n++) {
 			Fl_Check_Button* b = (Fl_Check_Button*)@new(76);
-			CreateCheckButton(b, 700, 330 + 28 * n, 190, 25, Crt.str(DisplayFlagNames[n]));
+			ConstructCheckButton(b, 700, 330 + 28 * n, 190, 25, Crt.str(DisplayFlagNames[n]));
 			WidgetSetCallback(b, &cb_Toggle, (void*)(113 + n));
 			*(((uint*) ((byte*)frm+ 52 + 4 * n))) = (uint)b;
 		}
-		GroupClose((Fl_Group*)w);
+		EndGroup((Fl_Group*)w);
 		SyncToggles(frm);
 		return frm;
 	}
@@ -338,7 +338,7 @@ internal partial class Module1 {
 			_atexit_m_appdomain(&ReleaseMainFrmTree);
 			DoubleWindowShow((Fl_Double_Window*)*(((uint*) mainFrame)));
 			WindowShow(Module.CreateSkeletonPanel());
-			Module.RunEventLoop();
+			RunEventLoop();
 		}
 	}
 }

@@ -116,12 +116,12 @@ internal partial class Module1 {
 	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glTranslatef(float p0, float p1, float p2);
-	[DllImport("fltkglue", EntryPoint = "DestroyGlWindow")]
+	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void GlWindowDraw(Fl_Gl_Window* p0);
-	[DllImport("fltkglue", EntryPoint = "InitGlWindow")]
+	public static extern unsafe void DestroyGlWindow(Fl_Gl_Window* p0);
+	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void GlWindowRefresh(Fl_Gl_Window* p0);
+	public static extern unsafe void InitGlWindow(Fl_Gl_Window* p0);
 	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glLineWidth(float p0);
@@ -136,22 +136,22 @@ internal partial class Module1 {
 	public static extern void glLightModeli(uint p0, int p1);
 	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int NativeIntValue(int p0);
+	public static extern int SelectGlVisual(int p0);
 	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glColorMaterial(uint p0, uint p1);
 	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glCullFace(uint p0);
-	[DllImport("fltkglue")]
+	[DllImport("fltkglue", EntryPoint = "ConstructWindowAt")]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe Fl_Window* CreateWindowWithLabel(Fl_Window* p0, int p1, int p2, int p3, int p4, sbyte* p5);
+	public static extern unsafe Fl_Window* ConstructWindow(Fl_Window* p0, int p1, int p2, int p3, int p4, sbyte* p5);
 	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void WindowShow(Fl_Window* p0);
 	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe int WindowGetValue(Fl_Window* p0, int p1);
+	public static extern unsafe int HandleWindowEvent(Fl_Window* p0, int p1);
 	[DllImport("libGL.so.1", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void glPolygonMode(uint p0, uint p1);
@@ -206,22 +206,22 @@ internal partial class Module1 {
 	public static unsafe void* @new(uint p0) { return Crt.malloc(p0); }
 	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe Fl_Check_Button* CreateCheckButton(Fl_Check_Button* p0, int p1, int p2, int p3, int p4, sbyte* p5);
+	public static extern unsafe Fl_Check_Button* ConstructCheckButton(Fl_Check_Button* p0, int p1, int p2, int p3, int p4, sbyte* p5);
 	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe Fl_Menu_* CreateMenu(Fl_Menu_* p0, int p1, int p2, int p3, int p4, sbyte* p5);
+	public static extern unsafe Fl_Menu_* ConstructMenu(Fl_Menu_* p0, int p1, int p2, int p3, int p4, sbyte* p5);
 	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void MenuDispose(Fl_Menu_* p0);
+	public static extern unsafe void DestroyMenu(Fl_Menu_* p0);
 	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void MenuAddItem(Fl_Menu_* p0, Fl_Menu_Item* p1);
-	[DllImport("fltkglue", EntryPoint = "RunEventLoop")]
-	[SuppressUnmanagedCodeSecurity]
-	public static extern int MenuItemCount();
+	public static extern unsafe void SetMenuItems(Fl_Menu_* p0, Fl_Menu_Item* p1);
 	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe Fl_Window* CreateWindowAt(Fl_Window* p0, int p1, int p2, sbyte* p3);
+	public static extern int RunEventLoop();
+	[DllImport("fltkglue")]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern unsafe Fl_Window* ConstructWindow(Fl_Window* p0, int p1, int p2, sbyte* p3);
 	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void DoubleWindowShow(Fl_Double_Window* p0);
@@ -232,19 +232,19 @@ internal partial class Module1 {
 	public static extern unsafe sbyte* fl_file_chooser(sbyte* p0, sbyte* p1, sbyte* p2, int p3);
 	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe Fl_Group* CreateGroup(Fl_Group* p0, int p1, int p2, int p3, int p4, sbyte* p5);
+	public static extern unsafe Fl_Group* ConstructGroup(Fl_Group* p0, int p1, int p2, int p3, int p4, sbyte* p5);
 	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void GroupClose(Fl_Group* p0);
+	public static extern unsafe void EndGroup(Fl_Group* p0);
 	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe Fl_Group* GroupCurrent();
+	public static extern unsafe Fl_Group* CurrentGroup();
 	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe Fl_Button* CreateButton(Fl_Button* p0, int p1, int p2, int p3, int p4, sbyte* p5);
-	[DllImport("fltkglue", EntryPoint = "SetButtonValue")]
+	public static extern unsafe Fl_Button* ConstructButton(Fl_Button* p0, int p1, int p2, int p3, int p4, sbyte* p5);
+	[DllImport("fltkglue")]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe int ButtonProcessKey(Fl_Button* p0, int p1);
+	public static extern unsafe int SetButtonValue(Fl_Button* p0, int p1);
 	[SuppressUnmanagedCodeSecurity]
 	public static unsafe void* AllocateBlock(uint p0) { return Crt.malloc(p0); }
 	[DllImport("libc", EntryPoint = "strlen", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
@@ -406,12 +406,12 @@ internal partial class Module1 {
 	{
 		return ((float)Math.Sqrt(_X));
 	}
-	unsafe internal static int WidgetPosX(Fl_Widget* a)
+	unsafe internal static int WidgetWidth(Fl_Widget* a)
 	{
 		// Position is stored as a 16-bit field and sign-extended to int.
 		return (*(((short*) ((byte*)a+ 20))));
 	}
-	unsafe internal static int WidgetPosY(Fl_Widget* a)
+	unsafe internal static int WidgetHeight(Fl_Widget* a)
 	{
 		return (*(((short*) ((byte*)a+ 22))));
 	}
@@ -419,32 +419,32 @@ internal partial class Module1 {
 	{
 		return (sbyte)(*(((sbyte*) ((byte*)a+ 144))) & 1);
 	}
-	internal static int GetPrimaryMode()
+	internal static int EventX()
 	{
-		return aim;
+		return e_x;
 	}
-	internal static int GetSecondaryMode()
+	internal static int EventY()
 	{
-		return aio;
+		return e_y;
 	}
-	internal static int MaskFlag(int i)
+	internal static int EventState(int i)
 	{
-		return ain & i;
+		return e_state & i;
 	}
 	/// <summary>
-	/// Bits 24, 25 and 26 of ain are tested below (16777216 = 1&lt;&lt;24).
+	/// Bits 24, 25 and 26 of e_state are tested below (16777216 = 1&lt;&lt;24).
 	/// </summary>
-	internal static int HasFlagLevel1()
+	internal static int EventButton1()
 	{
-		return ain & 16777216;
+		return e_state & 16777216;
 	}
-	internal static int HasFlagLevel2()
+	internal static int EventButton2()
 	{
-		return ain & 33554432;
+		return e_state & 33554432;
 	}
-	internal static int HasFlagLevel3()
+	internal static int EventButton3()
 	{
-		return ain & 67108864;
+		return e_state & 67108864;
 	}
 	/// <summary>
 	/// Bit 0 of b chooses whether the tree's own memory is released as well. Contents are cleared
@@ -459,12 +459,12 @@ internal partial class Module1 {
 		return (void*)a;
 	}
 	/// <summary>
-	/// ajx runs first, then the viewport and a 20-degree vertical field of view. Near and far come
-	/// from the ints at 156 and 160. A height of 0 makes the aspect ratio infinite or NaN.
+	/// SetUpGlState runs first, then the viewport and a 20-degree vertical field of view. Near and
+	/// far come from the ints at 156 and 160. A height of 0 makes the aspect ratio infinite or NaN.
 	/// </summary>
 	unsafe internal static void ResizeGlView(GLWindow* a, int width, int height)
 	{
-		ajx(a);
+		SetUpGlState(a);
 		glViewport(0, 0, width, height);
 		// 5889 is GL_PROJECTION. The method leaves GL_MODELVIEW (5888) current, which later draw
 		// code expects.
@@ -534,13 +534,14 @@ internal partial class Module1 {
 			}
 		}
 		*(((uint*) ((byte*)a+ 152))) = (uint)ptr3;
-		aqz(ptr3, fname);
+		ReadOcTreeFile(ptr3, fname);
 		RedrawWindow();
 	}
 	/// <summary>
-	/// Same load sequence as OpenOcTreeFile, with are reading the file instead of aqz.
+	/// Same load sequence as OpenOcTreeFile, with ReadVolumeFile reading the file instead of
+	/// ReadOcTreeFile.
 	/// </summary>
-	unsafe internal static void ReloadOcTreeFile(GLWindow* a, sbyte* fname)
+	unsafe internal static void OpenVolumeFile(GLWindow* a, sbyte* fname)
 	{
 		OcTree* old = (OcTree*)*(((uint*) ((byte*)a+ 152)));
 		if (old != null) {
@@ -561,14 +562,14 @@ internal partial class Module1 {
 			}
 		}
 		*(((uint*) ((byte*)a+ 152))) = (uint)ptr3;
-		are(ptr3, fname);
+		ReadVolumeFile(ptr3, fname);
 		RedrawWindow();
 	}
 	unsafe internal static void ApplyTreeStepOne(GLWindow* a)
 	{
 		OcTree* tree = (OcTree*)*(((uint*) ((byte*)a+ 152)));
 		if (tree != null) {
-			arx(tree);
+			RestoreOcTree(tree);
 			RedrawWindow();
 		}
 	}
@@ -576,7 +577,7 @@ internal partial class Module1 {
 	{
 		OcTree* tree = (OcTree*)*(((uint*) ((byte*)a+ 152)));
 		if (tree != null) {
-			atc(tree);
+			CollapseToKeptElements(tree);
 			RedrawWindow();
 		}
 	}
@@ -584,7 +585,7 @@ internal partial class Module1 {
 	{
 		OcTree* tree = (OcTree*)*(((uint*) ((byte*)a+ 152)));
 		if (tree != null) {
-			atd(tree);
+			KeepBareFaces(tree);
 			RedrawWindow();
 		}
 	}
@@ -592,7 +593,7 @@ internal partial class Module1 {
 	{
 		OcTree* tree = (OcTree*)*(((uint*) ((byte*)a+ 152)));
 		if (tree != null) {
-			ate(tree);
+			KeepBareEdges(tree);
 			RedrawWindow();
 		}
 	}
@@ -600,32 +601,32 @@ internal partial class Module1 {
 	/// No redraw follows, unlike the other steps. File steps and ApplyTreeStepFive leave the view
 	/// unchanged.
 	/// </summary>
-	unsafe internal static void ApplyTreeFileStep(GLWindow* a, sbyte* fname)
+	unsafe internal static void SaveOcTreeFile(GLWindow* a, sbyte* fname)
 	{
 		OcTree* tree = (OcTree*)*(((uint*) ((byte*)a+ 152)));
 		if (tree != null) {
-			aud(tree, fname);
+			WriteOcTreeFile(tree, fname);
 		}
 	}
 	unsafe internal static void ApplyTreeStepFive(GLWindow* a)
 	{
 		OcTree* tree = (OcTree*)*(((uint*) ((byte*)a+ 152)));
 		if (tree != null) {
-			ClearOcTreeData(tree);
+			CleanUpOcTree(tree);
 		}
 	}
-	unsafe internal static void ApplyTreeFileStepTwo(GLWindow* a, sbyte* fname)
+	unsafe internal static void ExportOcTreeFile(GLWindow* a, sbyte* fname)
 	{
 		OcTree* tree = (OcTree*)*(((uint*) ((byte*)a+ 152)));
 		if (tree != null) {
-			aue(tree, fname);
+			WritePlyFile(tree, fname);
 		}
 	}
 	unsafe internal static void ApplyTreeStepSix(GLWindow* a)
 	{
 		OcTree* tree = (OcTree*)*(((uint*) ((byte*)a+ 152)));
 		if (tree != null) {
-			aun(tree);
+			DropCurveParts(tree);
 			RedrawWindow();
 		}
 	}
@@ -633,7 +634,7 @@ internal partial class Module1 {
 	{
 		OcTree* tree = (OcTree*)*(((uint*) ((byte*)a+ 152)));
 		if (tree != null) {
-			awj(tree);
+			DropSurfaceParts(tree);
 			RedrawWindow();
 		}
 	}
@@ -641,8 +642,8 @@ internal partial class Module1 {
 	{
 		OcTree* tree = (OcTree*)*(((uint*) ((byte*)a+ 152)));
 		if (tree != null) {
-			// The address of the root slot is passed, so aut may replace the root itself.
-			aut(tree, (byte**)((byte*)tree + 4), 0);
+			// The address of the root slot is passed, so AddRootLevel may replace the root itself.
+			AddRootLevel(tree, (byte**)((byte*)tree + 4), 0);
 			RedrawWindow();
 		}
 	}
@@ -666,39 +667,39 @@ internal partial class Module1 {
 	{
 		return (Fl_Group*)*(((uint*) ((byte*)a+ 4)));
 	}
-	unsafe internal static void WidgetSetFlags(Fl_Widget* a, byte t)
+	unsafe internal static void WidgetSetType(Fl_Widget* a, byte t)
 	{
 		*(((byte*)a+ 56)) = t;
 	}
-	unsafe internal static void WidgetSetStateByte(Fl_Widget* b, byte a)
+	unsafe internal static void WidgetSetAlign(Fl_Widget* b, byte a)
 	{
 		*(((byte*)b+ 59)) = a;
 	}
-	unsafe internal static void WidgetSetType(Fl_Widget* b, int a)
+	unsafe internal static void WidgetSetBox(Fl_Widget* b, int a)
 	{
 		*(((sbyte*) ((byte*)b+ 58))) = (sbyte)a;
 	}
-	unsafe internal static void WidgetSetLeft(Fl_Widget* b, uint a)
+	unsafe internal static void WidgetSetColor(Fl_Widget* b, uint a)
 	{
 		*(((uint*) ((byte*)b+ 48))) = a;
 	}
-	unsafe internal static void WidgetSetTop(Fl_Widget* b, uint a)
+	unsafe internal static void WidgetSetSelectionColor(Fl_Widget* b, uint a)
 	{
 		*(((uint*) ((byte*)b+ 52))) = a;
 	}
-	unsafe internal static void WidgetSetSelectionType(Fl_Widget* b, int a)
+	unsafe internal static void WidgetSetLabelType(Fl_Widget* b, int a)
 	{
 		*(((sbyte*) ((byte*)b+ 36))) = (sbyte)a;
 	}
-	unsafe internal static void WidgetSetWidth(Fl_Widget* b, uint a)
+	unsafe internal static void WidgetSetLabelColor(Fl_Widget* b, uint a)
 	{
 		*(((uint*) ((byte*)b+ 40))) = a;
 	}
-	unsafe internal static void WidgetSetFocusFlag(Fl_Widget* b, byte a)
+	unsafe internal static void WidgetSetLabelFont(Fl_Widget* b, byte a)
 	{
 		*(((byte*)b+ 37)) = a;
 	}
-	unsafe internal static void WidgetSetHighlightFlag(Fl_Widget* b, byte a)
+	unsafe internal static void WidgetSetLabelSize(Fl_Widget* b, byte a)
 	{
 		*(((byte*)b+ 38)) = a;
 	}
@@ -710,23 +711,23 @@ internal partial class Module1 {
 	{
 		*(((uint*) ((byte*)a+ 12))) = (uint)v;
 	}
-	unsafe internal static void WidgetSetVisibleFlag(Fl_Widget* a, byte i)
+	unsafe internal static void WidgetSetWhen(Fl_Widget* a, byte i)
 	{
 		*(((byte*)a+ 60)) = i;
 	}
-	unsafe internal static void GroupSetChild(Fl_Group* a, Fl_Widget* o)
+	unsafe internal static void GroupSetResizable(Fl_Group* a, Fl_Widget* o)
 	{
 		*(((uint*) ((byte*)a+ 76))) = (uint)o;
 	}
-	unsafe internal static void MenuBarDispose(Fl_Menu_Bar* a)
+	unsafe internal static void DestroyMenuBar(Fl_Menu_Bar* a)
 	{
-		MenuDispose((Fl_Menu_*) a);
+		DestroyMenu((Fl_Menu_*) a);
 	}
-	unsafe internal static sbyte ButtonGetState(Fl_Button* a)
+	unsafe internal static sbyte ButtonGetValue(Fl_Button* a)
 	{
 		return *(((sbyte*) ((byte*)a+ 72)));
 	}
-	unsafe internal static void ButtonSetState(Fl_Button* a, int b)
+	unsafe internal static void ButtonSetDownBox(Fl_Button* a, int b)
 	{
 		*(((sbyte*) ((byte*)a+ 74))) = (sbyte)b;
 	}
@@ -998,7 +999,7 @@ internal partial class Module1 {
 	}
 	unsafe internal static void ClearMemoryManager(MemoryManager* a)
 	{
-		apm(a);
+		ReleaseAllBlocks(a);
 	}
 	/// <summary>
 	/// Sizes are in bytes. Node size 34 matches a 2-byte header plus 8 four-byte child pointers at
@@ -1012,14 +1013,14 @@ internal partial class Module1 {
 		*(((int*) ((byte*)a+ 492))) = elementSize;
 	}
 	/// <summary>
-	/// Bump allocator over a list of blocks. When requestSize exceeds what is left, app is called
-	/// with the list, the count, the remainder and the cursor. The subtraction after it relies on
-	/// that call leaving at least requestSize free.
+	/// Bump allocator over a list of blocks. When requestSize exceeds what is left, StartBlock is
+	/// called with the list, the count, the remainder and the cursor. The subtraction after it
+	/// relies on that call leaving at least requestSize free.
 	/// </summary>
 	unsafe internal static byte* AllocateFromBlocks(MemoryManager* a, byte*** ptrBlocks, int* blocksNum, int* remBlockSize, byte** curPtr, int requestSize)
 	{
 		if (requestSize > *remBlockSize) {
-			app(a, ptrBlocks, blocksNum, remBlockSize, curPtr);
+			StartBlock(a, ptrBlocks, blocksNum, remBlockSize, curPtr);
 		}
 		*remBlockSize = *remBlockSize - requestSize;
 		byte* result = (byte*)*(uint*)curPtr;
@@ -1032,7 +1033,7 @@ internal partial class Module1 {
 		int* addr_of_remBlockSize = (int*)((byte*)a + 8);
 		byte** addr_of_curPtr = (byte**)((byte*)a + 12);
 		if (requestSize > *addr_of_remBlockSize) {
-			app(a, (byte***)a, (int*)((byte*)a + 4), addr_of_remBlockSize, addr_of_curPtr);
+			StartBlock(a, (byte***)a, (int*)((byte*)a + 4), addr_of_remBlockSize, addr_of_curPtr);
 		}
 		*addr_of_remBlockSize = *addr_of_remBlockSize - requestSize;
 		byte* result = (byte*)*(uint*)addr_of_curPtr;
@@ -1045,7 +1046,7 @@ internal partial class Module1 {
 		int* addr_of_remBlockSize = (int*)((byte*)a + 24);
 		byte** addr_of_curPtr = (byte**)((byte*)a + 28);
 		if (requestSize > *addr_of_remBlockSize) {
-			app(a, (byte***)((byte*)a + 16), (int*)((byte*)a + 20), addr_of_remBlockSize, addr_of_curPtr);
+			StartBlock(a, (byte***)((byte*)a + 16), (int*)((byte*)a + 20), addr_of_remBlockSize, addr_of_curPtr);
 		}
 		*addr_of_remBlockSize = *addr_of_remBlockSize - requestSize;
 		byte* result = (byte*)*(uint*)addr_of_curPtr;
@@ -1065,7 +1066,7 @@ internal partial class Module1 {
 		int* addr_of_remBlockSize = (int*)((byte*)a + elemNum * 4 + 256);
 		byte** addr_of_curPtr = (byte**)((byte*)a + elemNum * 4 + 368);
 		if (requestSize > *addr_of_remBlockSize) {
-			app(a, (byte***)((byte*)a + elemNum * 4 + 32), (int*)((byte*)a + elemNum * 4 + 144), addr_of_remBlockSize, addr_of_curPtr);
+			StartBlock(a, (byte***)((byte*)a + elemNum * 4 + 32), (int*)((byte*)a + elemNum * 4 + 144), addr_of_remBlockSize, addr_of_curPtr);
 		}
 		*addr_of_remBlockSize = *addr_of_remBlockSize - requestSize;
 		byte* result = (byte*)*(uint*)addr_of_curPtr;
@@ -1074,11 +1075,11 @@ internal partial class Module1 {
 	}
 	unsafe internal static void ReleaseNodeBlock(MemoryManager* a, byte* ptr)
 	{
-		apu(a, (byte****)((byte*)a + 496), (byte****)((byte*)a + 500), (byte****)((byte*)a + 504), (int*)((byte*)a + 508), ptr);
+		RecordFreedPiece(a, (byte****)((byte*)a + 496), (byte****)((byte*)a + 500), (byte****)((byte*)a + 504), (int*)((byte*)a + 508), ptr);
 	}
 	unsafe internal static void ReleaseLeafBlock(MemoryManager* a, byte* ptr)
 	{
-		apu(a, (byte****)((byte*)a + 512), (byte****)((byte*)a + 516), (byte****)((byte*)a + 520), (int*)((byte*)a + 524), ptr);
+		RecordFreedPiece(a, (byte****)((byte*)a + 512), (byte****)((byte*)a + 516), (byte****)((byte*)a + 520), (int*)((byte*)a + 524), ptr);
 	}
 	/// <summary>
 	/// Free lists per element count sit at 528, 640, 752 and 864 plus 4n. 864+4*27 = 972 is the
@@ -1086,7 +1087,7 @@ internal partial class Module1 {
 	/// </summary>
 	unsafe internal static void ReleaseElementBlock(MemoryManager* a, byte* ptr, int elemNum)
 	{
-		apu(a, (byte****)((byte*)a + elemNum * 4 + 528), (byte****)((byte*)a + elemNum * 4 + 640), (byte****)((byte*)a + elemNum * 4 + 752), (int*)((byte*)a + elemNum * 4 + 864), ptr);
+		RecordFreedPiece(a, (byte****)((byte*)a + elemNum * 4 + 528), (byte****)((byte*)a + elemNum * 4 + 640), (byte****)((byte*)a + elemNum * 4 + 752), (int*)((byte*)a + elemNum * 4 + 864), ptr);
 	}
 	unsafe internal static OcTree* InitOcTree(OcTree* a)
 	{
@@ -1100,7 +1101,7 @@ internal partial class Module1 {
 		bool constructed = false;
 		try {
 			if (ptr != null) {
-				ptr2 = apl(ptr);
+				ptr2 = ConstructMemoryManager(ptr);
 			}
 			constructed = true;
 		} finally {
@@ -1406,7 +1407,7 @@ internal partial class Module1 {
 		bool constructed = false;
 		try {
 			if (ptr != null) {
-				ptr2 = apl(ptr);
+				ptr2 = ConstructMemoryManager(ptr);
 			}
 			constructed = true;
 		} finally {
@@ -1415,50 +1416,51 @@ internal partial class Module1 {
 			}
 		}
 		*((uint*) a) = (uint)ptr2;
-		// The new manager must be configured before aql copies into it, since allocation reads
-		// these sizes.
+		// The new manager must be configured before CopySubtree copies into it, since allocation
+		// reads these sizes.
 		ConfigureMemoryManager(ptr2, 34, 1, 4, 4);
-		aql(a, (byte**)((byte*)a + 4), 0, root);
+		CopySubtree(a, (byte**)((byte*)a + 4), 0, root);
 		// The old manager is freed only after the copy. The old nodes, including root, live in its
-		// blocks until aql has finished reading them.
+		// blocks until CopySubtree has finished reading them.
 		if (ptr6 != null) {
 			ClearMemoryManager(ptr6);
 			delete((void*)ptr6);
 		}
 	}
 	/// <summary>
-	/// aqk runs over the current nodes before the rebuild moves them.
+	/// ClearNodeMarks runs over the current nodes before the rebuild moves them.
 	/// </summary>
 	unsafe internal static void ResetOcTree(OcTree* a)
 	{
-		aqk(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0);
+		ClearNodeMarks(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0);
 		RebuildOcTree(a);
 	}
 	unsafe internal static bool SentryIsOk(OutputStream.sentry* a)
 	{
 		return *(((byte*)a+ 4)) != 0;
 	}
-	unsafe internal static void CollectOcTreeLeaves(OcTree* a)
+	unsafe internal static void CompactDroppedElements(OcTree* a)
 	{
 		byte** ptr = (byte**)((byte*)a + 4);
-		ari(a, (byte*)*(uint*)ptr, 0);
-		// ari gets the root value, while arj gets the slot and may install a new root.
-		arj(a, ptr, 0);
+		MarkLeavesWithDropped(a, (byte*)*(uint*)ptr, 0);
+		// MarkLeavesWithDropped gets the root value, while CompactMarkedLeaves gets the slot and
+		// may install a new root.
+		CompactMarkedLeaves(a, ptr, 0);
 	}
-	unsafe internal static void DrawOcTreeQuads(OcTree* a)
+	unsafe internal static void DrawOcTreeFaces(OcTree* a)
 	{
-		// 7 is GL_QUADS, so aso must emit vertices in groups of four.
+		// 7 is GL_QUADS, so EmitLiveFaces must emit vertices in groups of four.
 		glBegin(7);
-		aso(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
+		EmitLiveFaces(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
 	}
-	unsafe internal static void DrawOcTreeEdgesNoLight(OcTree* a)
+	unsafe internal static void DrawOcTreeEdges(OcTree* a)
 	{
 		// 2896 is GL_LIGHTING. Lines are drawn unlit, and lighting is switched on afterwards
 		// whatever its earlier state was.
 		glDisable(2896);
 		glBegin(1);
-		asq(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
+		EmitLiveEdges(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
 		glEnable(2896);
 	}
@@ -1466,67 +1468,67 @@ internal partial class Module1 {
 	{
 		glPointSize((float)3.5);
 		glBegin(0);
-		asc(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
+		EmitLivePoints(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
 		glBegin(1);
 		glEnd();
 	}
-	unsafe internal static void DrawOcTreePointsSmall(OcTree* a)
+	unsafe internal static void DrawOcTreeCells(OcTree* a)
 	{
 		glPointSize((float)3.5);
 		glBegin(0);
-		asd(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
+		EmitLiveCells(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
 	}
-	unsafe internal static void DrawOcTreeQuadsAlt(OcTree* a)
+	unsafe internal static void DrawOcTreeDroppedFaces(OcTree* a)
 	{
 		glBegin(7);
-		ase(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
+		EmitDroppedFaces(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
 	}
-	unsafe internal static void DrawOcTreeEdges(OcTree* a)
+	unsafe internal static void DrawOcTreeStructure(OcTree* a)
 	{
 		glDisable(2896);
 		glBegin(1);
-		asg(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
+		EmitOcTreeEdges(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
 		glEnable(2896);
 	}
-	unsafe internal static void DrawOcTreeSmallPoints(OcTree* a)
+	unsafe internal static void DrawOcTreeDroppedPoints(OcTree* a)
 	{
 		glPointSize((float)3);
 		glBegin(0);
-		ash(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
+		EmitDroppedPoints(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
 	}
-	unsafe internal static void DrawOcTreeOverlay(OcTree* a)
+	unsafe internal static void DrawOcTreeKeptPointsAndEdges(OcTree* a)
 	{
 		glPointSize((float)10);
 		glBegin(0);
-		asi(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
+		EmitKeptPoints(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
 		glLineWidth((float)3);
 		glBegin(1);
-		asm(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
+		EmitKeptEdges(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
 	}
-	unsafe internal static void DrawOcTreeOverlayPoints(OcTree* a)
+	unsafe internal static void DrawOcTreeKeptCells(OcTree* a)
 	{
 		glPointSize((float)10);
 		glBegin(0);
-		asj(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
+		EmitKeptCells(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
 	}
-	unsafe internal static void DrawOcTreeSolid(OcTree* a)
+	unsafe internal static void DrawOcTreeSolidCells(OcTree* a)
 	{
 		glBegin(7);
-		ask(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
+		EmitSolidCells(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
 	}
-	unsafe internal static void DrawOcTreeSolidAlt(OcTree* a)
+	unsafe internal static void DrawOcTreeKeptFaces(OcTree* a)
 	{
 		glBegin(7);
-		asl(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
+		EmitKeptFaces(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
 	}
 	/// <summary>
@@ -1735,10 +1737,10 @@ internal partial class Module1 {
 			}
 		}
 	}
-	unsafe internal static void ClearOcTreeData(OcTree* a)
+	unsafe internal static void CleanUpOcTree(OcTree* a)
 	{
-		auf(a, (byte**)((byte*)a + 4), 0);
-		CollectOcTreeLeaves(a);
+		CollapseEmptySubtrees(a, (byte**)((byte*)a + 4), 0);
+		CompactDroppedElements(a);
 	}
 	internal static double TimeDifferenceSeconds(long _Time1, long _Time2)
 	{
@@ -1748,21 +1750,21 @@ internal partial class Module1 {
 	{
 		return (_time64(_Time));
 	}
-	unsafe internal static void SortOcTreeNodes(OcTree* a)
+	unsafe internal static void ResetOcTreeElements(OcTree* a)
 	{
-		atv(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0);
+		ResetElements(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0);
 	}
-	unsafe internal static void PruneOcTreeNodes(OcTree* a)
+	unsafe internal static void RestoreOcTreeElements(OcTree* a)
 	{
 		ClearLeafMarks(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0);
 	}
 	/// <summary>
 	/// Zeroes the four counters at 76 to 88 and clears dbStop, so ProcessOcTreeIfRunning will call
-	/// auk again.
+	/// RunThinningIteration again.
 	/// </summary>
 	unsafe internal static void ResetOcTreeStats(OcTree* a)
 	{
-		atv(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0);
+		ResetElements(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0);
 		dbStop = false;
 		*(((int*) ((byte*)a+ 88))) = 0;
 		*(((int*) ((byte*)a+ 84))) = 0;
@@ -1772,22 +1774,23 @@ internal partial class Module1 {
 	unsafe internal static void ProcessOcTreeIfRunning(OcTree* a)
 	{
 		if (!dbStop) {
-			auk(a);
+			RunThinningIteration(a);
 		}
 	}
-	unsafe internal static void ReleaseOcTreeNodesAlt(OcTree* a)
+	unsafe internal static void DropBareFacesAndCompact(OcTree* a)
 	{
 		byte** ptr = (byte**)((byte*)a + 4);
-		aux(a, (byte*)*(uint*)ptr, 0);
-		arj(a, ptr, 0);
+		DropBareFaces(a, (byte*)*(uint*)ptr, 0);
+		CompactMarkedLeaves(a, ptr, 0);
 	}
-	unsafe internal static void DestroyOcTreeNodes(OcTree* a)
+	unsafe internal static void DropBareEdgesAndCompact(OcTree* a)
 	{
 		byte** ptr = (byte**)((byte*)a + 4);
-		avd(a, (byte*)*(uint*)ptr, 0);
-		ave(a, ptr, 0);
-		// The root is read again after ave, so avh sees any root that ave installed.
-		avh(a, (byte*)*(uint*)ptr, 0);
+		DropBareEdges(a, (byte*)*(uint*)ptr, 0);
+		CompactLeaves(a, ptr, 0);
+		// The root is read again after CompactLeaves, so ClearKeptTimes sees any root that
+		// CompactLeaves installed.
+		ClearKeptTimes(a, (byte*)*(uint*)ptr, 0);
 	}
 	internal static double ElapsedSeconds(long _Time1, long _Time2)
 	{
@@ -1949,7 +1952,7 @@ internal partial class Module1 {
 	internal static bool ShouldRunStartupCleanup()
 	{
 		int result;
-		if (axf() && !ahr || axg() && !aht && __native_startup_state == __enative_startup_state.__uninitialized) {
+		if (HasPerProcessInitializers() && !ProcessInitialized || HasNativeInitializers() && !NativeInitialized && __native_startup_state == __enative_startup_state.__uninitialized) {
 			result = 1;
 		} else {
 			result = 0;
@@ -1958,7 +1961,7 @@ internal partial class Module1 {
 	}
 	internal static bool IsStartupComplete()
 	{
-		return ahs;
+		return ModuleInitialized;
 	}
 	internal static void ResetUnloadRegistrations()
 	{
@@ -1991,7 +1994,7 @@ internal partial class Module1 {
 	unsafe internal static void ReportModuleLoadFailure(e.LanguageSupport* a)
 	{
 		SetGcHandleMessage((NativeHandleSlot*)a, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-		axj();
+		InitializeDefaultDomain();
 	}
 	[System.Diagnostics.DebuggerStepThrough]
 	unsafe internal static void RegisterUnloadEvents(e.LanguageSupport* a)
@@ -2006,13 +2009,13 @@ internal partial class Module1 {
 	unsafe internal static int ExitCallbackHandler(void* cookie)
 	{
 		_exit_callback();
-		ahr = false;
-		if (aic) {
+		ProcessInitialized = false;
+		if (NativeCrtStarted) {
 			_cexit();
 			__native_startup_state = __enative_startup_state.__uninitialized;
-			aic = false;
+			NativeCrtStarted = false;
 		}
-		aht = false;
+		NativeInitialized = false;
 		return 0;
 	}
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
@@ -2020,12 +2023,12 @@ internal partial class Module1 {
 	internal static void OnAppDomainUnload(object source, EventArgs arguments)
 	{
 		// Exchange lets only the first unload event run the exit callback. The decrement is taken
-		// before the callback so the last domain still calls aya after it.
+		// before the callback so the last domain still calls CleanUpProcess after it.
 		if (UnloadRegistrations != 0 && Interlocked.Exchange(ref ExitCallbackTaken, 1) == 0) {
-			bool arg_30_0 = Interlocked.Decrement(ref ahu) == 0;
+			bool arg_30_0 = Interlocked.Decrement(ref DomainCount) == 0;
 			_app_exit_callback();
 			if (arg_30_0) {
-				aya();
+				CleanUpProcess();
 			}
 		}
 	}
@@ -2034,10 +2037,10 @@ internal partial class Module1 {
 	unsafe internal static void OnAppDomainFinish(e.LanguageSupport* a, Exception innerException)
 	{
 		try {
-			bool arg_10_0 = Interlocked.Decrement(ref ahu) == 0;
+			bool arg_10_0 = Interlocked.Decrement(ref DomainCount) == 0;
 			InvokeAppExitCallback();
 			if (arg_10_0) {
-				aya();
+				CleanUpProcess();
 			}
 		} catch (Exception ex) {
 			ChainException(innerException, ex);
@@ -2059,10 +2062,10 @@ internal partial class Module1 {
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try {
 			} finally {
-				Interlocked.Increment(ref ahu);
+				Interlocked.Increment(ref DomainCount);
 				flag = true;
 			}
-			axx(a);
+			InitializeModule(a);
 		} catch (Exception ex) {
 			if (flag) {
 				OnAppDomainFinish(a, ex);
@@ -2124,13 +2127,13 @@ internal partial class Module1 {
 	unsafe internal static void SetAppDomainHandle(object value)
 	{
 		AppDomainHandle = null;
-		ayn(value);
+		StoreLockObject(value);
 	}
 	[System.Diagnostics.DebuggerStepThrough]
 	internal static bool HasAppDomainHandle()
 	{
 		int result;
-		if (ayo() == null) {
+		if (GetLockObject() == null) {
 			result = 0;
 		} else {
 			result = 1;
@@ -2141,11 +2144,11 @@ internal partial class Module1 {
 	unsafe internal static void EnsureLockObject()
 	{
 		// The lock object is created lazily, and the depth restarts at 0 whenever a new one is
-		// made. ReleaseLockDepth calls ayp when the depth returns to 0.
+		// made. ReleaseLockDepth calls FreeLockObject when the depth returns to 0.
 		if (!HasAppDomainHandle()) {
 			object obj = new object();
 			AppDomainHandle = null;
-			ayn(obj);
+			StoreLockObject(obj);
 			LockDepth = 0;
 		}
 		LockDepth = LockDepth + 1;
@@ -2155,18 +2158,18 @@ internal partial class Module1 {
 	{
 		LockDepth = LockDepth - 1;
 		if (LockDepth == 0) {
-			ayp();
+			FreeLockObject();
 		}
 	}
 	[System.Diagnostics.DebuggerStepThrough]
 	internal static void EnterLockObject()
 	{
-		Monitor.Enter(ayo());
+		Monitor.Enter(GetLockObject());
 	}
 	[System.Diagnostics.DebuggerStepThrough]
 	internal static void ExitLockObject()
 	{
-		Monitor.Exit(ayo());
+		Monitor.Exit(GetLockObject());
 	}
 	/// <summary>
 	/// Enters only when the lock object exists. Call TryExitLockObject only after this returned
@@ -2177,7 +2180,7 @@ internal partial class Module1 {
 	{
 		bool result = false;
 		if (HasAppDomainHandle()) {
-			Monitor.Enter(ayo());
+			Monitor.Enter(GetLockObject());
 			result = true;
 		}
 		return result;
@@ -2187,7 +2190,7 @@ internal partial class Module1 {
 	{
 		bool result = false;
 		if (HasAppDomainHandle()) {
-			Monitor.Exit(ayo());
+			Monitor.Exit(GetLockObject());
 			result = true;
 		}
 		return result;
@@ -2203,7 +2206,7 @@ internal partial class Module1 {
 	{
 		LockDepth = LockDepth - 1;
 		if (LockDepth == 0) {
-			ayp();
+			FreeLockObject();
 		}
 	}
 	[System.Diagnostics.DebuggerStepThrough]
@@ -2215,9 +2218,9 @@ internal partial class Module1 {
 			// 32 pointer-sized slots, matching the size 32. The list is kept encoded, and begin
 			// equal to end means empty.
 			IntPtr intPtr = Marshal.AllocHGlobal(32 * sizeof(void*));
-			aih = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
-			aii = aih;
-			aig = 32U;
+			__onexitbegin_m = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
+			__onexitend_m = __onexitbegin_m;
+			__exit_list_size = 32U;
 			result = 1;
 		}
 		return result;

@@ -135,11 +135,11 @@ void SetManagedEntries(void (*callback)(void*, void*), void (*draw)(void*), int 
 	managedHandle = handle;
 }
 
-void* CreateWindowWithLabel(void* b, int x, int y, int w, int h, const char* l) { attach(b, new Fl_Double_Window(x, y, w, h, l)); return b; }
-void* CreateWindowAt(void* b, int w, int h, const char* l) { attach(b, new Fl_Double_Window(w, h, l)); return b; }
-void* CreateButton(void* b, int x, int y, int w, int h, const char* l) { attach(b, new Fl_Button(x, y, w, h, l)); return b; }
-void* CreateCheckButton(void* b, int x, int y, int w, int h, const char* l) { attach(b, new Fl_Check_Button(x, y, w, h, l)); return b; }
-void* CreateMenu(void* b, int x, int y, int w, int h, const char* l) { attach(b, new Fl_Menu_Bar(x, y, w, h, l)); return b; }
+void* ConstructWindowAt(void* b, int x, int y, int w, int h, const char* l) { attach(b, new Fl_Double_Window(x, y, w, h, l)); return b; }
+void* ConstructWindow(void* b, int w, int h, const char* l) { attach(b, new Fl_Double_Window(w, h, l)); return b; }
+void* ConstructButton(void* b, int x, int y, int w, int h, const char* l) { attach(b, new Fl_Button(x, y, w, h, l)); return b; }
+void* ConstructCheckButton(void* b, int x, int y, int w, int h, const char* l) { attach(b, new Fl_Check_Button(x, y, w, h, l)); return b; }
+void* ConstructMenu(void* b, int x, int y, int w, int h, const char* l) { attach(b, new Fl_Menu_Bar(x, y, w, h, l)); return b; }
 void* ConstructValueSlider(void* b, int x, int y, int w, int h, const char* l) { attach(b, new Fl_Value_Slider(x, y, w, h, l)); return b; }
 void* ConstructValueInput(void* b, int x, int y, int w, int h, const char* l) { attach(b, new Fl_Value_Input(x, y, w, h, l)); return b; }
 
@@ -154,15 +154,15 @@ void InitGlWindow(void* b) {
 	attach(b, new GlueGlWindow(x, y, w, h, l));
 }
 
-void MenuDispose(void* b) { detach(b); }
+void DestroyMenu(void* b) { detach(b); }
 
 void WindowShow(void* b) { applyWrites(); widgets[b]->show(); }
 void DoubleWindowShow(void* b) { WindowShow(b); }
-int WindowGetValue(void* b, int e) { return ((GlueGlWindow*)widgets[b])->baseHandle(e); }
+int HandleWindowEvent(void* b, int e) { return ((GlueGlWindow*)widgets[b])->baseHandle(e); }
 void WidgetInvalidate(void* b) { widgets[b]->redraw(); }
 void ActivateWidget(void* b) { widgets[b]->activate(); }
 void DeactivateWidget(void* b) { widgets[b]->deactivate(); }
-void GroupClose(void* b) { ((Fl_Group*)widgets[b])->end(); }
+void EndGroup(void* b) { ((Fl_Group*)widgets[b])->end(); }
 int SetButtonValue(void* b, int v) { int r = ((Fl_Button*)widgets[b])->value(v); AT(b, 72, char) = (char)v; return r; }
 void SetValuatorStep(void* b, double s) { ((Fl_Valuator*)widgets[b])->step(s); }
 int SetValuatorValue(void* b, double v) { int r = ((Fl_Valuator*)widgets[b])->value(v); AT(b, 72, double) = v; return r; }
@@ -174,7 +174,7 @@ char* FileChooser(const char* message, const char* pattern, const char* fname, i
 // Fl_Menu_::menu(): the items are in FLTK 1.1's 28-byte layout (text 0, shortcut 4, callback 8,
 // user data 12, flags 16, label type 20, font 21, size 22, colour 24). An item with a callback
 // calls the program back with its own address.
-void MenuAddItem(void* b, void* items) {
+void SetMenuItems(void* b, void* items) {
 	int n = 0;
 	for (int depth = 0;; n++) {
 		char* it = (char*)items + 28 * n;

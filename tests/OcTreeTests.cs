@@ -23,10 +23,10 @@ public unsafe class OcTreeTests
         GLWindow* view = TestData.ViewOf(TestData.Slab);
         Module1.ApplyTreeStepEight(view);
         string first = TestData.Temp("first.oct"), second = TestData.Temp("second.oct");
-        Module1.ApplyTreeFileStep(view, TestData.C(first));
+        Module1.SaveOcTreeFile(view, TestData.C(first));
         GLWindow* other = (GLWindow*)Crt.zalloc(264);
         Module1.OpenOcTreeFile(other, TestData.C(first));
-        Module1.ApplyTreeFileStep(other, TestData.C(second));
+        Module1.SaveOcTreeFile(other, TestData.C(second));
         Assert.Equal(File.ReadAllBytes(first), File.ReadAllBytes(second));
         Assert.Equal(TestData.Live(TestData.Tree(view), 2), TestData.Live(TestData.Tree(other), 2));
     }
@@ -42,9 +42,9 @@ public unsafe class OcTreeTests
         Assert.Equal(0u, *(uint*)((byte*)TestData.Tree(view) + 4));
         Module1.ApplyTreeStepOne(view);
         Module1.ApplyTreeStepSix(view);
-        Module1.ApplyTreeFileStep(view, TestData.C(saved));
+        Module1.SaveOcTreeFile(view, TestData.C(saved));
         Assert.Equal("an earlier tree", File.ReadAllText(saved));
-        Module1.ReloadOcTreeFile(view, TestData.C(TestData.Temp("missing.vol")));
+        Module1.OpenVolumeFile(view, TestData.C(TestData.Temp("missing.vol")));
         Assert.Equal(0u, *(uint*)((byte*)TestData.Tree(view) + 4));
     }
 
@@ -53,7 +53,7 @@ public unsafe class OcTreeTests
     {
         GLWindow* view = TestData.ViewOf(TestData.Block);
         string path = TestData.Temp("export.ply");
-        Module1.ApplyTreeFileStepTwo(view, TestData.C(path));
+        Module1.ExportOcTreeFile(view, TestData.C(path));
         PlyFile* ply = Module.ply_open_for_reading(TestData.C(path));
         Assert.True(ply != null);
         Assert.Equal(108 * 4, Module.ply_get_element_description(ply, TestData.C("vertex")));

@@ -32,7 +32,7 @@ public unsafe class StepTests
     {
         MainFrm* frm = Module1.CreateMainFrm();
         GLWindow* view = (GLWindow*)WindowTests.Slot(frm, 48);
-        Module1.ReloadOcTreeFile(view, TestData.C(TestData.Slab));
+        Module1.OpenVolumeFile(view, TestData.C(TestData.Slab));
         Fl_Widget* eight = (Fl_Widget*)WindowTests.Slot(frm, 8 + 4 * 7);
         Fl_Widget* nine = (Fl_Widget*)WindowTests.Slot(frm, 8 + 4 * 8);
         Module1.DispatchCallback(nine, null);
@@ -59,7 +59,7 @@ public unsafe class StepTests
         Module1.ApplyTreeStepNine(view);
         for (int n = 0; n < 3; n++)
             Module1.ApplyTreeStepEight(view);
-        Module1.ReloadOcTreeFile(view, TestData.C(TestData.Slab));
+        Module1.OpenVolumeFile(view, TestData.C(TestData.Slab));
         for (int n = 0; n < 40 && !Module1.dbStop; n++)
             Module1.ApplyTreeStepEight(view);
         OcTree* tree = TestData.Tree(view);

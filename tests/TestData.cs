@@ -41,7 +41,7 @@ internal static unsafe class TestData
     internal static GLWindow* ViewOf(string volume)
     {
         GLWindow* view = (GLWindow*)Crt.zalloc(264);
-        Module1.ReloadOcTreeFile(view, C(volume));
+        Module1.OpenVolumeFile(view, C(volume));
         return view;
     }
 

@@ -43,7 +43,7 @@ public unsafe class WindowTests
     {
         MainFrm* frm = Module1.CreateMainFrm();
         GLWindow* view = (GLWindow*)Slot(frm, 48);
-        Module1.ReloadOcTreeFile(view, TestData.C(TestData.Block));
+        Module1.OpenVolumeFile(view, TestData.C(TestData.Block));
         Module1.DoubleWindowShow((Fl_Double_Window*)Slot(frm, 0));
         for (int n = 0; n < 50; n++)
             Module.CheckEvents();
@@ -62,9 +62,9 @@ public unsafe class WindowTests
     public void DraggingTurnsTheViewAboutTheScreenAxesAndZooms()
     {
         GLWindow* view = Module1.CreateGLWindow(0, 0, 100, 100);
-        Module1.aim = 100; Module1.aio = 100; Module1.ain = 0x01000000;
+        Module1.e_x = 100; Module1.e_y = 100; Module1.e_state = 0x01000000;
         Assert.Equal(1, Module1.GLWindowHandle(view, 1));
-        Module1.aim = 280;
+        Module1.e_x = 280;
         Assert.Equal(1, Module1.GLWindowHandle(view, 5));
         float* nx = stackalloc float[3];
         float* ny = stackalloc float[3];
@@ -72,8 +72,8 @@ public unsafe class WindowTests
         Assert.Equal(0, nx[0], 4); Assert.Equal(0, nx[1], 4); Assert.Equal(1, nx[2], 4);
         Assert.Equal(1, ny[1], 4);
 
-        Module1.ain = 0x04000000;
-        Module1.aio = 200;
+        Module1.e_state = 0x04000000;
+        Module1.e_y = 200;
         Module1.GLWindowHandle(view, 5);
         Assert.True(*(float*)((byte*)view + 164) > 6);
     }
@@ -82,16 +82,16 @@ public unsafe class WindowTests
     public void StartUpCountsTheModuleAndExitRunsTheRegisteredCallbacks()
     {
         e.LanguageSupport* a = Module1.CreateHandleHolder((e.LanguageSupport*)Crt.zalloc(8));
-        int before = Module1.ahu;
+        int before = Module1.DomainCount;
         Module1.LoadModuleSafe(a);
         Module1.FreeHandleHolder(a);
-        Assert.Equal(before + 1, Module1.ahu);
-        Assert.True(Module1.ahs && Module1.ahr && Module1.aic);
+        Assert.Equal(before + 1, Module1.DomainCount);
+        Assert.True(Module1.ModuleInitialized && Module1.ProcessInitialized && Module1.NativeCrtStarted);
         Module1._atexit_m_appdomain(&ExitCallback);
 
         Module1.OnAppDomainUnload(null, null);
         Assert.True(exitCallbackRan);
-        Assert.Equal(before, Module1.ahu);
-        Assert.False(Module1.aic);
+        Assert.Equal(before, Module1.DomainCount);
+        Assert.False(Module1.NativeCrtStarted);
     }
 }
