@@ -38,7 +38,7 @@ internal partial class Module1 {
 	/// <summary>
 	/// The module initialiser. Each stage leaves its own failure message in the handle first.
 	/// </summary>
-	unsafe internal static void InitializeModule(e.LanguageSupport* a)
+	unsafe internal static void InitializeModule(CrtImplementationDetails.LanguageSupport* a)
 	{
 		ReportModuleLoadFailure(a);
 		NativeCrtStarted = true;

@@ -330,7 +330,7 @@ internal partial class Module1 {
 	{
 		unsafe {
 			byte* support = stackalloc byte[8];
-			e.LanguageSupport* a = CreateHandleHolder((e.LanguageSupport*)support);
+			CrtImplementationDetails.LanguageSupport* a = CreateHandleHolder((CrtImplementationDetails.LanguageSupport*)support);
 			LoadModuleSafe(a);
 			FreeHandleHolder(a);
 			SetManagedEntries(&OnWidgetCallback, &OnGlWindowDraw, &OnGlWindowHandle);

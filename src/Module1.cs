@@ -13,17 +13,17 @@ internal partial class Module1 {
 	[FixedAddressValueType]
 	internal static int ExitCallbackTaken;
 	[FixedAddressValueType]
-	internal static e.Progress.State WorkerProgress;
+	internal static CrtImplementationDetails.Progress.State WorkerProgress;
 	[FixedAddressValueType]
 	internal static bool LoadPending;
 	[FixedAddressValueType]
-	internal static e.Progress.State LoaderProgress;
+	internal static CrtImplementationDetails.Progress.State LoaderProgress;
 	[FixedAddressValueType]
 	internal static int UnloadRegistrations;
 	[FixedAddressValueType]
-	internal static e.Progress.State ExitProgress;
+	internal static CrtImplementationDetails.Progress.State ExitProgress;
 	[FixedAddressValueType]
-	internal static e.Progress.State UnloadProgress;
+	internal static CrtImplementationDetails.Progress.State UnloadProgress;
 	[FixedAddressValueType]
 	internal static uint __exit_list_size_app_domain;
 	[FixedAddressValueType]
@@ -1977,27 +1977,27 @@ internal partial class Module1 {
 	}
 	internal static void ResetExitProgress()
 	{
-		ExitProgress = e.Progress.State.Uninitialized;
+		ExitProgress = CrtImplementationDetails.Progress.State.Uninitialized;
 	}
 	internal static void ResetLoaderProgress()
 	{
-		LoaderProgress = e.Progress.State.Uninitialized;
+		LoaderProgress = CrtImplementationDetails.Progress.State.Uninitialized;
 	}
 	internal static void ResetUnloadProgress()
 	{
-		UnloadProgress = e.Progress.State.Uninitialized;
+		UnloadProgress = CrtImplementationDetails.Progress.State.Uninitialized;
 	}
 	internal static void ResetWorkerProgress()
 	{
-		WorkerProgress = e.Progress.State.Uninitialized;
+		WorkerProgress = CrtImplementationDetails.Progress.State.Uninitialized;
 	}
-	unsafe internal static void ReportModuleLoadFailure(e.LanguageSupport* a)
+	unsafe internal static void ReportModuleLoadFailure(CrtImplementationDetails.LanguageSupport* a)
 	{
 		SetGcHandleMessage((NativeHandleSlot*)a, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
 		InitializeDefaultDomain();
 	}
 	[System.Diagnostics.DebuggerStepThrough]
-	unsafe internal static void RegisterUnloadEvents(e.LanguageSupport* a)
+	unsafe internal static void RegisterUnloadEvents(CrtImplementationDetails.LanguageSupport* a)
 	{
 		SetGcHandleMessage((NativeHandleSlot*)a, "The C++ module failed to load during registration for the unload events.\n");
 		RegisterUnloadHandler(new EventHandler(OnAppDomainUnload));
@@ -2034,7 +2034,7 @@ internal partial class Module1 {
 	}
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[System.Diagnostics.DebuggerStepThrough]
-	unsafe internal static void OnAppDomainFinish(e.LanguageSupport* a, Exception innerException)
+	unsafe internal static void OnAppDomainFinish(CrtImplementationDetails.LanguageSupport* a, Exception innerException)
 	{
 		try {
 			bool arg_10_0 = Interlocked.Decrement(ref DomainCount) == 0;
@@ -2048,7 +2048,7 @@ internal partial class Module1 {
 	}
 	[System.Diagnostics.DebuggerStepThrough]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-	unsafe internal static void LoadModuleSafe(e.LanguageSupport* a)
+	unsafe internal static void LoadModuleSafe(CrtImplementationDetails.LanguageSupport* a)
 	{
 		bool flag = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
@@ -2073,12 +2073,12 @@ internal partial class Module1 {
 			ReportFatalError(GetGcHandleMessage((NativeHandleSlot*)a), ex);
 		}
 	}
-	unsafe internal static e.LanguageSupport* CreateHandleHolder(e.LanguageSupport* a)
+	unsafe internal static CrtImplementationDetails.LanguageSupport* CreateHandleHolder(CrtImplementationDetails.LanguageSupport* a)
 	{
 		AllocGcHandle((NativeHandleSlot*)a);
 		return a;
 	}
-	unsafe internal static void FreeHandleHolder(e.LanguageSupport* a)
+	unsafe internal static void FreeHandleHolder(CrtImplementationDetails.LanguageSupport* a)
 	{
 		FreeGcHandle((NativeHandleSlot*)a);
 	}
@@ -2240,7 +2240,7 @@ internal partial class Module1 {
 	[System.Diagnostics.DebuggerStepThrough]
 	internal static ModuleHandle GetThisModuleHandle()
 	{
-		return typeof(e.ThisModule).Module.ModuleHandle;
+		return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
 	}
 	[System.Diagnostics.DebuggerStepThrough]
 	unsafe internal static delegate*<void*> ResolveMethodPointer(delegate*<void*> methodToken)

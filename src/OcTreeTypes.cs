@@ -36,7 +36,7 @@ internal struct Fl_Value_Input { }
 
 internal enum __enative_startup_state { __uninitialized }
 
-namespace e {
+namespace CrtImplementationDetails {
 	internal struct LanguageSupport { }
 	internal sealed class ThisModule { }
 	internal static class Progress {

@@ -81,7 +81,7 @@ public unsafe class WindowTests
     [Fact]
     public void StartUpCountsTheModuleAndExitRunsTheRegisteredCallbacks()
     {
-        e.LanguageSupport* a = Module1.CreateHandleHolder((e.LanguageSupport*)Crt.zalloc(8));
+        CrtImplementationDetails.LanguageSupport* a = Module1.CreateHandleHolder((CrtImplementationDetails.LanguageSupport*)Crt.zalloc(8));
         int before = Module1.DomainCount;
         Module1.LoadModuleSafe(a);
         Module1.FreeHandleHolder(a);
