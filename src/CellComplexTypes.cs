@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 
-// Native types of part 2 and of the C++ library it was built with (codes as in the analysis:
-// ff = set<int>, fo = list<HitRecord::Hit>, fw = deque<int>, gz = vector<vector<uchar>>, ...).
+// Native types of part 2 and of the C++ library it was built with; a library type is named for
+// its template (set_int = set<int>, list_Hit = list<HitRecord::Hit>, _List_nod_Hit its node).
 // Each is opaque memory reached through offsets; a size is given only where a value is passed.
 internal struct CellComplex { }
 internal struct elementU_0d { }
@@ -47,54 +47,54 @@ namespace std {
   internal struct _Nonscalar_ptr_iterator_tag { }
   internal struct bidirectional_iterator_tag { }
   internal struct forward_iterator_tag { }
-  [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct al { }
-  internal struct ab { }
-  internal struct am { }
-  internal struct an { }
-  internal struct ce { internal struct const_iterator { } }
-  internal struct cg { internal struct const_iterator { } }
-  internal struct cm { }
+  [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct fpos { }
+  internal struct ctype { }
+  internal struct basic_ios { }
+  internal struct basic_streambuf { }
+  internal struct vector_int { internal struct const_iterator { } }
+  internal struct vector_float { internal struct const_iterator { } }
+  internal struct allocator_int { }
   internal struct eh { }
-  internal struct fe { }
-  internal struct ff { internal struct iterator { } internal struct const_iterator { } }
-  internal struct fg { internal struct _Node { } }
-  internal struct fh { }
-  internal struct fi { }
-  internal struct fj { }
-  internal struct fk { }
-  internal struct fl { }
-  internal struct fo {
+  internal struct less_int { }
+  internal struct set_int { internal struct iterator { } internal struct const_iterator { } }
+  internal struct _Tree_nod_int { internal struct _Node { } }
+  internal struct _Tree_ptr_int { }
+  internal struct allocator_tree_node { }
+  internal struct allocator_tree_nodeptr { }
+  internal struct _Tree_val_int { }
+  internal struct _Tset_traits_int { }
+  internal struct list_Hit {
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct iterator { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct const_iterator { }
   }
-  internal struct fq { }
-  internal struct fr { }
-  internal struct fs { }
-  internal struct ft { internal struct iterator { } internal struct const_iterator { } }
-  internal struct fu { }
-  internal struct fv { internal struct iterator { } internal struct const_iterator { } }
-  internal struct fw { internal struct iterator { } internal struct const_iterator { } }
-  internal struct fx { internal struct _Node { } }
-  internal struct fy { }
-  internal struct fz { }
-  internal struct ga { }
-  internal struct gb { }
-  internal struct gc { }
-  internal struct gd { }
-  internal struct ge { }
-  internal struct gf { }
-  internal struct gg { }
-  internal struct gj { internal struct iterator { } }
-  internal struct go { }
-  internal struct gp { }
-  internal struct gq { }
-  internal struct gr { }
-  internal struct gs { }
-  internal struct gy { }
-  internal struct gz { [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct const_iterator { } }
-  internal struct ha { [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct const_iterator { } }
-  internal struct hc { }
-  internal struct hd { }
-  internal struct jg { }
-  internal struct q { internal struct iterator { } }
+  internal struct queue_int { }
+  internal struct allocator_Hit { }
+  internal struct allocator_Vertex { }
+  internal struct vector_Vertex { internal struct iterator { } internal struct const_iterator { } }
+  internal struct allocator_uint { }
+  internal struct vector_uint { internal struct iterator { } internal struct const_iterator { } }
+  internal struct deque_int { internal struct iterator { } internal struct const_iterator { } }
+  internal struct _List_nod_Hit { internal struct _Node { } }
+  internal struct _List_ptr_Hit { }
+  internal struct _Vector_val_Vertex { }
+  internal struct _Vector_val_uint { }
+  internal struct _List_val_Hit { }
+  internal struct allocator_list_node { }
+  internal struct allocator_list_nodeptr { }
+  internal struct _Deque_map_int { }
+  internal struct allocator_intptr { }
+  internal struct _Deque_val_int { }
+  internal struct vector_elementptr { internal struct iterator { } }
+  internal struct basic_ofstream { }
+  internal struct allocator_elementptr { }
+  internal struct basic_filebuf { }
+  internal struct _Vector_val_elementptr { }
+  internal struct codecvt { }
+  internal struct allocator_vector_vector_uchar { }
+  internal struct vector_vector_uchar { [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct const_iterator { } }
+  internal struct vector_uchar { [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct const_iterator { } }
+  internal struct allocator_vector_uchar { }
+  internal struct allocator_uchar { }
+  internal struct allocator_double { }
+  internal struct basic_string { internal struct iterator { } }
 }

@@ -5,10 +5,10 @@ using std;
 internal partial class Module
 {
     /// <summary>
-    /// All four fields are zeroed, so bzj reports the result as empty.
+    /// All four fields are zeroed, so IsEmpty reports the result as empty.
     /// </summary>
     [SpecialName]
-    public static unsafe fw* bzi(fw* a)
+    public static unsafe deque_int* Construct(deque_int* a)
     {
         *(int*)((nint)a + 4) = 0;
         *(int*)((nint)a + 8) = 0;
@@ -18,7 +18,7 @@ internal partial class Module
     }
 
     [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
-    public static unsafe bool bzj(fw* a)
+    public static unsafe bool IsEmpty(deque_int* a)
     {
         return *(int*)((nint)a + 16) == 0;
     }
@@ -28,7 +28,7 @@ internal partial class Module
     /// is also reset, so an emptied container starts again from offset 0. Otherwise the front
     /// offset at +12 moves on by one, wrapping at the end of the map.
     /// </summary>
-    public static unsafe void bzm(fw* a)
+    public static unsafe void PopFront(deque_int* a)
     {
         uint b;
         uint c = (uint)(*(int*)((nint)a + 16));
@@ -44,50 +44,50 @@ internal partial class Module
         }
     }
 
-    public static unsafe ShapeNameSpace.Vertex* bzo(ft.iterator* a)
+    public static unsafe ShapeNameSpace.Vertex* Dereference(vector_Vertex.iterator* a)
     {
         return (ShapeNameSpace.Vertex*)*(int*)a;
     }
 
-    public static unsafe uint* bzq(fv.iterator* a)
+    public static unsafe uint* Dereference(vector_uint.iterator* a)
     {
         return (uint*)*(int*)a;
     }
 
-    public static unsafe fx._Node** bzs(fx._Node* _Pnode)
+    public static unsafe _List_nod_Hit._Node** PrevOf(_List_nod_Hit._Node* _Pnode)
     {
-        return (fx._Node**)((nint)_Pnode + 4);
+        return (_List_nod_Hit._Node**)((nint)_Pnode + 4);
     }
 
-    public static unsafe HitRecord.Hit* bzt(fx._Node* _Pnode)
+    public static unsafe HitRecord.Hit* ValueOf(_List_nod_Hit._Node* _Pnode)
     {
         return (HitRecord.Hit*)((nint)_Pnode + 8);
     }
 
     [SpecialName]
-    public static unsafe gb* bzw(gb* a, fr* _Al)
+    public static unsafe _List_val_Hit* Construct(_List_val_Hit* a, allocator_Hit* _Al)
     {
         return a;
     }
 
-    public static unsafe void bzx(gc* a, fx._Node* _Ptr, uint _0)
+    public static unsafe void Deallocate(allocator_list_node* a, _List_nod_Hit._Node* _Ptr, uint _0)
     {
         delete((void*)_Ptr);
     }
 
-    public static unsafe fx._Node* bzy(gc* a, uint _Count)
+    public static unsafe _List_nod_Hit._Node* Allocate(allocator_list_node* a, uint _Count)
     {
-        return (fx._Node*)@new(_Count * 80u);
+        return (_List_nod_Hit._Node*)@new(_Count * 80u);
     }
 
-    public static unsafe void bzz(gc* a, fx._Node* _Ptr)
+    public static unsafe void Destroy(allocator_list_node* a, _List_nod_Hit._Node* _Ptr)
     {
     }
 
     /// <summary>
     /// The value is stored only when the target pointer is non-null.
     /// </summary>
-    public static unsafe void caa(gd* a, fx._Node** _Ptr, fx._Node** _Val)
+    public static unsafe void ConstructPointer(allocator_list_nodeptr* a, _List_nod_Hit._Node** _Ptr, _List_nod_Hit._Node** _Val)
     {
         if (_Ptr != null)
         {
@@ -95,50 +95,50 @@ internal partial class Module
         }
     }
 
-    public static unsafe void cab(gd* a, fx._Node** _Ptr)
+    public static unsafe void Destroy(allocator_list_nodeptr* a, _List_nod_Hit._Node** _Ptr)
     {
     }
 
     [SpecialName]
-    public static unsafe fo.const_iterator* cac(fo.const_iterator* a, fx._Node* _Pnode)
+    public static unsafe list_Hit.const_iterator* Construct(list_Hit.const_iterator* a, _List_nod_Hit._Node* _Pnode)
     {
         *(int*)a = (int)_Pnode;
         return a;
     }
 
-    public static unsafe fx._Node* cae(fo.const_iterator* a)
+    public static unsafe _List_nod_Hit._Node* NodeOf(list_Hit.const_iterator* a)
     {
-        return (fx._Node*)*(int*)a;
+        return (_List_nod_Hit._Node*)*(int*)a;
     }
 
     /// <summary>
     /// 89478485 vertices of 48 bytes is 4294967280 bytes, the largest count that fits in a 32-bit
     /// size.
     /// </summary>
-    public static unsafe uint caf(ft* a)
+    public static unsafe uint MaxSize(vector_Vertex* a)
     {
         return 89478485;
     }
 
-    public static unsafe void cag(ft* a, ShapeNameSpace.Vertex* _First, ShapeNameSpace.Vertex* _Last)
+    public static unsafe void DestroyRange(vector_Vertex* a, ShapeNameSpace.Vertex* _First, ShapeNameSpace.Vertex* _Last)
     {
         _Nonscalar_ptr_iterator_tag b, c;
         b = c;
-        cbz(_First, _Last, (fs*)a, b);
+        DestroyRange(_First, _Last, (allocator_Vertex*)a, b);
     }
 
     [SpecialName]
-    public static unsafe fs* bzc(fs* a, fs* _0)
+    public static unsafe allocator_Vertex* Construct(allocator_Vertex* a, allocator_Vertex* _0)
     {
         return a;
     }
 
-    public static unsafe void cai(fs* a, ShapeNameSpace.Vertex* _Ptr, uint _0)
+    public static unsafe void Deallocate(allocator_Vertex* a, ShapeNameSpace.Vertex* _Ptr, uint _0)
     {
         delete((void*)_Ptr);
     }
 
-    public static unsafe ShapeNameSpace.Vertex* caj(fs* a, uint _Count)
+    public static unsafe ShapeNameSpace.Vertex* Allocate(allocator_Vertex* a, uint _Count)
     {
         return (ShapeNameSpace.Vertex*)@new(_Count * 48u);
     }
@@ -147,32 +147,32 @@ internal partial class Module
     /// 1073741823 times 4 bytes is 4294967292, the largest count of 4-byte items that fits in 32
     /// bits.
     /// </summary>
-    public static unsafe uint cak(fv* a)
+    public static unsafe uint MaxSize(vector_uint* a)
     {
         return 1073741823;
     }
 
-    public static unsafe void cal(fv* a, uint* _First, uint* _Last)
+    public static unsafe void DestroyRange(vector_uint* a, uint* _First, uint* _Last)
     {
     }
 
     [SpecialName]
-    public static unsafe fu* bzh(fu* a, fu* _0)
+    public static unsafe allocator_uint* Construct(allocator_uint* a, allocator_uint* _0)
     {
         return a;
     }
 
-    public static unsafe void can(fu* a, uint* _Ptr, uint _0)
+    public static unsafe void Deallocate(allocator_uint* a, uint* _Ptr, uint _0)
     {
         delete((void*)_Ptr);
     }
 
-    public static unsafe uint* cao(fu* a, uint _Count)
+    public static unsafe uint* Allocate(allocator_uint* a, uint _Count)
     {
         return (uint*)@new(_Count << 2);
     }
 
-    public static unsafe fw.iterator* cap(fw* a, fw.iterator* b)
+    public static unsafe deque_int.iterator* End(deque_int* a, deque_int.iterator* b)
     {
         // The end position is the value at +12 plus the count at +16. The caller's iterator is
         // filled and returned.
@@ -183,102 +183,102 @@ internal partial class Module
     }
 
     [SpecialName]
-    public static unsafe ge* car(ge* a, cm* _Al)
+    public static unsafe _Deque_map_int* Construct(_Deque_map_int* a, allocator_int* _Al)
     {
         return a;
     }
 
-    public static unsafe void cas(gf* a, int** _Ptr, uint _0)
+    public static unsafe void Deallocate(allocator_intptr* a, int** _Ptr, uint _0)
     {
         delete((void*)_Ptr);
     }
 
-    public static unsafe void cat(gf* a, int** _Ptr)
+    public static unsafe void Destroy(allocator_intptr* a, int** _Ptr)
     {
     }
 
     [SpecialName]
-    public static unsafe ft.iterator* cau(ft.iterator* a, ShapeNameSpace.Vertex* _Ptr)
+    public static unsafe vector_Vertex.iterator* Construct(vector_Vertex.iterator* a, ShapeNameSpace.Vertex* _Ptr)
     {
         *(int*)a = (int)_Ptr;
         return a;
     }
 
-    public static unsafe ft.iterator* cav(ft.iterator* a, int _Off)
+    public static unsafe vector_Vertex.iterator* Advance(vector_Vertex.iterator* a, int _Off)
     {
         *(int*)a = *(int*)a + _Off * 48;
         return a;
     }
 
-    public static unsafe ShapeNameSpace.Vertex* caw(ft.const_iterator* a)
+    public static unsafe ShapeNameSpace.Vertex* Dereference(vector_Vertex.const_iterator* a)
     {
         return (ShapeNameSpace.Vertex*)*(int*)a;
     }
 
     [SpecialName]
-    public static unsafe fv.iterator* cax(fv.iterator* a, uint* _Ptr)
+    public static unsafe vector_uint.iterator* Construct(vector_uint.iterator* a, uint* _Ptr)
     {
         *(int*)a = (int)_Ptr;
         return a;
     }
 
-    public static unsafe fv.iterator* cay(fv.iterator* a, int _Off)
+    public static unsafe vector_uint.iterator* Advance(vector_uint.iterator* a, int _Off)
     {
         *(int*)a = *(int*)a + (sizeof(uint) * _Off);
         return a;
     }
 
-    public static unsafe uint* caz(fv.const_iterator* a)
+    public static unsafe uint* Dereference(vector_uint.const_iterator* a)
     {
         return (uint*)*(int*)a;
     }
 
-    public static unsafe uint cbc(fo* a)
+    public static unsafe uint MaxSize(list_Hit* a)
     {
         return 59652323;
     }
 
     [SpecialName]
-    public static unsafe fx* cbd(fx* a, fr* _Al)
+    public static unsafe _List_nod_Hit* Construct(_List_nod_Hit* a, allocator_Hit* _Al)
     {
         return a;
     }
 
-    public static unsafe uint cbe(fs* a)
+    public static unsafe uint MaxSize(allocator_Vertex* a)
     {
         return 89478485;
     }
 
-    public static unsafe uint cbf(fu* a)
+    public static unsafe uint MaxSize(allocator_uint* a)
     {
         return 1073741823;
     }
 
-    public static unsafe uint cbg(fw* a)
+    public static unsafe uint MaxSize(deque_int* a)
     {
         return 1073741823;
     }
 
     [SpecialName]
-    public static unsafe gg* cbi(gg* a, cm* _Al)
+    public static unsafe _Deque_val_int* Construct(_Deque_val_int* a, allocator_int* _Al)
     {
         return a;
     }
 
-    public static unsafe int** cbj(gf* a, uint _Count)
+    public static unsafe int** Allocate(allocator_intptr* a, uint _Count)
     {
         return (int**)@new(_Count << 2);
     }
 
     [SpecialName]
-    public static unsafe ft.const_iterator* cbk(ft.const_iterator* a, ShapeNameSpace.Vertex* _Ptr)
+    public static unsafe vector_Vertex.const_iterator* Construct(vector_Vertex.const_iterator* a, ShapeNameSpace.Vertex* _Ptr)
     {
         *(int*)a = (int)_Ptr;
         return a;
     }
 
     [SpecialName]
-    public static unsafe fv.const_iterator* cbl(fv.const_iterator* a, uint* _Ptr)
+    public static unsafe vector_uint.const_iterator* Construct(vector_uint.const_iterator* a, uint* _Ptr)
     {
         *(int*)a = (int)_Ptr;
         return a;
@@ -288,16 +288,16 @@ internal partial class Module
     /// The node layout is next at +0, prev at +4 and the value at +8, within an 80-byte node.
     /// </summary>
     [SpecialName]
-    public static unsafe fx._Node* cbm(fx._Node* a, fx._Node* _Nextarg, fx._Node* _Prevarg, HitRecord.Hit* _Myvalarg)
+    public static unsafe _List_nod_Hit._Node* Construct(_List_nod_Hit._Node* a, _List_nod_Hit._Node* _Nextarg, _List_nod_Hit._Node* _Prevarg, HitRecord.Hit* _Myvalarg)
     {
         *(int*)a = (int)_Nextarg;
         *(int*)((nint)a + 4) = (int)_Prevarg;
-        bww((HitRecord.Hit*)((nint)a + 8), _Myvalarg);
+        Construct((HitRecord.Hit*)((nint)a + 8), _Myvalarg);
         return a;
     }
 
     [SpecialName]
-    public static unsafe fw.iterator* cbn(fw.iterator* a, uint _Off, fw* _Pdeque)
+    public static unsafe deque_int.iterator* Construct(deque_int.iterator* a, uint _Off, deque_int* _Pdeque)
     {
         *(int*)a = (int)_Pdeque;
         *(int*)((nint)a + 4) = (int)_Off;
@@ -307,53 +307,53 @@ internal partial class Module
     /// <summary>
     /// This moves the position at +4 backwards by _Off.
     /// </summary>
-    public static unsafe fw.iterator* cbo(fw.iterator* a, int _Off)
+    public static unsafe deque_int.iterator* Retreat(deque_int.iterator* a, int _Off)
     {
         *(int*)((nint)a + 4) -= _Off;
         return a;
     }
 
-    public static unsafe uint cbq(fr* a)
+    public static unsafe uint MaxSize(allocator_Hit* a)
     {
         return 59652323;
     }
 
-    public static unsafe fw.iterator* cbr(fw.iterator* a, int _Off)
+    public static unsafe deque_int.iterator* Advance(deque_int.iterator* a, int _Off)
     {
         *(int*)((nint)a + 4) += _Off;
         return a;
     }
 
     [SpecialName]
-    public static unsafe fw.const_iterator* cbs(fw.const_iterator* a, uint _Off, fw* _Pdeque)
+    public static unsafe deque_int.const_iterator* Construct(deque_int.const_iterator* a, uint _Off, deque_int* _Pdeque)
     {
         *(int*)a = (int)_Pdeque;
         *(int*)((nint)a + 4) = (int)_Off;
         return a;
     }
 
-    public static unsafe void cbt(fo* a, fo.iterator _Where, fo.const_iterator _First, fo.const_iterator _Last)
+    public static unsafe void Insert(list_Hit* a, list_Hit.iterator _Where, list_Hit.const_iterator _First, list_Hit.const_iterator _Last)
     {
         forward_iterator_tag b;
-        ccn(a, _Where, _First, _Last, b);
+        Insert(a, _Where, _First, _Last, b);
     }
 
     [SpecialName]
-    public static unsafe gd* cbu(gd* a, fr* _0)
+    public static unsafe allocator_list_nodeptr* Construct(allocator_list_nodeptr* a, allocator_Hit* _0)
     {
         return a;
     }
 
-    public static unsafe fx._Node* cbv(uint _Count, fx._Node* _0)
+    public static unsafe _List_nod_Hit._Node* Allocate(uint _Count, _List_nod_Hit._Node* _0)
     {
-        return (fx._Node*)@new(_Count * 80u);
+        return (_List_nod_Hit._Node*)@new(_Count * 80u);
     }
 
-    public static unsafe void cbw(fx._Node* _Ptr)
+    public static unsafe void Destroy(_List_nod_Hit._Node* _Ptr)
     {
     }
 
-    public static unsafe void cbx(fx._Node** _Ptr, fx._Node** _Val)
+    public static unsafe void ConstructPointer(_List_nod_Hit._Node** _Ptr, _List_nod_Hit._Node** _Val)
     {
         if (_Ptr != null)
         {
@@ -361,66 +361,66 @@ internal partial class Module
         }
     }
 
-    public static unsafe void cby(fx._Node** _Ptr)
+    public static unsafe void Destroy(_List_nod_Hit._Node** _Ptr)
     {
     }
 
-    public static unsafe void cbz(ShapeNameSpace.Vertex* _First, ShapeNameSpace.Vertex* _Last, fs* _Al)
+    public static unsafe void DestroyRange(ShapeNameSpace.Vertex* _First, ShapeNameSpace.Vertex* _Last, allocator_Vertex* _Al)
     {
         _Nonscalar_ptr_iterator_tag a, b;
         a = b;
-        cbz(_First, _Last, _Al, a);
+        DestroyRange(_First, _Last, _Al, a);
     }
 
-    public static unsafe ShapeNameSpace.Vertex* cca(uint _Count, ShapeNameSpace.Vertex* _0)
+    public static unsafe ShapeNameSpace.Vertex* Allocate(uint _Count, ShapeNameSpace.Vertex* _0)
     {
         return (ShapeNameSpace.Vertex*)@new(_Count * 48u);
     }
 
-    public static unsafe void ccb(uint* _First, uint* _Last, fu* _Al)
+    public static unsafe void DestroyRange(uint* _First, uint* _Last, allocator_uint* _Al)
     {
     }
 
-    public static unsafe uint* ccc(uint _Count, uint* _0)
+    public static unsafe uint* Allocate(uint _Count, uint* _0)
     {
         return (uint*)@new(_Count << 2);
     }
 
-    public static unsafe int** ccd(int** _First, int** _Last, int** _Dest, gf* _Al)
+    public static unsafe int** UninitializedCopy(int** _First, int** _Last, int** _Dest, allocator_intptr* _Al)
     {
         _Scalar_ptr_iterator_tag a, b;
         a = b;
-        return ccq(_First, _Last, _Dest, _Al, a);
+        return UninitializedCopy(_First, _Last, _Dest, _Al, a);
     }
 
-    public static unsafe void cce(int** _First, uint _Count, int** _Val, gf* _Al)
+    public static unsafe void UninitializedFill(int** _First, uint _Count, int** _Val, allocator_intptr* _Al)
     {
         _Scalar_ptr_iterator_tag a, b;
         a = b;
-        ccr(_First, _Count, _Val, _Al, a);
+        UninitializedFill(_First, _Count, _Val, _Al, a);
     }
 
-    public static unsafe void ccf(int** _First, int** _Last, gf* _Al)
+    public static unsafe void DestroyRange(int** _First, int** _Last, allocator_intptr* _Al)
     {
     }
 
-    public static unsafe void ccg(int** _Ptr)
+    public static unsafe void Destroy(int** _Ptr)
     {
     }
 
     [SpecialName]
-    public static unsafe gc* cch(gc* a, fr* _0)
+    public static unsafe allocator_list_node* Construct(allocator_list_node* a, allocator_Hit* _0)
     {
         return a;
     }
 
     [SpecialName]
-    public static unsafe gf* cci(gf* a, cm* _0)
+    public static unsafe allocator_intptr* Construct(allocator_intptr* a, allocator_int* _0)
     {
         return a;
     }
 
-    public static unsafe int** ccj(uint _Count, int** _0)
+    public static unsafe int** Allocate(uint _Count, int** _0)
     {
         return (int**)@new(_Count << 2);
     }
@@ -429,7 +429,7 @@ internal partial class Module
     /// Bit 0 of b decides whether the node's memory is freed. The pointer is returned in both
     /// cases.
     /// </summary>
-    public static unsafe void* cck(fx._Node* a, uint b)
+    public static unsafe void* DeleteNode(_List_nod_Hit._Node* a, uint b)
     {
         if ((b & 1u) != 0)
         {
@@ -438,31 +438,31 @@ internal partial class Module
         return (void*)a;
     }
 
-    public static unsafe void ccl(fx._Node* a)
+    public static unsafe void DestroyNode(_List_nod_Hit._Node* a)
     {
     }
 
-    public static unsafe bidirectional_iterator_tag* ccm(bidirectional_iterator_tag* a, fo.const_iterator* _0)
+    public static unsafe bidirectional_iterator_tag* ListIteratorCategory(bidirectional_iterator_tag* a, list_Hit.const_iterator* _0)
     {
         return a;
     }
 
-    public static unsafe _Nonscalar_ptr_iterator_tag cco(ShapeNameSpace.Vertex** _0, ShapeNameSpace.Vertex** _1)
+    public static unsafe _Nonscalar_ptr_iterator_tag VertexPointerCategory(ShapeNameSpace.Vertex** _0, ShapeNameSpace.Vertex** _1)
     {
         _Nonscalar_ptr_iterator_tag _Iter_cat;
         return _Iter_cat;
     }
 
-    public static unsafe void cbz(ShapeNameSpace.Vertex* _First, ShapeNameSpace.Vertex* _Last, fs* _Al,
+    public static unsafe void DestroyRange(ShapeNameSpace.Vertex* _First, ShapeNameSpace.Vertex* _Last, allocator_Vertex* _Al,
         _Nonscalar_ptr_iterator_tag _3)
     {
     }
 
-    public static unsafe void ccb(uint* _First, uint* _Last, fu* _Al, _Scalar_ptr_iterator_tag _3)
+    public static unsafe void DestroyRange(uint* _First, uint* _Last, allocator_uint* _Al, _Scalar_ptr_iterator_tag _3)
     {
     }
 
-    public static unsafe _Scalar_ptr_iterator_tag ccp(int** _0, int** _1)
+    public static unsafe _Scalar_ptr_iterator_tag MapPointerCategory(int** _0, int** _1)
     {
         _Scalar_ptr_iterator_tag _Iter_cat;
         return _Iter_cat;
@@ -473,7 +473,7 @@ internal partial class Module
     /// source and destination. The result is _Dest plus that count, one past the last copied
     /// pointer.
     /// </summary>
-    public static unsafe int** ccq(int** _First, int** _Last, int** _Dest, gf* _3, _Scalar_ptr_iterator_tag _4)
+    public static unsafe int** UninitializedCopy(int** _First, int** _Last, int** _Dest, allocator_intptr* _3, _Scalar_ptr_iterator_tag _4)
     {
         uint count = (uint)((nint)_Last - (nint)_First) >> 2 << 2;
         return (int**)((nint)memmove((void*)_Dest, (void*)_First, count) + (int)count);
@@ -482,7 +482,7 @@ internal partial class Module
     /// <summary>
     /// A zero count writes nothing. Otherwise each 4-byte slot gets a copy of *_Val.
     /// </summary>
-    public static unsafe void ccr(int** _First, uint _Count, int** _Val, gf* _3, _Scalar_ptr_iterator_tag _4)
+    public static unsafe void UninitializedFill(int** _First, uint _Count, int** _Val, allocator_intptr* _3, _Scalar_ptr_iterator_tag _4)
     {
         if (0 < _Count)
         {
@@ -497,18 +497,18 @@ internal partial class Module
         }
     }
 
-    public static unsafe void ccf(int** _First, int** _Last, gf* _Al, _Scalar_ptr_iterator_tag _3)
+    public static unsafe void DestroyRange(int** _First, int** _Last, allocator_intptr* _Al, _Scalar_ptr_iterator_tag _3)
     {
     }
 
-    public static unsafe void cct(fs* a, ShapeNameSpace.Vertex* _Ptr)
+    public static unsafe void Destroy(allocator_Vertex* a, ShapeNameSpace.Vertex* _Ptr)
     {
     }
 
     /// <summary>
     /// A zero count writes nothing. Otherwise each 4-byte slot gets a copy of *_Val.
     /// </summary>
-    public static unsafe void ccv(int** _First, uint _Count, int** _Val)
+    public static unsafe void Fill(int** _First, uint _Count, int** _Val)
     {
         if (0 < _Count)
         {
@@ -522,7 +522,7 @@ internal partial class Module
         }
     }
 
-    public static unsafe void ccw(ShapeNameSpace.Vertex* _Ptr)
+    public static unsafe void DestroyVertex(ShapeNameSpace.Vertex* _Ptr)
     {
     }
 
@@ -530,7 +530,7 @@ internal partial class Module
     /// Bit 0 of b decides whether the vertex's memory is freed. The pointer is returned in both
     /// cases.
     /// </summary>
-    public static unsafe void* ccx(ShapeNameSpace.Vertex* a, uint b)
+    public static unsafe void* DeleteVertex(ShapeNameSpace.Vertex* a, uint b)
     {
         if ((b & 1u) != 0)
         {
@@ -540,72 +540,73 @@ internal partial class Module
     }
 
     /// <summary>
-    /// A true s1Clr runs ccy then ccz. False runs cda then cdb.
+    /// A true s1Clr runs MarkBareFaces then RemoveMarkedFaces. False runs RemoveBareEdges then
+    /// RemoveBarePoints.
     /// </summary>
-    public static unsafe void cdg(CellComplex* a, [MarshalAsAttribute(UnmanagedType.U1)] bool s1Clr)
+    public static unsafe void ApplyS1Mode(CellComplex* a, [MarshalAsAttribute(UnmanagedType.U1)] bool s1Clr)
     {
         if (s1Clr)
         {
-            ccy(a);
-            ccz(a);
+            MarkBareFaces(a);
+            RemoveMarkedFaces(a);
         }
         else
         {
-            cda(a);
-            cdb(a);
+            RemoveBareEdges(a);
+            RemoveBarePoints(a);
         }
     }
 
     /// <summary>
-    /// When times is 0 or negative the loop is skipped, but bvj still runs once.
+    /// When times is 0 or negative the loop is skipped, but UpdateAfterEdits still runs once.
     /// </summary>
-    public static unsafe void cdp(CellComplex* a, int times)
+    public static unsafe void CutCurveEnds(CellComplex* a, int times)
     {
         if (0 < times)
         {
             uint b = (uint)times;
             do
             {
-                cdp(a);
+                CutCurveEnds(a);
                 b--;
             } while (b > 0);
         }
-        bvj(a);
+        UpdateAfterEdits(a);
     }
 
     [return: MarshalAsAttribute(UnmanagedType.U1)]
-    public static unsafe bool cdu(codecvt_base* a)
+    public static unsafe bool AlwaysNoconv(codecvt_base* a)
     {
         return true;
     }
 
-    public static unsafe int cdv(codecvt_base* a)
+    public static unsafe int MaxLength(codecvt_base* a)
     {
         return 1;
     }
 
-    public static unsafe int cdw(codecvt_base* a)
+    public static unsafe int Encoding(codecvt_base* a)
     {
         return 1;
     }
 
     /// <summary>
-    /// A facet is created only when the slot exists and is still empty. If cec throws, v6 stays
-    /// false and the 24-byte block is freed in finally. The return value is 2 whether or not a
-    /// facet was created.
+    /// A facet is created only when the slot exists and is still empty. If Construct throws, v6
+    /// stays false and the 24-byte block is freed in finally. The return value is 2 whether or not
+    /// a facet was created.
     /// </summary>
-    public static unsafe uint ced(locale.facet** _Ppf)
+    public static unsafe uint GetCategory(locale.facet** _Ppf)
     {
         if (_Ppf != null && *(int*)_Ppf == 0)
         {
-            ab* v1 = (ab*)@new(24u);
+            ctype* v1 = (ctype*)@new(24u);
             bool v6 = false;
-            ab* v2;
+            ctype* v2;
             try
             {
                 if (v1 != null)
                 {
-                    v2 = cec(v1, 0, false, 0u);
+                    v2 = Construct(v1, 0, false, 0u);
                 }
                 else
                 {
@@ -627,9 +628,9 @@ internal partial class Module
 
     /// <summary>
     /// A positive value at +20 releases the block at +16 with free, and a negative one releases it
-    /// with czk. Zero releases nothing.
+    /// with DeleteArray. Zero releases nothing.
     /// </summary>
-    public static unsafe void ceg(ab* a)
+    public static unsafe void Tidy(ctype* a)
     {
         int v1 = *(int*)((nint)a + 20);
         if (0 < v1)
@@ -642,7 +643,7 @@ internal partial class Module
         }
     }
 
-    public static unsafe sbyte ceh(ab* a, sbyte _Ch)
+    public static unsafe sbyte ToLower(ctype* a, sbyte _Ch)
     {
         return (sbyte)_Tolower((byte)_Ch, (_Ctypevec*)((nint)a + 8));
     }
@@ -651,11 +652,11 @@ internal partial class Module
     /// The range is converted in place using the table at +8, and the returned pointer equals
     /// _Last. An empty range is left untouched.
     /// </summary>
-    public static unsafe sbyte* ceh(ab* a, sbyte* _First, sbyte* _Last)
+    public static unsafe sbyte* ToLower(ctype* a, sbyte* _First, sbyte* _Last)
     {
         if (_First != _Last)
         {
-            ab* v8 = (ab*)((nint)a + 8);
+            ctype* v8 = (ctype*)((nint)a + 8);
             do
             {
                 *_First = (sbyte)_Tolower((byte)(*_First), (_Ctypevec*)v8);
@@ -665,7 +666,7 @@ internal partial class Module
         return _First;
     }
 
-    public static unsafe sbyte cei(ab* a, sbyte _Ch)
+    public static unsafe sbyte ToUpper(ctype* a, sbyte _Ch)
     {
         return (sbyte)_Toupper((byte)_Ch, (_Ctypevec*)((nint)a + 8));
     }
@@ -674,11 +675,11 @@ internal partial class Module
     /// The range is converted in place using the table at +8, and the returned pointer equals
     /// _Last. An empty range is left untouched.
     /// </summary>
-    public static unsafe sbyte* cei(ab* a, sbyte* _First, sbyte* _Last)
+    public static unsafe sbyte* ToUpper(ctype* a, sbyte* _First, sbyte* _Last)
     {
         if (_First != _Last)
         {
-            ab* v8 = (ab*)((nint)a + 8);
+            ctype* v8 = (ctype*)((nint)a + 8);
             do
             {
                 *_First = (sbyte)_Toupper((byte)(*_First), (_Ctypevec*)v8);
@@ -688,47 +689,47 @@ internal partial class Module
         return _First;
     }
 
-    public static unsafe sbyte cej(ab* a, sbyte _Byte)
+    public static unsafe sbyte Widen(ctype* a, sbyte _Byte)
     {
         return _Byte;
     }
 
-    public static unsafe sbyte cek(ab* a, sbyte _Ch, sbyte _0)
+    public static unsafe sbyte Narrow(ctype* a, sbyte _Ch, sbyte _0)
     {
         return _Ch;
     }
 
-    public static unsafe int* cep(elementU_speedHd* a)
+    public static unsafe int* GetBoundary(elementU_speedHd* a)
     {
         return (int*)*(int*)((nint)a + 28);
     }
 
-    public static unsafe int ceq(elementU_speedHd* a)
+    public static unsafe int GetBoundaryCount(elementU_speedHd* a)
     {
         return 0;
     }
 
-    public static unsafe int cer(elementU_speedHd* a)
+    public static unsafe int GetCoboundaryCount(elementU_speedHd* a)
     {
         return 0;
     }
 
-    public static unsafe int* ces(elementU_speedHd* a)
+    public static unsafe int* GetCoboundary(elementU_speedHd* a)
     {
         return null;
     }
 
-    public static unsafe byte cet(elementU_speedHd* a)
+    public static unsafe byte GetDistance(elementU_speedHd* a)
     {
         return *(byte*)((nint)a + 20);
     }
 
-    public static unsafe void ceu(elementU_speedHd* a, byte dist)
+    public static unsafe void SetDistance(elementU_speedHd* a, byte dist)
     {
         *(byte*)((nint)a + 20) = dist;
     }
 
-    public static unsafe byte* cev(elementU_speedHd* a)
+    public static unsafe byte* GetIsoValues(elementU_speedHd* a)
     {
         return (byte*)a + 20;
     }
@@ -738,13 +739,13 @@ internal partial class Module
     /// and +24. Only i of 0 or 1 keeps them distinct, since i=2 puts max at +23, the min byte of
     /// slot 0.
     /// </summary>
-    public static unsafe void cew(elementU_speedHd* a, byte minIso, byte maxIso, int i)
+    public static unsafe void SetIsoRange(elementU_speedHd* a, byte minIso, byte maxIso, int i)
     {
         *(byte*)((nint)a + i + 23) = minIso;
         *(byte*)((nint)a + i + 21) = maxIso;
     }
 
-    public static unsafe void cex(elementU_speedHd* a, byte* minIso, byte* maxIso, int i)
+    public static unsafe void GetIsoRange(elementU_speedHd* a, byte* minIso, byte* maxIso, int i)
     {
         *minIso = *(byte*)((nint)a + i + 23);
         *maxIso = *(byte*)((nint)a + i + 21);
@@ -756,13 +757,13 @@ internal partial class Module
     /// and ind=5 sets 5&lt;&lt;6 = 320. ind must be 0 to 7, because any higher bits are OR'd into
     /// the next slot.
     /// </summary>
-    public static unsafe void cey(elementU_speedHd* a, int i, int ind)
+    public static unsafe void SetIndex(elementU_speedHd* a, int i, int ind)
     {
         int offset = i * 3;
         *(int*)((nint)a + 32) = unchecked((int)~(7 << offset)) & *(int*)((nint)a + 32) | (ind << offset);
     }
 
-    public static unsafe void cez(elementU_speedHd* a, int i, int* ind)
+    public static unsafe void GetIndex(elementU_speedHd* a, int i, int* ind)
     {
         ref int value = ref *(int*)((nint)a + 32);
         // The shift is arithmetic, but masking with 7 keeps only the three bits of slot i, so the
@@ -771,147 +772,147 @@ internal partial class Module
         *ind = num & 7;
     }
 
-    public static unsafe int cfa(elementU_speedHd* a)
+    public static unsafe int GetLabel(elementU_speedHd* a)
     {
         return *(int*)((nint)a + 32);
     }
 
-    public static unsafe void cfb(elementU_speedHd* a, byte radius)
+    public static unsafe void SetRadius(elementU_speedHd* a, byte radius)
     {
         *(byte*)((nint)a + 44) = radius;
     }
 
-    public static unsafe void cfc(elementU_speedHd* a, byte* radius)
+    public static unsafe void GetRadius(elementU_speedHd* a, byte* radius)
     {
         *radius = *(byte*)((nint)a + 44);
     }
 
     /// <summary>
-    /// This radius byte is at +36, separate from the one at +44 that cfb and cfc use.
+    /// This radius byte is at +36, separate from the one at +44 that SetRadius and GetRadius use.
     /// </summary>
-    public static unsafe void cfd(elementU_speedHd* a, float speed, byte radius)
+    public static unsafe void SetSpeed(elementU_speedHd* a, float speed, byte radius)
     {
         *(float*)((nint)a + 40) = speed;
         *(byte*)((nint)a + 36) = radius;
     }
 
-    public static unsafe void cfe(elementU_speedHd* a, float* speed, byte* radius)
+    public static unsafe void GetSpeed(elementU_speedHd* a, float* speed, byte* radius)
     {
         *speed = *(float*)((nint)a + 40);
         *radius = *(byte*)((nint)a + 36);
     }
 
-    public static unsafe void cff(elementU_speedHd* a, byte radius)
+    public static unsafe void SetMarkRadius(elementU_speedHd* a, byte radius)
     {
     }
 
     [return: MarshalAsAttribute(UnmanagedType.U1)]
-    public static unsafe bool cfg(elementU_speedHd* a, byte* radius)
+    public static unsafe bool TryGetMarkRadius(elementU_speedHd* a, byte* radius)
     {
         return false;
     }
 
-    public static unsafe void cfh(elementU_speedHd* a, int type, int typeVal)
+    public static unsafe void SetElementType(elementU_speedHd* a, int type, int typeVal)
     {
     }
 
-    public static unsafe void cfi(elementU_speedHd* a, int* type, int* typeVal)
+    public static unsafe void GetElementType(elementU_speedHd* a, int* type, int* typeVal)
     {
     }
 
-    public static unsafe int* cfk(elementU_speedLd* a)
+    public static unsafe int* GetBoundary(elementU_speedLd* a)
     {
         return (int*)*(int*)((nint)a + 20);
     }
 
-    public static unsafe int cfl(elementU_speedLd* a)
+    public static unsafe int GetBoundaryCount(elementU_speedLd* a)
     {
         return 0;
     }
 
-    public static unsafe int cfm(elementU_speedLd* a)
+    public static unsafe int GetCoboundaryCount(elementU_speedLd* a)
     {
         return 0;
     }
 
-    public static unsafe int* cfn(elementU_speedLd* a)
+    public static unsafe int* GetCoboundary(elementU_speedLd* a)
     {
         return null;
     }
 
-    public static unsafe byte cfo(elementU_speedLd* a)
+    public static unsafe byte GetDistance(elementU_speedLd* a)
     {
         return 0;
     }
 
-    public static unsafe void cfp(elementU_speedLd* a, byte dist)
+    public static unsafe void SetDistance(elementU_speedLd* a, byte dist)
     {
     }
 
-    public static unsafe byte* cfq(elementU_speedLd* a)
+    public static unsafe byte* GetIsoValues(elementU_speedLd* a)
     {
         return null;
     }
 
-    public static unsafe void cfr(elementU_speedLd* a, byte minIso, byte maxIso, int i)
+    public static unsafe void SetIsoRange(elementU_speedLd* a, byte minIso, byte maxIso, int i)
     {
     }
 
-    public static unsafe void cfs(elementU_speedLd* a, byte* minIso, byte* maxIso, int i)
+    public static unsafe void GetIsoRange(elementU_speedLd* a, byte* minIso, byte* maxIso, int i)
     {
     }
 
-    public static unsafe void cft(elementU_speedLd* a, int i, int ind)
+    public static unsafe void SetIndex(elementU_speedLd* a, int i, int ind)
     {
     }
 
-    public static unsafe void cfu(elementU_speedLd* a, int i, int* ind)
+    public static unsafe void GetIndex(elementU_speedLd* a, int i, int* ind)
     {
     }
 
-    public static unsafe int cfv(elementU_speedLd* a)
+    public static unsafe int GetLabel(elementU_speedLd* a)
     {
         return 0;
     }
 
-    public static unsafe void cfw(elementU_speedLd* a, byte radius)
+    public static unsafe void SetRadius(elementU_speedLd* a, byte radius)
     {
     }
 
-    public static unsafe void cfx(elementU_speedLd* a, byte* radius)
+    public static unsafe void GetRadius(elementU_speedLd* a, byte* radius)
     {
     }
 
-    public static unsafe void cfy(elementU_speedLd* a, float speed, byte radius)
+    public static unsafe void SetSpeed(elementU_speedLd* a, float speed, byte radius)
     {
     }
 
-    public static unsafe void cfz(elementU_speedLd* a, float* speed, byte* radius)
+    public static unsafe void GetSpeed(elementU_speedLd* a, float* speed, byte* radius)
     {
     }
 
-    public static unsafe void cga(elementU_speedLd* a, byte radius)
+    public static unsafe void SetMarkRadius(elementU_speedLd* a, byte radius)
     {
     }
 
     [return: MarshalAsAttribute(UnmanagedType.U1)]
-    public static unsafe bool cgb(elementU_speedLd* a, byte* radius)
+    public static unsafe bool TryGetMarkRadius(elementU_speedLd* a, byte* radius)
     {
         return false;
     }
 
-    public static unsafe void cgc(elementU_speedLd* a, int type, int typeVal)
+    public static unsafe void SetElementType(elementU_speedLd* a, int type, int typeVal)
     {
     }
 
-    public static unsafe void cgd(elementU_speedLd* a, int* type, int* typeVal)
+    public static unsafe void GetElementType(elementU_speedLd* a, int* type, int* typeVal)
     {
     }
 
     /// <summary>
     /// These are stored in the opposite order to the parameters: face at +368, edge at +364.
     /// </summary>
-    public static unsafe void cgq(CellComplex* a, int facePatchSize, int edgePatchSize)
+    public static unsafe void SetPatchSizes(CellComplex* a, int facePatchSize, int edgePatchSize)
     {
         *(int*)((nint)a + 368) = facePatchSize;
         *(int*)((nint)a + 364) = edgePatchSize;
@@ -920,29 +921,29 @@ internal partial class Module
     /// <summary>
     /// Both calls work on the subobject at +96, not on a itself.
     /// </summary>
-    public static unsafe void cgw(go* a)
+    public static unsafe void DestroyFileStream(basic_ofstream* a)
     {
-        go* a_cast = (go*)((nint)a + 96);
-        chw(a_cast);
-        cgy((am*)a_cast);
+        basic_ofstream* a_cast = (basic_ofstream*)((nint)a + 96);
+        CloseFileBuffer(a_cast);
+        DestroyIos((basic_ios*)a_cast);
     }
 
-    public static unsafe int cha(an* a, int _0)
-    {
-        return -1;
-    }
-
-    public static unsafe int chb(an* a, int _0)
+    public static unsafe int Overflow(basic_streambuf* a, int _0)
     {
         return -1;
     }
 
-    public static unsafe int chc(an* a)
+    public static unsafe int PBackFail(basic_streambuf* a, int _0)
+    {
+        return -1;
+    }
+
+    public static unsafe int ShowManyC(basic_streambuf* a)
     {
         return 0;
     }
 
-    public static unsafe int chd(an* a)
+    public static unsafe int Underflow(basic_streambuf* a)
     {
         return -1;
     }
@@ -950,41 +951,41 @@ internal partial class Module
     /// <summary>
     /// Seeking always fails here: the returned position is _BADOFF whatever the arguments.
     /// </summary>
-    public static unsafe al* chh(an* a, al* b, int _1, int _2, int _3)
+    public static unsafe fpos* SeekOff(basic_streambuf* a, fpos* b, int _1, int _2, int _3)
     {
         *(int*)b = _BADOFF;
         *(long*)((nint)b + 8) = _Fpz;
-        *(int*)((nint)b + 16) = abv;
+        *(int*)((nint)b + 16) = _Stz;
         return b;
     }
 
     /// <summary>
     /// Seeking always fails here: the returned position is _BADOFF whatever the arguments.
     /// </summary>
-    public static unsafe al* chi(an* a, al* b, al _2, int _3)
+    public static unsafe fpos* SeekPos(basic_streambuf* a, fpos* b, fpos _2, int _3)
     {
         *(int*)b = _BADOFF;
         *(long*)((nint)b + 8) = _Fpz;
-        *(int*)((nint)b + 16) = abv;
+        *(int*)((nint)b + 16) = _Stz;
         return b;
     }
 
-    public static unsafe an* chj(an* a, sbyte* _0, int _1)
+    public static unsafe basic_streambuf* SetBuf(basic_streambuf* a, sbyte* _0, int _1)
     {
         return a;
     }
 
-    public static unsafe int chk(an* a)
+    public static unsafe int Sync(basic_streambuf* a)
     {
         return 0;
     }
 
-    public static unsafe void chl(an* a, locale* _0)
+    public static unsafe void Imbue(basic_streambuf* a, locale* _0)
     {
     }
 
     [SpecialName]
-    public static unsafe gj* chm(gj* a)
+    public static unsafe vector_elementptr* Construct(vector_elementptr* a)
     {
         *(int*)((nint)a + 4) = 0; // _First
         *(int*)((nint)a + 8) = 0; // _Last
@@ -996,7 +997,7 @@ internal partial class Module
     /// The pointers are zeroed after the free, so a later release or size query sees an empty
     /// vector rather than a freed buffer.
     /// </summary>
-    public static unsafe void chn(gj* a)
+    public static unsafe void Tidy(vector_elementptr* a)
     {
         {
             uint v2 = (uint)(*(int*)((nint)a + 4));
@@ -1014,14 +1015,14 @@ internal partial class Module
     /// The size is (_Last - _First) / 4. It is 0 when no buffer exists, even though _Last is not
     /// read.
     /// </summary>
-    public static unsafe uint cho(gj* a)
+    public static unsafe uint VectorSize(vector_elementptr* a)
     {
         uint v1 = (uint)(*(int*)((nint)a + 4)); // _First
         int v3 = v1 != 0 ? (*(int*)((nint)a + 8) - (int)v1) >> 2 : 0; // _Last
         return (uint)v3;
     }
 
-    public static unsafe void chr(gj* a)
+    public static unsafe void Destroy(vector_elementptr* a)
     {
         uint v1 = (uint)(*(int*)((nint)a + 4));
         if (v1 != 0)
@@ -1033,19 +1034,19 @@ internal partial class Module
         *(int*)((nint)a + 12) = 0; // _End
     }
 
-    public static unsafe uint chs(ff* a)
+    public static unsafe uint Size(set_int* a)
     {
         return (uint)(*(int*)((nint)a + 8));
     }
 
-    public static unsafe int* chu(ff.iterator* a)
+    public static unsafe int* Dereference(set_int.iterator* a)
     {
         return (int*)(*(int*)a + 12);
     }
 
-    public static unsafe an* cif(gq* a, sbyte* _Buffer, int _Count)
+    public static unsafe basic_streambuf* SetBuf(basic_filebuf* a, sbyte* _Buffer, int _Count)
     {
-        gq* result;
+        basic_filebuf* result;
         uint v9 = (uint)(*(int*)((nint)a + 88)); // _Myfile
         // A null buffer with a zero count asks setvbuf for unbuffered mode (_IONBF, 4). Anything
         // else uses full buffering (_IOFBF, 0) with the given buffer and size. The result is null
@@ -1058,12 +1059,12 @@ internal partial class Module
         {
             result = null;
         }
-        return (an*)result;
+        return (basic_streambuf*)result;
     }
 
-    public static unsafe void cih(gq* a, locale* _Loc)
+    public static unsafe void Imbue(basic_filebuf* a, locale* _Loc)
     {
-        cjq(a, cle(_Loc));
+        InitCvt(a, UseCodecvtFacet(_Loc));
     }
 
     /// <summary>
@@ -1072,7 +1073,7 @@ internal partial class Module
     /// empty inline string. Bit 0 of b decides whether the object's own memory is also freed. The
     /// pointer is returned either way.
     /// </summary>
-    public static unsafe void* cio(q* a, uint b)
+    public static unsafe void* DeleteString(basic_string* a, uint b)
     {
         if (16u <= (uint)(*(int*)((nint)a + 24)))
         {
@@ -1089,16 +1090,16 @@ internal partial class Module
     }
 
     /// <summary>
-    /// The empty inline state must be set before ajd runs, because ajd works from the current size
-    /// and capacity.
+    /// The empty inline state must be set before Assign runs, because Assign works from the current
+    /// size and capacity.
     /// </summary>
     [SpecialName]
-    public static unsafe q* ajb(q* a, uint _Count, sbyte _Ch)
+    public static unsafe basic_string* Construct(basic_string* a, uint _Count, sbyte _Ch)
     {
         *(int*)((nint)a + 24) = 15;
         *(int*)((nint)a + 20) = 0;
         *(sbyte*)((nint)a + 4) = 0;
-        ajd(a, _Count, _Ch);
+        Assign(a, _Count, _Ch);
         return a;
     }
 
@@ -1106,7 +1107,7 @@ internal partial class Module
     /// With capacity 16 or more, begin is the heap pointer stored at +4. Otherwise it is the
     /// address of the inline buffer at +4 itself.
     /// </summary>
-    public static unsafe q.iterator* ciq(q* a, q.iterator* b)
+    public static unsafe basic_string.iterator* Begin(basic_string* a, basic_string.iterator* b)
     {
         int v4;
         if (16u <= (uint)(*(int*)((nint)a + 24)))
@@ -1124,20 +1125,20 @@ internal partial class Module
     /// <summary>
     /// This is the capacity, measured to _End rather than _Last. It is 0 when no buffer exists.
     /// </summary>
-    public static unsafe uint ciw(gj* a)
+    public static unsafe uint Capacity(vector_elementptr* a)
     {
         uint v1 = (uint)(*(int*)((nint)a + 4)); // _First
         int v3 = v1 != 0 ? (*(int*)((nint)a + 12) - (int)v1) >> 2 : 0; // _End
         return (uint)v3;
     }
 
-    public static unsafe gj.iterator* cix(gj* a, gj.iterator* b)
+    public static unsafe vector_elementptr.iterator* VectorBegin(vector_elementptr* a, vector_elementptr.iterator* b)
     {
         *(int*)b = *(int*)((nint)a + 4);
         return b;
     }
 
-    public static unsafe gj.iterator* ciy(gj* a, gj.iterator* b)
+    public static unsafe vector_elementptr.iterator* VectorEnd(vector_elementptr* a, vector_elementptr.iterator* b)
     {
         *(int*)b = *(int*)((nint)a + 8);
         return b;
@@ -1145,11 +1146,12 @@ internal partial class Module
 
     /// <summary>
     /// The pointers are zeroed first, so a zero capacity returns false and leaves an empty vector
-    /// with no buffer. Capacities above 1073741823 call ckh before allocating. For example,
-    /// capacity 3 allocates 12 bytes, with _Last equal to _First (size 0) and _End at _First+12.
+    /// with no buffer. Capacities above 1073741823 call ThrowLengthError before allocating. For
+    /// example, capacity 3 allocates 12 bytes, with _Last equal to _First (size 0) and _End at
+    /// _First+12.
     /// </summary>
     [return: MarshalAsAttribute(UnmanagedType.U1)]
-    public static unsafe bool cja(gj* a, uint _Capacity)
+    public static unsafe bool AllocateStorage(vector_elementptr* a, uint _Capacity)
     {
         *(int*)((nint)a + 4) = 0; // _First
         *(int*)((nint)a + 8) = 0; // _Last
@@ -1162,7 +1164,7 @@ internal partial class Module
         {
             if (1073741823u < _Capacity)
             {
-                ckh(a);
+                ThrowLengthError(a);
             }
             uint v6 = _Capacity * 4u;
             int v3 = (int)@new(v6); // _Al.allocate
@@ -1173,7 +1175,7 @@ internal partial class Module
         }
     }
 
-    public static unsafe void cjb(gj* a)
+    public static unsafe void Release(vector_elementptr* a)
     {
         uint v1 = (uint)(*(int*)((nint)a + 4));
         if (v1 != 0)
@@ -1189,32 +1191,32 @@ internal partial class Module
     /// All _Count slots are filled with *_Val. The result is _Ptr + _Count*4, one past the last
     /// filled slot.
     /// </summary>
-    public static unsafe element** cjc(gj* a, element** _Ptr, uint _Count, element** _Val)
+    public static unsafe element** UninitializedFill(vector_elementptr* a, element** _Ptr, uint _Count, element** _Val)
     {
         _Scalar_ptr_iterator_tag b, c;
         b = c;
-        clp(_Ptr, _Count, _Val, (gp*)a, b);
+        UninitializedFill(_Ptr, _Count, _Val, (allocator_elementptr*)a, b);
         return (element**)((int)(_Count * 4u) + (nint)_Ptr);
     }
 
     [SpecialName]
-    public static unsafe gr* cjd(gr* a, gp* _Al)
+    public static unsafe _Vector_val_elementptr* Construct(_Vector_val_elementptr* a, allocator_elementptr* _Al)
     {
         return a;
     }
 
     [SpecialName]
-    public static unsafe gp* cje(gp* a)
+    public static unsafe allocator_elementptr* Construct(allocator_elementptr* a)
     {
         return a;
     }
 
-    public static unsafe int* cjf(fg._Node* _Pnode)
+    public static unsafe int* ValueOf(_Tree_nod_int._Node* _Pnode)
     {
         return (int*)((nint)_Pnode + 12);
     }
 
-    public static unsafe int* cjh(int* _Val)
+    public static unsafe int* KeyOf(int* _Val)
     {
         return _Val;
     }
@@ -1223,39 +1225,39 @@ internal partial class Module
     /// Equal values compare false, which gives a strict ordering.
     /// </summary>
     [return: MarshalAsAttribute(UnmanagedType.U1)]
-    public static unsafe bool cji(fe* a, int* _Left, int* _Right)
+    public static unsafe bool Less(less_int* a, int* _Left, int* _Right)
     {
         return *_Left < *_Right;
     }
 
-    public static unsafe ff.iterator* cjk(ff.iterator* a)
+    public static unsafe set_int.iterator* PreIncrement(set_int.iterator* a)
     {
-        cky((ff.const_iterator*)a);
+        Increment((set_int.const_iterator*)a);
         return a;
     }
 
-    public static unsafe int* cjl(ff.const_iterator* a)
+    public static unsafe int* Dereference(set_int.const_iterator* a)
     {
         return (int*)(*(int*)a + 12);
     }
 
     /// <summary>
-    /// Nothing is reset unless the file is open, cjp succeeds and fclose returns 0. On any failure
-    /// null is returned and every field is left as it was.
+    /// Nothing is reset unless the file is open, EndWrite succeeds and fclose returns 0. On any
+    /// failure null is returned and every field is left as it was.
     /// </summary>
-    public static unsafe gq* cjo(gq* a)
+    public static unsafe basic_filebuf* Close(basic_filebuf* a)
     {
-        if (*(int*)((nint)a + 88) != 0 && cjp(a))
+        if (*(int*)((nint)a + 88) != 0 && EndWrite(a))
         {
             {
                 if (fclose((_iobuf*)*(int*)((nint)a + 88)) == 0)
                 {
                     *(sbyte*)((nint)a + 84) = 0;
                     *(sbyte*)((nint)a + 76) = 0;
-                    ckd((an*)a);
+                    InitStreamBuffer((basic_streambuf*)a);
                     *(int*)((nint)a + 88) = 0; // _Myfile
-                    *(int*)((nint)a + 80) = abh;
-                    *(int*)((nint)a + 64) = abh;
+                    *(int*)((nint)a + 80) = _Stinit;
+                    *(int*)((nint)a + 64) = _Stinit;
                     *(int*)((nint)a + 60) = 0;
                     return a;
                 }
@@ -1264,7 +1266,7 @@ internal partial class Module
         return null;
     }
 
-    public static unsafe element** cjr(gj.iterator* a)
+    public static unsafe element** Dereference(vector_elementptr.iterator* a)
     {
         return (element**)*(int*)a;
     }
@@ -1273,14 +1275,14 @@ internal partial class Module
     /// Both next pointers stay at the start of their ranges, and the result 3 is
     /// codecvt_base::noconv, meaning nothing was converted.
     /// </summary>
-    public static unsafe int cju(gs* a, int* _0, sbyte* _First1, sbyte* _2, sbyte** _Mid1, sbyte* _First2, sbyte* _5, sbyte** _Mid2)
+    public static unsafe int DoIn(codecvt* a, int* _0, sbyte* _First1, sbyte* _2, sbyte** _Mid1, sbyte* _First2, sbyte* _5, sbyte** _Mid2)
     {
         *(int*)_Mid1 = (int)_First1;
         *(int*)_Mid2 = (int)_First2;
         return 3;
     }
 
-    public static unsafe int cjv(gs* a, int* _0, sbyte* _First1, sbyte* _2, sbyte** _Mid1, sbyte* _First2, sbyte* _5, sbyte** _Mid2)
+    public static unsafe int DoOut(codecvt* a, int* _0, sbyte* _First1, sbyte* _2, sbyte** _Mid1, sbyte* _First2, sbyte* _5, sbyte** _Mid2)
     {
         *(int*)_Mid1 = (int)_First1;
         *(int*)_Mid2 = (int)_First2;
@@ -1290,29 +1292,29 @@ internal partial class Module
     /// <summary>
     /// The result 3 is codecvt_base::noconv.
     /// </summary>
-    public static unsafe int cjw(gs* a, int* _0, sbyte* _1, sbyte* _2, sbyte** _3)
+    public static unsafe int DoUnshift(codecvt* a, int* _0, sbyte* _1, sbyte* _2, sbyte** _3)
     {
         return 3;
     }
 
-    public static unsafe sbyte* cjy(q.iterator* a)
+    public static unsafe sbyte* Dereference(basic_string.iterator* a)
     {
         return (sbyte*)*(int*)a;
     }
 
-    public static unsafe void cka(am* a, an* _Strbuf, [MarshalAs(UnmanagedType.U1)] bool _Isstd)
+    public static unsafe void InitIos(basic_ios* a, basic_streambuf* _Strbuf, [MarshalAs(UnmanagedType.U1)] bool _Isstd)
     {
         InitIosBase((ios_base*)a);
         *(int*)((nint)a + 40) = (int)_Strbuf; // _Mystrbuf
         *(int*)((nint)a + 44) = 0;
-        *(sbyte*)((nint)a + 48) = ckv(a, 32);
+        *(sbyte*)((nint)a + 48) = Widen(a, 32);
         // A missing stream buffer adds badbit (4) to the state at +8 right away.
         if (*(int*)((nint)a + 40) == 0) // _Mystrbuf
         {
             int v5 = *(int*)((nint)a + 8) | 4 | 4;
             ClearStreamState((ios_base*)a, v5, false);
         }
-        // Only standard streams go through dav. Other streams get a null tie pointer.
+        // Only standard streams go through AddStandardStream. Other streams get a null tie pointer.
         if (_Isstd)
         {
             AddStandardStream((ios_base*)a);
@@ -1323,17 +1325,17 @@ internal partial class Module
         }
     }
 
-    public static unsafe uint cke(gj* a)
+    public static unsafe uint MaxSize(vector_elementptr* a)
     {
         return 1073741823u;
     }
 
-    public static unsafe void ckf(gj* a, element** _First, element** _Last)
+    public static unsafe void DestroyRange(vector_elementptr* a, element** _First, element** _Last)
     {
     }
 
     [SpecialName]
-    public static unsafe gp* cje(gp* a, gp* _0)
+    public static unsafe allocator_elementptr* Construct(allocator_elementptr* a, allocator_elementptr* _0)
     {
         return a;
     }

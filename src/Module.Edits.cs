@@ -123,16 +123,16 @@ internal partial class Module
     }
 
     // The first erosion and dilation work on the surface part, the second on the curve part.
-    public static unsafe void crv(CellComplex* a) { Reclass(a, 2, *(int*)((nint)a + 456), false); }
-    public static unsafe void crw(CellComplex* a) { Dilate(a, 2, *(int*)((nint)a + 460)); }
-    public static unsafe void cry(CellComplex* a) { Reclass(a, 1, *(int*)((nint)a + 464), false); }
-    public static unsafe void crz(CellComplex* a) { Dilate(a, 1, *(int*)((nint)a + 468)); }
+    public static unsafe void ErodeSurface(CellComplex* a) { Reclass(a, 2, *(int*)((nint)a + 456), false); }
+    public static unsafe void DilateSurface(CellComplex* a) { Dilate(a, 2, *(int*)((nint)a + 460)); }
+    public static unsafe void ErodeCurves(CellComplex* a) { Reclass(a, 1, *(int*)((nint)a + 464), false); }
+    public static unsafe void DilateCurves(CellComplex* a) { Dilate(a, 1, *(int*)((nint)a + 468)); }
 
     /// <summary>
-    /// buz: the skeleton's graph. Its connected parts go into the list at 548; the points where
+    /// The skeleton's graph. Its connected parts go into the list at 548; the points where
     /// three or more curve edges meet are its junctions (412), those with one its ends (416).
     /// </summary>
-    public static unsafe void buz(CellComplex* a)
+    public static unsafe void BuildSkeletonGraph(CellComplex* a)
     {
         Classify(a);
         StoreComponents(a, Components(a, 3));
@@ -163,9 +163,9 @@ internal partial class Module
     }
 
     /// <summary>
-    /// bva: the elements the edits removed come back.
+    /// The elements the edits removed come back.
     /// </summary>
-    public static unsafe void bva(CellComplex* a)
+    public static unsafe void RestoreEditedElements(CellComplex* a)
     {
         for (int d = 0; d < 4; d++)
         {
@@ -180,28 +180,28 @@ internal partial class Module
     }
 
     /// <summary>
-    /// bvb: whether edits were made since the graph was built, so there is a time to go back to.
+    /// Whether edits were made since the graph was built, so there is a time to go back to.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    public static unsafe bool bvb(CellComplex* a)
+    public static unsafe bool HasEdits(CellComplex* a)
     {
         return *(int*)((nint)a + 396) != 0;
     }
 
     /// <summary>
-    /// bvc: no edits any more, and the graph of the restored skeleton.
+    /// No edits any more, and the graph of the restored skeleton.
     /// </summary>
-    public static unsafe void bvc(CellComplex* a)
+    public static unsafe void ClearEdits(CellComplex* a)
     {
         *(int*)((nint)a + 396) = 0;
-        buz(a);
+        BuildSkeletonGraph(a);
     }
 
     /// <summary>
-    /// cdp: one edit step, which cuts one edge from the end of every curve (with its end point).
+    /// One edit step, which cuts one edge from the end of every curve (with its end point).
     /// The first edit keeps the time it started from.
     /// </summary>
-    public static unsafe void cdp(CellComplex* a)
+    public static unsafe void CutCurveEnds(CellComplex* a)
     {
         if (*(int*)((nint)a + 396) == 0)
         {
@@ -235,16 +235,17 @@ internal partial class Module
     }
 
     /// <summary>
-    /// bvj: after edits, the classes and the list of parts again.
+    /// After edits, the classes and the list of parts again.
     /// </summary>
-    public static unsafe void bvj(CellComplex* a)
+    public static unsafe void UpdateAfterEdits(CellComplex* a)
     {
         Classify(a);
         StoreComponents(a, Components(a, 4));
     }
 
-    // The s1 mode: with s1Clr the surface part goes (ccy) with what it leaves bare (ccz), so the
-    // curves stay; without it the curves go (cda) with the points they leave bare (cdb).
+    // The s1 mode: with s1Clr the surface part goes (MarkBareFaces) with what it leaves bare
+    // (RemoveMarkedFaces), so the curves stay; without it the curves go (RemoveBareEdges) with the
+    // points they leave bare (RemoveBarePoints).
     /// <summary>
     /// Marks every live element of dimension dim in no live element of the next one.
     /// </summary>
@@ -261,12 +262,12 @@ internal partial class Module
         }
     }
 
-    public static unsafe void ccy(CellComplex* a)
+    public static unsafe void MarkBareFaces(CellComplex* a)
     {
         MarkBare(a, 2, -2);
     }
 
-    public static unsafe void ccz(CellComplex* a)
+    public static unsafe void RemoveMarkedFaces(CellComplex* a)
     {
         HashSet<IntPtr> surface = new HashSet<IntPtr>();
         for (int i = 0; i < CellCount(a, 2); i++)
@@ -280,12 +281,12 @@ internal partial class Module
         RemoveWithBareFaces(a, 2, surface, -1);
     }
 
-    public static unsafe void cda(CellComplex* a)
+    public static unsafe void RemoveBareEdges(CellComplex* a)
     {
         MarkBare(a, 1, -1);
     }
 
-    public static unsafe void cdb(CellComplex* a)
+    public static unsafe void RemoveBarePoints(CellComplex* a)
     {
         MarkBare(a, 0, -1);
     }

@@ -317,13 +317,13 @@ internal partial class Module
   {
   }
 
-  public unsafe static std.cg.const_iterator* VectorBegin(std.cg* self, std.cg.const_iterator* result)
+  public unsafe static std.vector_float.const_iterator* VectorBegin(std.vector_float* self, std.vector_float.const_iterator* result)
   {
     *(int*)result = *(int*)((nint)self + 4);
     return result;
   }
 
-  public unsafe static float* Dereference(std.cg.const_iterator* self)
+  public unsafe static float* Dereference(std.vector_float.const_iterator* self)
   {
     return (float*)*(int*)self;
   }
@@ -331,13 +331,13 @@ internal partial class Module
   /// <summary>
   /// Each step moves 4 bytes, one float. An offset of 3 moves the pointer by 12 bytes.
   /// </summary>
-  public unsafe static std.cg.const_iterator* Advance(std.cg.const_iterator* self, int _Off)
+  public unsafe static std.vector_float.const_iterator* Advance(std.vector_float.const_iterator* self, int _Off)
   {
     *(int*)self = *(int*)self + (_Off << 2);
     return self;
   }
 
-  public unsafe static std.ce.const_iterator* Advance(std.ce.const_iterator* self, int _Off)
+  public unsafe static std.vector_int.const_iterator* Advance(std.vector_int.const_iterator* self, int _Off)
   {
     *(int*)self = *(int*)self + (_Off << 2);
     return self;
@@ -345,48 +345,49 @@ internal partial class Module
 
   /// <summary>
   /// Both thresholds are stored before any step runs. The four ints at 316, 532, 536 and 540 get
-  /// iterNum after bst and before bsv. PrepareSkeletonization followed by FinishSkeletonization
-  /// runs the same calls, except that bsv runs an extra time before bst.
+  /// iterNum after RunThinning and before UpdateDisplayClasses. PrepareSkeletonization followed by
+  /// FinishSkeletonization runs the same calls, except that UpdateDisplayClasses runs an extra time
+  /// before RunThinning.
   /// </summary>
   public unsafe static void RunSkeletonization(CellComplex* self, float faceThresh, float edgeThresh)
   {
     *(float*)((nint)self + 344) = faceThresh;
     *(float*)((nint)self + 340) = edgeThresh;
-    bsp(self);
-    bss(self);
-    bsq(self);
-    bst(self);
+    ResetSkeletonState(self);
+    ClassifyElements(self);
+    QueueFreeElements(self);
+    RunThinning(self);
     *(int*)((nint)self + 316) = iterNum;
     *(int*)((nint)self + 540) = iterNum;
     *(int*)((nint)self + 536) = iterNum;
     *(int*)((nint)self + 532) = iterNum;
-    bsv(self);
-    bvd(self);
+    UpdateDisplayClasses(self);
+    CollectSkeletonParts(self);
   }
 
   public unsafe static void PrepareSkeletonization(CellComplex* self, float faceThresh, float edgeThresh)
   {
     *(float*)((nint)self + 344) = faceThresh;
     *(float*)((nint)self + 340) = edgeThresh;
-    bsp(self);
-    bss(self);
-    bsq(self);
-    bsv(self);
+    ResetSkeletonState(self);
+    ClassifyElements(self);
+    QueueFreeElements(self);
+    UpdateDisplayClasses(self);
   }
 
   /// <summary>
-  /// Continues after PrepareSkeletonization. The four ints are written only after both bst and bsv
-  /// have finished.
+  /// Continues after PrepareSkeletonization. The four ints are written only after both RunThinning
+  /// and UpdateDisplayClasses have finished.
   /// </summary>
   public unsafe static void FinishSkeletonization(CellComplex* self)
   {
-    bst(self);
-    bsv(self);
+    RunThinning(self);
+    UpdateDisplayClasses(self);
     *(int*)((nint)self + 316) = iterNum;
     *(int*)((nint)self + 540) = iterNum;
     *(int*)((nint)self + 536) = iterNum;
     *(int*)((nint)self + 532) = iterNum;
-    bvd(self);
+    CollectSkeletonParts(self);
   }
 
   /// <summary>
@@ -419,43 +420,43 @@ internal partial class Module
   /// Pointers are stored and read as 32-bit ints throughout this class. Every offset here assumes
   /// 4-byte pointers.
   /// </summary>
-  public unsafe static std.fg._Node** LeftOf(std.fg._Node* _Pnode)
+  public unsafe static std._Tree_nod_int._Node** LeftOf(std._Tree_nod_int._Node* _Pnode)
   {
-    return (std.fg._Node**)_Pnode;
+    return (std._Tree_nod_int._Node**)_Pnode;
   }
 
-  public unsafe static std.fg._Node** ParentOf(std.fg._Node* _Pnode)
+  public unsafe static std._Tree_nod_int._Node** ParentOf(std._Tree_nod_int._Node* _Pnode)
   {
-    return (std.fg._Node**)((nint)_Pnode + 4);
+    return (std._Tree_nod_int._Node**)((nint)_Pnode + 4);
   }
 
-  public unsafe static std.fg._Node** RightOf(std.fg._Node* _Pnode)
+  public unsafe static std._Tree_nod_int._Node** RightOf(std._Tree_nod_int._Node* _Pnode)
   {
-    return (std.fg._Node**)((nint)_Pnode + 8);
+    return (std._Tree_nod_int._Node**)((nint)_Pnode + 8);
   }
 
-  public unsafe static std.ff.iterator* MakeHeadIterator(std.ff* self, std.ff.iterator* result)
+  public unsafe static std.set_int.iterator* MakeHeadIterator(std.set_int* self, std.set_int.iterator* result)
   {
     *(int*)result = *(int*)((nint)self + 4);
     return result;
   }
 
   [SpecialName]
-  public unsafe static std.fh* Construct(std.fh* self, std.fe* _Parg, std.cm* _Al)
+  public unsafe static std._Tree_ptr_int* Construct(std._Tree_ptr_int* self, std.less_int* _Parg, std.allocator_int* _Al)
   {
     return self;
   }
 
-  public unsafe static void Deallocate(std.fi* self, std.fg._Node* _Ptr, uint __unnamed001)
+  public unsafe static void Deallocate(std.allocator_tree_node* self, std._Tree_nod_int._Node* _Ptr, uint __unnamed001)
   {
     delete((void*)_Ptr);
   }
 
-  public unsafe static void Destroy(std.fj* self, std.fg._Node** _Ptr)
+  public unsafe static void Destroy(std.allocator_tree_nodeptr* self, std._Tree_nod_int._Node** _Ptr)
   {
   }
 
-  public unsafe static sbyte* IsNilOf(std.fg._Node* _Pnode)
+  public unsafe static sbyte* IsNilOf(std._Tree_nod_int._Node* _Pnode)
   {
     return (sbyte*)((nint)_Pnode + 17);
   }
@@ -464,29 +465,29 @@ internal partial class Module
   /// The head node is stored at offset 4 of self. Its left slot holds the leftmost node, its parent
   /// slot the root, and its right slot the rightmost node.
   /// </summary>
-  public unsafe static std.fg._Node** TreeLeftmost(std.ff* self)
+  public unsafe static std._Tree_nod_int._Node** TreeLeftmost(std.set_int* self)
   {
-    return (std.fg._Node**)*(int*)((nint)self + 4);
+    return (std._Tree_nod_int._Node**)*(int*)((nint)self + 4);
   }
 
-  public unsafe static std.fg._Node** TreeRightmost(std.ff* self)
+  public unsafe static std._Tree_nod_int._Node** TreeRightmost(std.set_int* self)
   {
-    return (std.fg._Node**)(*(int*)((nint)self + 4) + 8);
+    return (std._Tree_nod_int._Node**)(*(int*)((nint)self + 4) + 8);
   }
 
-  public unsafe static std.fg._Node** TreeRoot(std.ff* self)
+  public unsafe static std._Tree_nod_int._Node** TreeRoot(std.set_int* self)
   {
-    return (std.fg._Node**)(*(int*)((nint)self + 4) + 4);
+    return (std._Tree_nod_int._Node**)(*(int*)((nint)self + 4) + 4);
   }
 
   [SpecialName]
-  public unsafe static std.fk* Construct(std.fk* self, std.fe* _Parg, std.cm* _Al)
+  public unsafe static std._Tree_val_int* Construct(std._Tree_val_int* self, std.less_int* _Parg, std.allocator_int* _Al)
   {
     return self;
   }
 
   [SpecialName]
-  public unsafe static std.ff.iterator* Construct(std.ff.iterator* self, std.fg._Node* _Pnode)
+  public unsafe static std.set_int.iterator* Construct(std.set_int.iterator* self, std._Tree_nod_int._Node* _Pnode)
   {
     *(int*)self = (int)_Pnode;
     return self;
@@ -496,18 +497,18 @@ internal partial class Module
   /// Compares only the stored node addresses.
   /// </summary>
   [return: MarshalAs(UnmanagedType.U1)]
-  public unsafe static bool IteratorEquals(std.ff.const_iterator* self, std.ff.const_iterator* _Right)
+  public unsafe static bool IteratorEquals(std.set_int.const_iterator* self, std.set_int.const_iterator* _Right)
   {
     return *(int*)self == *(int*)_Right;
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
-  public unsafe static bool IteratorNotEquals(std.ff.const_iterator* self, std.ff.const_iterator* _Right)
+  public unsafe static bool IteratorNotEquals(std.set_int.const_iterator* self, std.set_int.const_iterator* _Right)
   {
     return *(int*)self != *(int*)_Right;
   }
 
-  public unsafe static sbyte* ColorOf(std.fg._Node* _Pnode)
+  public unsafe static sbyte* ColorOf(std._Tree_nod_int._Node* _Pnode)
   {
     return (sbyte*)((nint)_Pnode + 16);
   }
@@ -517,17 +518,17 @@ internal partial class Module
   /// right links and loops down left links. Stack depth therefore grows with the length of
   /// right-link chains, not with the size of the tree.
   /// </summary>
-  public unsafe static void EraseSubtree(std.ff* self, std.fg._Node* _Rootnode)
+  public unsafe static void EraseSubtree(std.set_int* self, std._Tree_nod_int._Node* _Rootnode)
   {
-    std.fg._Node* _Ptr = _Rootnode;
+    std._Tree_nod_int._Node* _Ptr = _Rootnode;
     if (*(sbyte*)((nint)_Rootnode + 17) == 0)
     {
       do
       {
-        EraseSubtree(self, (std.fg._Node*)*(int*)((nint)_Ptr + 8));
+        EraseSubtree(self, (std._Tree_nod_int._Node*)*(int*)((nint)_Ptr + 8));
         // The left link must be read before the node is deleted, because it cannot be read
         // afterwards.
-        _Ptr = (std.fg._Node*)*(int*)_Ptr;
+        _Ptr = (std._Tree_nod_int._Node*)*(int*)_Ptr;
         delete((void*)_Rootnode);
         _Rootnode = _Ptr;
       }
@@ -536,7 +537,7 @@ internal partial class Module
   }
 
   [SpecialName]
-  public unsafe static std.fg* Construct(std.fg* self, std.fe* _Parg, std.cm* _Al)
+  public unsafe static std._Tree_nod_int* Construct(std._Tree_nod_int* self, std.less_int* _Parg, std.allocator_int* _Al)
   {
     return self;
   }
@@ -545,19 +546,19 @@ internal partial class Module
   /// Each node takes 20 bytes. Left is at 0, parent at 4, right at 8, the colour byte at 16 and the
   /// nil flag at 17.
   /// </summary>
-  public unsafe static std.fg._Node* Allocate(std.fi* self, uint _Count)
+  public unsafe static std._Tree_nod_int._Node* Allocate(std.allocator_tree_node* self, uint _Count)
   {
-    return (std.fg._Node*)@new(_Count * 20u);
+    return (std._Tree_nod_int._Node*)@new(_Count * 20u);
   }
 
-  public unsafe static void Destroy(std.fi* self, std.fg._Node* _Ptr)
+  public unsafe static void Destroy(std.allocator_tree_node* self, std._Tree_nod_int._Node* _Ptr)
   {
   }
 
   /// <summary>
   /// A null target is skipped silently, and nothing is written.
   /// </summary>
-  public unsafe static void ConstructPointer(std.fj* self, std.fg._Node** _Ptr, std.fg._Node** _Val)
+  public unsafe static void ConstructPointer(std.allocator_tree_nodeptr* self, std._Tree_nod_int._Node** _Ptr, std._Tree_nod_int._Node** _Val)
   {
     if (_Ptr != null)
     {
@@ -565,37 +566,37 @@ internal partial class Module
     }
   }
 
-  public unsafe static std.ff.iterator* Increment(std.ff.iterator* self)
+  public unsafe static std.set_int.iterator* Increment(std.set_int.iterator* self)
   {
-    bur((std.ff.const_iterator*)self);
+    StepToSuccessor((std.set_int.const_iterator*)self);
     return self;
   }
 
   [SpecialName]
-  public unsafe static std.ff.const_iterator* Construct(std.ff.const_iterator* self, std.fg._Node* _Pnode)
+  public unsafe static std.set_int.const_iterator* Construct(std.set_int.const_iterator* self, std._Tree_nod_int._Node* _Pnode)
   {
     *(int*)self = (int)_Pnode;
     return self;
   }
 
-  public unsafe static std.fg._Node* NodeOf(std.ff.const_iterator* self)
+  public unsafe static std._Tree_nod_int._Node* NodeOf(std.set_int.const_iterator* self)
   {
-    return (std.fg._Node*)*(int*)self;
+    return (std._Tree_nod_int._Node*)*(int*)self;
   }
 
   [SpecialName]
-  public unsafe static std.fl* Construct(std.fl* self, std.fe _Parg)
+  public unsafe static std._Tset_traits_int* Construct(std._Tset_traits_int* self, std.less_int _Parg)
   {
     return self;
   }
 
-  public unsafe static std.ff.const_iterator* Increment(std.ff.const_iterator* self)
+  public unsafe static std.set_int.const_iterator* Increment(std.set_int.const_iterator* self)
   {
-    bur(self);
+    StepToSuccessor(self);
     return self;
   }
 
-  public unsafe static void Destroy(std.fg._Node** _Ptr)
+  public unsafe static void Destroy(std._Tree_nod_int._Node** _Ptr)
   {
   }
 
@@ -607,27 +608,27 @@ internal partial class Module
   }
 
   [SpecialName]
-  public unsafe static std.fj* Construct(std.fj* self, std.cm* __unnamed000)
+  public unsafe static std.allocator_tree_nodeptr* Construct(std.allocator_tree_nodeptr* self, std.allocator_int* __unnamed000)
   {
     return self;
   }
 
   [SpecialName]
-  public unsafe static std.fi* Construct(std.fi* self, std.cm* __unnamed000)
+  public unsafe static std.allocator_tree_node* Construct(std.allocator_tree_node* self, std.allocator_int* __unnamed000)
   {
     return self;
   }
 
-  public unsafe static std.fg._Node* Allocate(uint _Count, std.fg._Node* __unnamed001)
+  public unsafe static std._Tree_nod_int._Node* Allocate(uint _Count, std._Tree_nod_int._Node* __unnamed001)
   {
-    return (std.fg._Node*)@new(_Count * 20u);
+    return (std._Tree_nod_int._Node*)@new(_Count * 20u);
   }
 
-  public unsafe static void Destroy(std.fg._Node* _Ptr)
+  public unsafe static void Destroy(std._Tree_nod_int._Node* _Ptr)
   {
   }
 
-  public unsafe static void ConstructPointer(std.fg._Node** _Ptr, std.fg._Node** _Val)
+  public unsafe static void ConstructPointer(std._Tree_nod_int._Node** _Ptr, std._Tree_nod_int._Node** _Val)
   {
     if (_Ptr != null)
     {
@@ -637,8 +638,8 @@ internal partial class Module
 
   public unsafe static void InitializeGraph(CellComplex* self)
   {
-    buz(self);
-    // Zeroes the four ints at offsets 396, 400, 404 and 408, after buz has run.
+    BuildSkeletonGraph(self);
+    // Zeroes the four ints at offsets 396, 400, 404 and 408, after BuildSkeletonGraph has run.
     uint num = 4u;
     CellComplex* ptr = (CellComplex*)((nint)self + 396);
     do
@@ -651,14 +652,14 @@ internal partial class Module
   }
 
   /// <summary>
-  /// bva always runs. The copy happens only when bvb returns true.
+  /// RestoreEditedElements always runs. The copy happens only when HasEdits returns true.
   /// </summary>
   public unsafe static void ResetGraph(CellComplex* self)
   {
-    bva(self);
-    if (bvb(self))
+    RestoreEditedElements(self);
+    if (HasEdits(self))
     {
-      bvc(self);
+      ClearEdits(self);
       // Copies the int at offset 404, one of the four slots InitializeGraph zeroes. It goes into
       // the same four fields that the skeletonization calls fill from iterNum, so all four always
       // hold one value.
@@ -800,7 +801,7 @@ internal partial class Module
   [SpecialName]
   public unsafe static HitRecord* Construct(HitRecord* self, HitRecord* hr)
   {
-    bxt((std.fo*)self, (std.fo*)hr);
+    Construct((std.list_Hit*)self, (std.list_Hit*)hr);
     return self;
   }
 
@@ -851,7 +852,8 @@ internal partial class Module
 
   /// <summary>
   /// Frees three containers at offsets 4, 20 and 36. Each keeps begin, last and end at +4, +8 and
-  /// +12 relative to its own start. Only the first container gets the per-element cbz pass.
+  /// +12 relative to its own start. Only the first container gets the per-element DestroyRange
+  /// pass.
   /// </summary>
   public unsafe static void Destroy(ShapeNameSpace.Shape* self)
   {
@@ -860,7 +862,7 @@ internal partial class Module
     if (ptr2 != 0u)
     {
       std._Nonscalar_ptr_iterator_tag _Tag = default(std._Nonscalar_ptr_iterator_tag);
-      cbz((ShapeNameSpace.Vertex*)ptr2, (ShapeNameSpace.Vertex*)*(int*)((nint)ptr + 8), (std.fs*)ptr, _Tag);
+      DestroyRange((ShapeNameSpace.Vertex*)ptr2, (ShapeNameSpace.Vertex*)*(int*)((nint)ptr + 8), (std.allocator_Vertex*)ptr, _Tag);
       delete((void*)*(int*)((nint)ptr + 4));
     }
     *(int*)((nint)ptr + 4) = 0;
@@ -902,37 +904,37 @@ internal partial class Module
   {
   }
 
-  public unsafe static void Destroy(std.fq* self)
+  public unsafe static void Destroy(std.queue_int* self)
   {
-    bzn((std.fw*)self);
+    Tidy((std.deque_int*)self);
   }
 
   public unsafe static void ClearAll(CellComplex* self)
   {
-    bxj(self);
-    bxm(self);
-    bxn(self);
+    FreeElements(self);
+    FreePartList(self);
+    FreeWorkData(self);
   }
 
   /// <summary>
-  /// bzu runs first, while the block at offset 4 is still allocated. That offset is cleared after
-  /// the free so it is never freed twice.
+  /// ClearList runs first, while the block at offset 4 is still allocated. That offset is cleared
+  /// after the free so it is never freed twice.
   /// </summary>
-  public unsafe static void Destroy(std.fo* self)
+  public unsafe static void Destroy(std.list_Hit* self)
   {
-    bzu(self);
+    ClearList(self);
     delete((void*)*(int*)((nint)self + 4));
     *(int*)((nint)self + 4) = 0;
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
-  public unsafe static bool IteratorNotEquals(std.fo.const_iterator* self, std.fo.const_iterator* _Right)
+  public unsafe static bool IteratorNotEquals(std.list_Hit.const_iterator* self, std.list_Hit.const_iterator* _Right)
   {
     return *(int*)self != *(int*)_Right;
   }
 
   [SpecialName]
-  public unsafe static std.ft* Construct(std.ft* self)
+  public unsafe static std.vector_Vertex* Construct(std.vector_Vertex* self)
   {
     *(int*)((nint)self + 4) = 0;
     *(int*)((nint)self + 8) = 0;
@@ -941,16 +943,16 @@ internal partial class Module
   }
 
   /// <summary>
-  /// cbz runs over [begin, last) before the block is freed. All three pointers are then zeroed, so
-  /// a second call finds begin null and frees nothing.
+  /// DestroyRange runs over [begin, last) before the block is freed. All three pointers are then
+  /// zeroed, so a second call finds begin null and frees nothing.
   /// </summary>
-  public unsafe static void Destroy(std.ft* self)
+  public unsafe static void Destroy(std.vector_Vertex* self)
   {
     uint ptr = (uint)(*(int*)((nint)self + 4));
     if (ptr != 0u)
     {
       std._Nonscalar_ptr_iterator_tag _Tag = default(std._Nonscalar_ptr_iterator_tag);
-      cbz((ShapeNameSpace.Vertex*)ptr, (ShapeNameSpace.Vertex*)*(int*)((nint)self + 8), (std.fs*)self, _Tag);
+      DestroyRange((ShapeNameSpace.Vertex*)ptr, (ShapeNameSpace.Vertex*)*(int*)((nint)self + 8), (std.allocator_Vertex*)self, _Tag);
       delete((void*)*(int*)((nint)self + 4));
     }
     *(int*)((nint)self + 4) = 0;
@@ -958,13 +960,13 @@ internal partial class Module
     *(int*)((nint)self + 12) = 0;
   }
 
-  public unsafe static void Tidy(std.ft* self)
+  public unsafe static void Tidy(std.vector_Vertex* self)
   {
     uint ptr = (uint)(*(int*)((nint)self + 4));
     if (ptr != 0u)
     {
       std._Nonscalar_ptr_iterator_tag _Tag = default(std._Nonscalar_ptr_iterator_tag);
-      cbz((ShapeNameSpace.Vertex*)ptr, (ShapeNameSpace.Vertex*)*(int*)((nint)self + 8), (std.fs*)self, _Tag);
+      DestroyRange((ShapeNameSpace.Vertex*)ptr, (ShapeNameSpace.Vertex*)*(int*)((nint)self + 8), (std.allocator_Vertex*)self, _Tag);
       delete((void*)*(int*)((nint)self + 4));
     }
     *(int*)((nint)self + 4) = 0;
@@ -973,7 +975,7 @@ internal partial class Module
   }
 
   [SpecialName]
-  public unsafe static std.fv* Construct(std.fv* self)
+  public unsafe static std.vector_uint* Construct(std.vector_uint* self)
   {
     *(int*)((nint)self + 4) = 0;
     *(int*)((nint)self + 8) = 0;
@@ -985,7 +987,7 @@ internal partial class Module
   /// These elements get no per-element pass before the free. Zeroing the pointers makes repeated
   /// calls harmless.
   /// </summary>
-  public unsafe static void Destroy(std.fv* self)
+  public unsafe static void Destroy(std.vector_uint* self)
   {
     uint ptr = (uint)(*(int*)((nint)self + 4));
     if (ptr != 0u)
@@ -1001,7 +1003,7 @@ internal partial class Module
   /// Counts 4-byte elements between begin and last, and returns 0 when begin is null. A 12-byte
   /// span gives 3.
   /// </summary>
-  public unsafe static uint VectorSize(std.fv* self)
+  public unsafe static uint VectorSize(std.vector_uint* self)
   {
     uint num = (uint)(*(int*)((nint)self + 4));
     int result;
@@ -1016,7 +1018,7 @@ internal partial class Module
     return (uint)result;
   }
 
-  public unsafe static void Tidy(std.fv* self)
+  public unsafe static void Tidy(std.vector_uint* self)
   {
     uint ptr = (uint)(*(int*)((nint)self + 4));
     if (ptr != 0u)
@@ -1029,7 +1031,7 @@ internal partial class Module
   }
 
   [SpecialName]
-  public unsafe static std.fq* Construct(std.fq* self)
+  public unsafe static std.queue_int* Construct(std.queue_int* self)
   {
     *(int*)((nint)self + 4) = 0;
     *(int*)((nint)self + 8) = 0;
@@ -1039,19 +1041,19 @@ internal partial class Module
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
-  public unsafe static bool IsEmpty(std.fq* self)
+  public unsafe static bool IsEmpty(std.queue_int* self)
   {
     return *(int*)((nint)self + 16) == 0;
   }
 
-  public unsafe static int* Front(std.fq* self)
+  public unsafe static int* Front(std.queue_int* self)
   {
-    return bzk((std.fw*)self);
+    return Front((std.deque_int*)self);
   }
 
-  public unsafe static void PushBack(std.fq* self, int* _Val)
+  public unsafe static void PushBack(std.queue_int* self, int* _Val)
   {
-    bzl((std.fw*)self, _Val);
+    PushBack((std.deque_int*)self, _Val);
   }
 
   /// <summary>
@@ -1059,7 +1061,7 @@ internal partial class Module
   /// to 0 as well.
   /// Otherwise the front offset at 12 moves on by one, wrapping at the end of the map.
   /// </summary>
-  public unsafe static void PopFront(std.fq* self)
+  public unsafe static void PopFront(std.queue_int* self)
   {
     uint num = (uint)(*(int*)((nint)self + 16));
     if (num != 0u)
@@ -1074,43 +1076,43 @@ internal partial class Module
     }
   }
 
-  public unsafe static void Destroy(std.fw* self)
+  public unsafe static void Destroy(std.deque_int* self)
   {
-    bzn(self);
+    Tidy(self);
   }
 
-  public unsafe static std.fx._Node** NextOf(std.fx._Node* _Pnode)
+  public unsafe static std._List_nod_Hit._Node** NextOf(std._List_nod_Hit._Node* _Pnode)
   {
-    return (std.fx._Node**)_Pnode;
+    return (std._List_nod_Hit._Node**)_Pnode;
   }
 
-  public unsafe static std.fo.const_iterator* MakeHeadIterator(std.fo* self, std.fo.const_iterator* result)
+  public unsafe static std.list_Hit.const_iterator* MakeHeadIterator(std.list_Hit* self, std.list_Hit.const_iterator* result)
   {
     *(int*)result = *(int*)((nint)self + 4);
     return result;
   }
 
-  public unsafe static void Tidy(std.fo* self)
+  public unsafe static void Tidy(std.list_Hit* self)
   {
-    bzu(self);
+    ClearList(self);
     delete((void*)*(int*)((nint)self + 4));
     *(int*)((nint)self + 4) = 0;
   }
 
   [SpecialName]
-  public unsafe static std.fy* Construct(std.fy* self, std.fr* _Al)
+  public unsafe static std._List_ptr_Hit* Construct(std._List_ptr_Hit* self, std.allocator_Hit* _Al)
   {
     return self;
   }
 
   [SpecialName]
-  public unsafe static std.fr* Construct(std.fr* self, std.fr* __unnamed000)
+  public unsafe static std.allocator_Hit* Construct(std.allocator_Hit* self, std.allocator_Hit* __unnamed000)
   {
     return self;
   }
 
   [SpecialName]
-  public unsafe static std.fo.iterator* Construct(std.fo.iterator* self, std.fx._Node* _Pnode)
+  public unsafe static std.list_Hit.iterator* Construct(std.list_Hit.iterator* self, std._List_nod_Hit._Node* _Pnode)
   {
     *(int*)self = (int)_Pnode;
     return self;
@@ -1120,18 +1122,18 @@ internal partial class Module
   /// The hit data starts 8 bytes into each node. The link to the next node is at offset 0, as
   /// NextOf shows.
   /// </summary>
-  public unsafe static HitRecord.Hit* Dereference(std.fo.const_iterator* self)
+  public unsafe static HitRecord.Hit* Dereference(std.list_Hit.const_iterator* self)
   {
     return (HitRecord.Hit*)(*(int*)self + 8);
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
-  public unsafe static bool IteratorEquals(std.fo.const_iterator* self, std.fo.const_iterator* _Right)
+  public unsafe static bool IteratorEquals(std.list_Hit.const_iterator* self, std.list_Hit.const_iterator* _Right)
   {
     return *(int*)self == *(int*)_Right;
   }
 
-  public unsafe static std.ft.iterator* VectorBegin(std.ft* self, std.ft.iterator* result)
+  public unsafe static std.vector_Vertex.iterator* VectorBegin(std.vector_Vertex* self, std.vector_Vertex.iterator* result)
   {
     *(int*)result = *(int*)((nint)self + 4);
     return result;
@@ -1143,7 +1145,7 @@ internal partial class Module
   /// bytes further on.
   /// </summary>
   [return: MarshalAs(UnmanagedType.U1)]
-  public unsafe static bool AllocateStorage(std.ft* self, uint _Capacity)
+  public unsafe static bool AllocateStorage(std.vector_Vertex* self, uint _Capacity)
   {
     *(int*)((nint)self + 4) = 0;
     *(int*)((nint)self + 8) = 0;
@@ -1156,7 +1158,7 @@ internal partial class Module
     // 4294967280.
     if (89478485 < _Capacity)
     {
-      cah(self);
+      ThrowLengthError(self);
     }
     uint result = _Capacity * 48;
     int ptr = (int)@new(result);
@@ -1166,13 +1168,13 @@ internal partial class Module
     return true;
   }
 
-  public unsafe static void Release(std.ft* self)
+  public unsafe static void Release(std.vector_Vertex* self)
   {
     uint ptr = (uint)(*(int*)((nint)self + 4));
     if (ptr != 0u)
     {
       std._Nonscalar_ptr_iterator_tag _Tag = default(std._Nonscalar_ptr_iterator_tag);
-      cbz((ShapeNameSpace.Vertex*)ptr, (ShapeNameSpace.Vertex*)*(int*)((nint)self + 8), (std.fs*)self, _Tag);
+      DestroyRange((ShapeNameSpace.Vertex*)ptr, (ShapeNameSpace.Vertex*)*(int*)((nint)self + 8), (std.allocator_Vertex*)self, _Tag);
       delete((void*)*(int*)((nint)self + 4));
     }
     *(int*)((nint)self + 4) = 0;
@@ -1181,25 +1183,25 @@ internal partial class Module
   }
 
   [SpecialName]
-  public unsafe static std.fz* Construct(std.fz* self, std.fs* _Al)
+  public unsafe static std._Vector_val_Vertex* Construct(std._Vector_val_Vertex* self, std.allocator_Vertex* _Al)
   {
     return self;
   }
 
   [SpecialName]
-  public unsafe static std.fs* Construct(std.fs* self)
+  public unsafe static std.allocator_Vertex* Construct(std.allocator_Vertex* self)
   {
     return self;
   }
 
-  public unsafe static std.fv.iterator* VectorBegin(std.fv* self, std.fv.iterator* result)
+  public unsafe static std.vector_uint.iterator* VectorBegin(std.vector_uint* self, std.vector_uint.iterator* result)
   {
     *(int*)result = *(int*)((nint)self + 4);
     return result;
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
-  public unsafe static bool AllocateStorage(std.fv* self, uint _Capacity)
+  public unsafe static bool AllocateStorage(std.vector_uint* self, uint _Capacity)
   {
     *(int*)((nint)self + 4) = 0;
     *(int*)((nint)self + 8) = 0;
@@ -1211,7 +1213,7 @@ internal partial class Module
     // 1073741823 * 4 = 4294967292, the largest 4-byte element count whose size fits in a uint.
     if (1073741823 < _Capacity)
     {
-      cam(self);
+      ThrowLengthError(self);
     }
     uint result = _Capacity * 4;
     int ptr = (int)@new(result);
@@ -1221,7 +1223,7 @@ internal partial class Module
     return true;
   }
 
-  public unsafe static void Release(std.fv* self)
+  public unsafe static void Release(std.vector_uint* self)
   {
     uint ptr = (uint)(*(int*)((nint)self + 4));
     if (ptr != 0u)
@@ -1234,13 +1236,13 @@ internal partial class Module
   }
 
   [SpecialName]
-  public unsafe static std.ga* Construct(std.ga* self, std.fu* _Al)
+  public unsafe static std._Vector_val_uint* Construct(std._Vector_val_uint* self, std.allocator_uint* _Al)
   {
     return self;
   }
 
   [SpecialName]
-  public unsafe static std.fu* Construct(std.fu* self)
+  public unsafe static std.allocator_uint* Construct(std.allocator_uint* self)
   {
     return self;
   }

@@ -15,7 +15,7 @@ partial class Module
         }
     }
 
-    public static unsafe uint* CopyUIntRange(uint* _First, uint* _Last, uint* _Dest, std.fu* _unused0, std._Scalar_ptr_iterator_tag _unused1)
+    public static unsafe uint* CopyUIntRange(uint* _First, uint* _Last, uint* _Dest, std.allocator_uint* _unused0, std._Scalar_ptr_iterator_tag _unused1)
     {
         // memmove permits overlapping ranges. The result is one past the last element written.
         // Example: 3 uints move 12 bytes and return _Dest + 3.
@@ -23,7 +23,7 @@ partial class Module
         return (uint*)((byte*)memmove(_Dest, _First, byteCount) + byteCount);
     }
 
-    public static unsafe double* CopyDoubleRange(double* _First, double* _Last, double* _Dest, std.jg* _unused0, std._Scalar_ptr_iterator_tag _unused1)
+    public static unsafe double* CopyDoubleRange(double* _First, double* _Last, double* _Dest, std.allocator_double* _unused0, std._Scalar_ptr_iterator_tag _unused1)
     {
         // Same as the uint copy with 8-byte elements. Example: 3 doubles move 24 bytes.
         uint byteCount = (uint)((_Last - _First) * sizeof(double));
@@ -44,9 +44,9 @@ partial class Module
                 return;
             }
 
-            // If bwy throws, constructed stays false and the finally passes target to delete
+            // If Construct throws, constructed stays false and the finally passes target to delete
             // before the exception propagates.
-            bwy(_Ptr, _Val);
+            Construct(_Ptr, _Val);
             constructed = true;
         }
         finally

@@ -14,14 +14,14 @@ internal partial class Module
     // streampos(_BADOFF) and the zero conversion states of fpos and basic_filebuf.
     public static int _BADOFF = -1;
     public static long _Fpz;
-    public static int abv;
-    public static int abh;
+    public static int _Stz;
+    public static int _Stinit;
 
     /// <summary>
     /// set&lt;int&gt; iterator ++: the in-order successor. Nodes are left +0, parent +4, right +8,
     /// value +12 and the nil flag +17; from the last node the iterator reaches the head (end).
     /// </summary>
-    public static unsafe void bur(ff.const_iterator* a)
+    public static unsafe void StepToSuccessor(set_int.const_iterator* a)
     {
         int node = *(int*)a;
         if (*(sbyte*)(node + 17) != 0)
@@ -50,17 +50,11 @@ internal partial class Module
         *(int*)a = node;
     }
 
-    public static unsafe ff.const_iterator* cky(ff.const_iterator* a)
-    {
-        bur(a);
-        return a;
-    }
-
     /// <summary>
     /// deque&lt;int&gt;::front(): the map at +4 holds 4-int blocks, +8 its size, +12 the offset
     /// of the front and +16 the count; offsets past the map's end wrap round.
     /// </summary>
-    public static unsafe int* bzk(fw* a)
+    public static unsafe int* Front(deque_int* a)
     {
         uint off = (uint)*(int*)((nint)a + 12);
         uint block = off / 4u;
@@ -75,7 +69,7 @@ internal partial class Module
     /// Grows the map of a deque by at least count slots (to at least 8); each block keeps its
     /// place relative to the front, so the offsets stay valid.
     /// </summary>
-    public static unsafe void GrowDequeMap(fw* a, uint count)
+    public static unsafe void GrowDequeMap(deque_int* a, uint count)
     {
         uint mapsize = (uint)*(int*)((nint)a + 8);
         uint newsize = mapsize > 0u ? mapsize : 1u;
@@ -84,7 +78,7 @@ internal partial class Module
             newsize *= 2u;
         }
         int** map = (int**)*(int*)((nint)a + 4);
-        int** newmap = cbj((gf*)a, newsize);
+        int** newmap = Allocate((allocator_intptr*)a, newsize);
         int* slots = (int*)newmap;
         for (uint n = 0; n < newsize; n++)
         {
@@ -98,7 +92,7 @@ internal partial class Module
         }
         if (map != null)
         {
-            cas((gf*)a, map, mapsize);
+            Deallocate((allocator_intptr*)a, map, mapsize);
         }
         *(int*)((nint)a + 4) = (int)newmap;
         *(int*)((nint)a + 8) = (int)newsize;
@@ -108,7 +102,7 @@ internal partial class Module
     /// deque&lt;int&gt;::push_back: a new block is made when the back reaches one, the map grows
     /// when no free slot is left.
     /// </summary>
-    public static unsafe void bzl(fw* a, int* _Val)
+    public static unsafe void PushBack(deque_int* a, int* _Val)
     {
         uint off = (uint)*(int*)((nint)a + 12);
         uint size = (uint)*(int*)((nint)a + 16);
@@ -134,7 +128,7 @@ internal partial class Module
     /// <summary>
     /// Frees every block and the map of a deque and leaves it empty.
     /// </summary>
-    public static unsafe void bzn(fw* a)
+    public static unsafe void Tidy(deque_int* a)
     {
         int* map = (int*)*(int*)((nint)a + 4);
         for (int n = *(int*)((nint)a + 8); 0 < n--; )
@@ -146,7 +140,7 @@ internal partial class Module
         }
         if (map != null)
         {
-            cas((gf*)a, (int**)map, (uint)*(int*)((nint)a + 8));
+            Deallocate((allocator_intptr*)a, (int**)map, (uint)*(int*)((nint)a + 8));
         }
         *(int*)((nint)a + 4) = 0;
         *(int*)((nint)a + 8) = 0;
@@ -158,7 +152,7 @@ internal partial class Module
     /// list&lt;Hit&gt;::clear: the head at +4 links to itself again, the count at +8 is 0 and the
     /// 80-byte nodes are freed.
     /// </summary>
-    public static unsafe void bzu(fo* a)
+    public static unsafe void ClearList(list_Hit* a)
     {
         int head = *(int*)((nint)a + 4);
         int node = *(int*)head;
@@ -176,19 +170,19 @@ internal partial class Module
     /// <summary>
     /// list&lt;Hit&gt; copy constructor: a new head, then every hit of _Right in order.
     /// </summary>
-    public static unsafe fo* bxt(fo* a, fo* _Right)
+    public static unsafe list_Hit* Construct(list_Hit* a, list_Hit* _Right)
     {
-        fx._Node* head = cbv(1u, null);
+        _List_nod_Hit._Node* head = Allocate(1u, (_List_nod_Hit._Node*)null);
         *(int*)head = (int)head;
         *(int*)((nint)head + 4) = (int)head;
         *(int*)((nint)a + 4) = (int)head;
         *(int*)((nint)a + 8) = 0;
-        fo.iterator where;
-        fo.const_iterator first, last;
+        list_Hit.iterator where;
+        list_Hit.const_iterator first, last;
         *(int*)&where = (int)head;
         *(int*)&first = *(int*)*(int*)((nint)_Right + 4);
         *(int*)&last = *(int*)((nint)_Right + 4);
-        cbt(a, where, first, last);
+        Insert(a, where, first, last);
         return a;
     }
 
@@ -196,7 +190,7 @@ internal partial class Module
     /// list&lt;Hit&gt;::_Insert(where, first, last): each hit in [first, last) is linked in a new
     /// node before where; on an exception the nodes inserted so far are unlinked again.
     /// </summary>
-    public static unsafe void ccn(fo* a, fo.iterator _Where, fo.const_iterator _First, fo.const_iterator _Last, forward_iterator_tag b)
+    public static unsafe void Insert(list_Hit* a, list_Hit.iterator _Where, list_Hit.const_iterator _First, list_Hit.const_iterator _Last, forward_iterator_tag b)
     {
         int where = *(int*)&_Where;
         int inserted = 0;
@@ -204,8 +198,8 @@ internal partial class Module
         {
             for (int p = *(int*)&_First; p != *(int*)&_Last; p = *(int*)p)
             {
-                fx._Node* node = cbv(1u, null);
-                cbm(node, (fx._Node*)where, (fx._Node*)*(int*)(where + 4), (HitRecord.Hit*)(p + 8));
+                _List_nod_Hit._Node* node = Allocate(1u, (_List_nod_Hit._Node*)null);
+                Construct(node, (_List_nod_Hit._Node*)where, (_List_nod_Hit._Node*)*(int*)(where + 4), (HitRecord.Hit*)(p + 8));
                 if ((uint)*(int*)((nint)a + 8) >= 59652323u)
                 {
                     delete(node);
@@ -232,20 +226,20 @@ internal partial class Module
     }
 
     // vector::_Xlen of vector<Vertex>, vector<uint> and vector<element*>.
-    public static unsafe void cah(ft* a) { throw new InvalidOperationException("vector<T> too long"); }
-    public static unsafe void cam(fv* a) { throw new InvalidOperationException("vector<T> too long"); }
-    public static unsafe void ckh(gj* a) { throw new InvalidOperationException("vector<T> too long"); }
+    public static unsafe void ThrowLengthError(vector_Vertex* a) { throw new InvalidOperationException("vector<T> too long"); }
+    public static unsafe void ThrowLengthError(vector_uint* a) { throw new InvalidOperationException("vector<T> too long"); }
+    public static unsafe void ThrowLengthError(vector_elementptr* a) { throw new InvalidOperationException("vector<T> too long"); }
 
     /// <summary>
     /// size() of vector&lt;vector&lt;uchar&gt;&gt; (16-byte elements) and of vector&lt;uchar&gt;.
     /// </summary>
-    public static unsafe uint cnk(gz* a)
+    public static unsafe uint VectorSize(vector_vector_uchar* a)
     {
         int first = *(int*)((nint)a + 4);
         return first == 0 ? 0u : (uint)(*(int*)((nint)a + 8) - first) >> 4;
     }
 
-    public static unsafe uint cmr(ha* a)
+    public static unsafe uint VectorSize(vector_uchar* a)
     {
         int first = *(int*)((nint)a + 4);
         return first == 0 ? 0u : (uint)(*(int*)((nint)a + 8) - first);
@@ -275,13 +269,13 @@ internal partial class Module
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    public static unsafe bool cnm(gz* a, uint _Capacity)
+    public static unsafe bool AllocateStorage(vector_vector_uchar* a, uint _Capacity)
     {
         return BuyStorage(a, _Capacity, 16u, 268435455u);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    public static unsafe bool cnt(ha* a, uint _Capacity)
+    public static unsafe bool AllocateStorage(vector_uchar* a, uint _Capacity)
     {
         return BuyStorage(a, _Capacity, 1u, 4294967295u);
     }
@@ -300,11 +294,11 @@ internal partial class Module
             {
                 if (rows)
                 {
-                    cmk((gz*)_Dest, (gz*)_First);
+                    Construct((vector_vector_uchar*)_Dest, (vector_vector_uchar*)_First);
                 }
                 else
                 {
-                    cmn((ha*)_Dest, (ha*)_First);
+                    Construct((vector_uchar*)_Dest, (vector_uchar*)_First);
                 }
             }
         }
@@ -312,33 +306,33 @@ internal partial class Module
         {
             if (rows)
             {
-                DestroyRows((gz*)start, (gz*)_Dest, null, default(_Nonscalar_ptr_iterator_tag));
+                DestroyRows((vector_vector_uchar*)start, (vector_vector_uchar*)_Dest, null, default(_Nonscalar_ptr_iterator_tag));
             }
             else
             {
-                DestroyByteVectors((ha*)start, (ha*)_Dest, null, default(_Nonscalar_ptr_iterator_tag));
+                DestroyByteVectors((vector_uchar*)start, (vector_uchar*)_Dest, null, default(_Nonscalar_ptr_iterator_tag));
             }
             throw;
         }
         return _Dest;
     }
 
-    public static unsafe ha* crd(ha* _First, ha* _Last, ha* _Dest, hc* _Al, _Nonscalar_ptr_iterator_tag b)
+    public static unsafe vector_uchar* UninitializedCopyByteVectors(vector_uchar* _First, vector_uchar* _Last, vector_uchar* _Dest, allocator_vector_uchar* _Al, _Nonscalar_ptr_iterator_tag b)
     {
-        return (ha*)CopyVectors((int)_First, (int)_Last, (int)_Dest, false);
+        return (vector_uchar*)CopyVectors((int)_First, (int)_Last, (int)_Dest, false);
     }
 
-    public static unsafe gz* crc(gz* _First, gz* _Last, gz* _Dest, gy* _Al, _Nonscalar_ptr_iterator_tag b)
+    public static unsafe vector_vector_uchar* UninitializedCopyRows(vector_vector_uchar* _First, vector_vector_uchar* _Last, vector_vector_uchar* _Dest, allocator_vector_vector_uchar* _Al, _Nonscalar_ptr_iterator_tag b)
     {
-        return (gz*)CopyVectors((int)_First, (int)_Last, (int)_Dest, true);
+        return (vector_vector_uchar*)CopyVectors((int)_First, (int)_Last, (int)_Dest, true);
     }
 
-    public static unsafe ha* crg(gz.const_iterator _First, gz.const_iterator _Last, ha* _Dest, hc* _Al, _Nonscalar_ptr_iterator_tag b)
+    public static unsafe vector_uchar* UninitializedCopyFromRows(vector_vector_uchar.const_iterator _First, vector_vector_uchar.const_iterator _Last, vector_uchar* _Dest, allocator_vector_uchar* _Al, _Nonscalar_ptr_iterator_tag b)
     {
-        return crd((ha*)*(int*)&_First, (ha*)*(int*)&_Last, _Dest, _Al, b);
+        return UninitializedCopyByteVectors((vector_uchar*)*(int*)&_First, (vector_uchar*)*(int*)&_Last, _Dest, _Al, b);
     }
 
-    public static unsafe byte* cri(ha.const_iterator _First, ha.const_iterator _Last, byte* _Dest, hd* _Al, _Nonscalar_ptr_iterator_tag b)
+    public static unsafe byte* UninitializedCopyFromBytes(vector_uchar.const_iterator _First, vector_uchar.const_iterator _Last, byte* _Dest, allocator_uchar* _Al, _Nonscalar_ptr_iterator_tag b)
     {
         uint count = (uint)(*(int*)&_Last - *(int*)&_First);
         memmove(_Dest, (void*)*(int*)&_First, count);
@@ -348,13 +342,13 @@ internal partial class Module
     /// <summary>
     /// Copy constructors of vector&lt;vector&lt;uchar&gt;&gt; and vector&lt;uchar&gt;.
     /// </summary>
-    public static unsafe gz* cmk(gz* a, gz* _Right)
+    public static unsafe vector_vector_uchar* Construct(vector_vector_uchar* a, vector_vector_uchar* _Right)
     {
-        if (cnm(a, cnk(_Right)))
+        if (AllocateStorage(a, VectorSize(_Right)))
         {
             try
             {
-                *(int*)((nint)a + 8) = (int)crg(*(gz.const_iterator*)((nint)_Right + 4), *(gz.const_iterator*)((nint)_Right + 8), (ha*)*(int*)((nint)a + 4), (hc*)a, default(_Nonscalar_ptr_iterator_tag));
+                *(int*)((nint)a + 8) = (int)UninitializedCopyFromRows(*(vector_vector_uchar.const_iterator*)((nint)_Right + 4), *(vector_vector_uchar.const_iterator*)((nint)_Right + 8), (vector_uchar*)*(int*)((nint)a + 4), (allocator_vector_uchar*)a, default(_Nonscalar_ptr_iterator_tag));
             }
             catch
             {
@@ -365,16 +359,16 @@ internal partial class Module
         return a;
     }
 
-    public static unsafe ha* cmn(ha* a, ha* _Right)
+    public static unsafe vector_uchar* Construct(vector_uchar* a, vector_uchar* _Right)
     {
-        if (cnt(a, cmr(_Right)))
+        if (AllocateStorage(a, VectorSize(_Right)))
         {
-            *(int*)((nint)a + 8) = (int)cri(*(ha.const_iterator*)((nint)_Right + 4), *(ha.const_iterator*)((nint)_Right + 8), (byte*)*(int*)((nint)a + 4), (hd*)a, default(_Nonscalar_ptr_iterator_tag));
+            *(int*)((nint)a + 8) = (int)UninitializedCopyFromBytes(*(vector_uchar.const_iterator*)((nint)_Right + 4), *(vector_uchar.const_iterator*)((nint)_Right + 8), (byte*)*(int*)((nint)a + 4), (allocator_uchar*)a, default(_Nonscalar_ptr_iterator_tag));
         }
         return a;
     }
 
-    public static unsafe void clp(element** _First, uint _Count, element** _Val, gp* _Al, _Scalar_ptr_iterator_tag b)
+    public static unsafe void UninitializedFill(element** _First, uint _Count, element** _Val, allocator_elementptr* _Al, _Scalar_ptr_iterator_tag b)
     {
         for (uint n = 0; n < _Count; n++)
         {
@@ -385,7 +379,7 @@ internal partial class Module
     /// <summary>
     /// vector&lt;int&gt;::resize: the tail is cut, or filled with _Val after a larger block.
     /// </summary>
-    public static unsafe void asv(ce* a, uint _Newsize, int _Val)
+    public static unsafe void Resize(vector_int* a, uint _Newsize, int _Val)
     {
         int first = *(int*)((nint)a + 4);
         uint size = first == 0 ? 0u : (uint)(*(int*)((nint)a + 8) - first) / 4u;
@@ -412,14 +406,14 @@ internal partial class Module
     /// <summary>
     /// vector&lt;int&gt;(count, value), the constructor the integral "iterators" select.
     /// </summary>
-    public static unsafe void cso(ce* a, int _Count, int _Val, _Int_iterator_tag b)
+    public static unsafe void ConstructFromRange(vector_int* a, int _Count, int _Val, _Int_iterator_tag b)
     {
         *(int*)((nint)a + 4) = 0;
         *(int*)((nint)a + 8) = 0;
         *(int*)((nint)a + 12) = 0;
         if (_Count > 0)
         {
-            asv(a, (uint)_Count, _Val);
+            Resize(a, (uint)_Count, _Val);
         }
     }
 
@@ -427,7 +421,7 @@ internal partial class Module
     /// basic_string::assign(count, ch): the text (inline up to 15 characters at +4, else on the
     /// heap) becomes count copies of ch; +20 is the size and +24 the capacity.
     /// </summary>
-    public static unsafe q* ajd(q* a, uint _Count, sbyte _Ch)
+    public static unsafe basic_string* Assign(basic_string* a, uint _Count, sbyte _Ch)
     {
         if (_Count == 4294967295u)
         {
@@ -454,23 +448,10 @@ internal partial class Module
         return a;
     }
 
-    // Copy constructors of a 72-byte Hit and a 48-byte Vertex.
-    public static unsafe HitRecord.Hit* bww(HitRecord.Hit* a, HitRecord.Hit* h)
-    {
-        memmove(a, h, 72u);
-        return a;
-    }
-
-    public static unsafe ShapeNameSpace.Vertex* bwy(ShapeNameSpace.Vertex* a, ShapeNameSpace.Vertex* ver)
-    {
-        memmove(a, ver, 48u);
-        return a;
-    }
-
     /// <summary>
     /// basic_ios::widen: ctype&lt;char&gt;'s widen is the identity.
     /// </summary>
-    public static unsafe sbyte ckv(am* a, sbyte _Byte)
+    public static unsafe sbyte Widen(basic_ios* a, sbyte _Byte)
     {
         return _Byte;
     }
@@ -479,7 +460,7 @@ internal partial class Module
     /// ctype&lt;char&gt;(table, deleteTable, refs): the classification table is the one given, to
     /// be deleted with the facet when asked (_Delfl -1).
     /// </summary>
-    public static unsafe ab* cec(ab* a, int _Table, bool _Deletetable, uint _Refs)
+    public static unsafe ctype* Construct(ctype* a, int _Table, bool _Deletetable, uint _Refs)
     {
         *(int*)((nint)a + 4) = (int)_Refs;
         *(int*)((nint)a + 8) = 0;
@@ -489,16 +470,16 @@ internal partial class Module
         return a;
     }
 
-    static unsafe gs* noconvFacet;
+    static unsafe codecvt* noconvFacet;
 
     /// <summary>
     /// use_facet&lt;codecvt&lt;char, char, int&gt;&gt;: the one facet, which never converts.
     /// </summary>
-    public static unsafe gs* cle(locale* _Loc)
+    public static unsafe codecvt* UseCodecvtFacet(locale* _Loc)
     {
         if (noconvFacet == null)
         {
-            noconvFacet = (gs*)@new(16u);
+            noconvFacet = (codecvt*)@new(16u);
             *(int*)((nint)noconvFacet + 4) = 1;
         }
         return noconvFacet;
@@ -507,16 +488,16 @@ internal partial class Module
     /// <summary>
     /// basic_filebuf::_Initcvt: a facet that never converts is not kept (_Pcvt at +60 is 0).
     /// </summary>
-    public static unsafe void cjq(gq* a, gs* _Newcvt)
+    public static unsafe void InitCvt(basic_filebuf* a, codecvt* _Newcvt)
     {
-        if (cdu((codecvt_base*)_Newcvt))
+        if (AlwaysNoconv((codecvt_base*)_Newcvt))
         {
             *(int*)((nint)a + 60) = 0;
         }
         else
         {
             *(int*)((nint)a + 60) = (int)_Newcvt;
-            ckd((an*)a);
+            InitStreamBuffer((basic_streambuf*)a);
         }
     }
 
@@ -524,7 +505,7 @@ internal partial class Module
     /// basic_filebuf::_Endwrite: with no conversion there is no shift state left to write.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    public static unsafe bool cjp(gq* a)
+    public static unsafe bool EndWrite(basic_filebuf* a)
     {
         return *(int*)((nint)a + 60) == 0 || *(sbyte*)((nint)a + 76) == 0;
     }
@@ -532,7 +513,7 @@ internal partial class Module
     /// <summary>
     /// basic_streambuf::_Init: the get, put and back pointers point at their own slots, all null.
     /// </summary>
-    public static unsafe void ckd(an* a)
+    public static unsafe void InitStreamBuffer(basic_streambuf* a)
     {
         for (int n = 8; n <= 40; n += 16)
         {
@@ -547,19 +528,19 @@ internal partial class Module
     /// ~basic_ofstream, reached at its basic_ios part (+96): the file buffer 92 bytes before it is
     /// closed when it owns the file.
     /// </summary>
-    public static unsafe void chw(go* a)
+    public static unsafe void CloseFileBuffer(basic_ofstream* a)
     {
-        gq* filebuf = (gq*)((nint)a - 92);
+        basic_filebuf* filebuf = (basic_filebuf*)((nint)a - 92);
         if (*(sbyte*)((nint)filebuf + 84) != 0)
         {
-            cjo(filebuf);
+            Close(filebuf);
         }
     }
 
     /// <summary>
     /// ~basic_ios, which is ~ios_base.
     /// </summary>
-    public static unsafe void cgy(am* a)
+    public static unsafe void DestroyIos(basic_ios* a)
     {
         DestroyIosBase((ios_base*)a);
     }

@@ -110,9 +110,9 @@ internal partial class Module
         float extent = Math.Max(GetMaxExtent(box), 1e-6f);
         delete(box);
         ShapeNameSpace.Shape* mesh = (ShapeNameSpace.Shape*)((nint)a + 84);
-        Construct((ft*)((nint)mesh + 4));
-        Construct((fv*)((nint)mesh + 20));
-        AllocateStorage((ft*)((nint)mesh + 4), (uint)vertices);
+        Construct((vector_Vertex*)((nint)mesh + 4));
+        Construct((vector_uint*)((nint)mesh + 20));
+        AllocateStorage((vector_Vertex*)((nint)mesh + 4), (uint)vertices);
         double* vertexData = stackalloc double[6];
         for (int v = 0; v < vertices; v++)
         {
@@ -124,7 +124,7 @@ internal partial class Module
             ConstructVertex((ShapeNameSpace.Vertex*)(*(int*)((nint)mesh + 8) + 48 * v), (ShapeNameSpace.Vertex*)vertexData);
         }
         *(int*)((nint)mesh + 12) = *(int*)((nint)mesh + 8) + 48 * vertices;
-        AllocateStorage((fv*)((nint)mesh + 20), (uint)corners.Count);
+        AllocateStorage((vector_uint*)((nint)mesh + 20), (uint)corners.Count);
         for (int k = 0; k < corners.Count; k++)
         {
             ((uint*)*(int*)((nint)mesh + 24))[k] = corners[k];
@@ -340,7 +340,7 @@ internal partial class Module
                 FinishSkeletonization(c);
                 break;
             case SetPatches:
-                cgq(c, (int)ValuatorValue(FacePatch), (int)ValuatorValue(EdgePatch));
+                SetPatchSizes(c, (int)ValuatorValue(FacePatch), (int)ValuatorValue(EdgePatch));
                 break;
             case Open1:
                 SetFirstErosionDilation(c, (int)ValuatorValue(Erosion1), (int)ValuatorValue(Dilation1));
@@ -358,10 +358,10 @@ internal partial class Module
                 SetSelectedIndex(c, (int)ValuatorValue(Selection));
                 break;
             case ApplyS1:
-                cdg(c, Module1.ButtonGetValue((Fl_Button*)Controls[S1Clear]) != 0);
+                ApplyS1Mode(c, Module1.ButtonGetValue((Fl_Button*)Controls[S1Clear]) != 0);
                 break;
             case Repeat:
-                cdp(c, (int)ValuatorValue(Times));
+                CutCurveEnds(c, (int)ValuatorValue(Times));
                 break;
             case Clear:
                 ClearAll(c);

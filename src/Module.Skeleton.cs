@@ -20,8 +20,8 @@ internal partial class Module
 
     const int Inner = 0, Free = 1, Bare = 2, Kept = 3, Eroded = 4;
 
-    static unsafe gj* Cells(CellComplex* c, int dim) { return (gj*)((nint)c + 16 * dim); }
-    static unsafe int CellCount(CellComplex* c, int dim) { return (int)cho(Cells(c, dim)); }
+    static unsafe vector_elementptr* Cells(CellComplex* c, int dim) { return (vector_elementptr*)((nint)c + 16 * dim); }
+    static unsafe int CellCount(CellComplex* c, int dim) { return (int)VectorSize(Cells(c, dim)); }
     static unsafe byte* Cell(CellComplex* c, int dim, int i) { return (byte*)((int*)*(int*)((nint)c + 16 * dim + 4))[i]; }
     static unsafe bool IsLive(byte* e) { return *(int*)(e + 4) == 0; }
 
@@ -121,10 +121,10 @@ internal partial class Module
     }
 
     /// <summary>
-    /// bsp: a fresh run; every element lives again, unclassified, the list at 548 is empty and
+    /// A fresh run; every element lives again, unclassified, the list at 548 is empty and
     /// no edits are counted (396, 404).
     /// </summary>
-    public static unsafe void bsp(CellComplex* a)
+    public static unsafe void ResetSkeletonState(CellComplex* a)
     {
         for (int dim = 0; dim < 4; dim++)
         {
@@ -143,25 +143,25 @@ internal partial class Module
                 }
             }
         }
-        bxm(a);
+        FreePartList(a);
         *(int*)((nint)a + 396) = *(int*)((nint)a + 404) = 0;
         iterNum = 0;
     }
 
     /// <summary>
-    /// bss: the first classification, which elements are inner, free or bare.
+    /// The first classification, which elements are inner, free or bare.
     /// </summary>
-    public static unsafe void bss(CellComplex* a)
+    public static unsafe void ClassifyElements(CellComplex* a)
     {
         Classify(a);
     }
 
     /// <summary>
-    /// bsq: the work queue gets every free element (its index times 4 plus its dimension).
+    /// The work queue gets every free element (its index times 4 plus its dimension).
     /// </summary>
-    public static unsafe void bsq(CellComplex* a)
+    public static unsafe void QueueFreeElements(CellComplex* a)
     {
-        fq* queue = (fq*)((nint)a + 136);
+        queue_int* queue = (queue_int*)((nint)a + 136);
         Destroy(queue);
         Construct(queue);
         for (int dim = 0; dim < 3; dim++)
@@ -178,14 +178,14 @@ internal partial class Module
     }
 
     /// <summary>
-    /// bst: the thinning. Each iteration first dates the new bare faces and edges and keeps those
+    /// The thinning. Each iteration first dates the new bare faces and edges and keeps those
     /// bare for the threshold (344 faces, 340 edges), then removes the free pairs of the elements
     /// queued before it, queueing the faces of what it removed. iterNum is the last iteration.
     /// With nothing queued (nothing prepared) the complex and iterNum stay as they are.
     /// </summary>
-    public static unsafe void bst(CellComplex* a)
+    public static unsafe void RunThinning(CellComplex* a)
     {
-        fq* queue = (fq*)((nint)a + 136);
+        queue_int* queue = (queue_int*)((nint)a + 136);
         if (IsEmpty(queue))
         {
             return;
@@ -289,9 +289,9 @@ internal partial class Module
     }
 
     /// <summary>
-    /// bsv: the classes the view colours by, from the current state.
+    /// The classes the view colours by, from the current state.
     /// </summary>
-    public static unsafe void bsv(CellComplex* a)
+    public static unsafe void UpdateDisplayClasses(CellComplex* a)
     {
         Classify(a);
     }
@@ -356,7 +356,7 @@ internal partial class Module
     /// </summary>
     static unsafe void StoreComponents(CellComplex* a, List<List<int>> parts)
     {
-        bxm(a);
+        FreePartList(a);
         if (parts.Count == 0)
         {
             return;
@@ -364,7 +364,7 @@ internal partial class Module
         int list = (int)@new((uint)(16 * parts.Count));
         for (int p = 0; p < parts.Count; p++)
         {
-            ce* entry = (ce*)(list + 16 * p);
+            vector_int* entry = (vector_int*)(list + 16 * p);
             ConstructFromRange(entry, parts[p].Count, 0);
             for (int n = 0; n < parts[p].Count; n++)
             {
@@ -377,10 +377,10 @@ internal partial class Module
     }
 
     /// <summary>
-    /// bvd: the result. Parts of the skeleton smaller than the patch sizes (faces at 368, edges
+    /// The result. Parts of the skeleton smaller than the patch sizes (faces at 368, edges
     /// of a part without faces at 364) are removed, and the list at 548 holds the parts left.
     /// </summary>
-    public static unsafe void bvd(CellComplex* a)
+    public static unsafe void CollectSkeletonParts(CellComplex* a)
     {
         foreach (List<int> part in Components(a, 4))
         {
@@ -415,24 +415,24 @@ internal partial class Module
     /// </summary>
     static unsafe void NewVolume(CellComplex* a, int n)
     {
-        ha* row = (ha*)@new(16u);
-        cnt(row, (uint)n);
+        vector_uchar* row = (vector_uchar*)@new(16u);
+        AllocateStorage(row, (uint)n);
         for (int z = 0; z < n; z++)
         {
             ((byte*)*(int*)((nint)row + 4))[z] = 0;
         }
         *(int*)((nint)row + 8) = *(int*)((nint)row + 4) + n;
-        gz* plane = (gz*)@new(16u);
-        cnm(plane, (uint)n);
+        vector_vector_uchar* plane = (vector_vector_uchar*)@new(16u);
+        AllocateStorage(plane, (uint)n);
         for (int y = 0; y < n; y++)
         {
-            ConstructByteVectorAt((ha*)(*(int*)((nint)plane + 4) + 16 * y), row);
+            ConstructByteVectorAt((vector_uchar*)(*(int*)((nint)plane + 4) + 16 * y), row);
         }
         *(int*)((nint)plane + 8) = *(int*)((nint)plane + 4) + 16 * n;
         int planes = (int)@new((uint)(16 * n));
         for (int x = 0; x < n; x++)
         {
-            ConstructRowAt((gz*)(planes + 16 * x), plane);
+            ConstructRowAt((vector_vector_uchar*)(planes + 16 * x), plane);
         }
         *(int*)((nint)a + 68) = planes;
         *(int*)((nint)a + 72) = planes + 16 * n;
@@ -449,7 +449,7 @@ internal partial class Module
         int planes = *(int*)((nint)a + 68);
         for (int x = 0; planes != 0 && x < *(int*)((nint)a + 80); x++)
         {
-            DestroyRowAt((gz*)(planes + 16 * x));
+            DestroyRowAt((vector_vector_uchar*)(planes + 16 * x));
         }
         if (planes != 0)
         {
@@ -459,12 +459,12 @@ internal partial class Module
     }
 
     /// <summary>
-    /// csh: one axis of the voxelization. Rays along axis direction through the voxel centres
+    /// One axis of the voxelization. Rays along axis direction through the voxel centres
     /// collect their hits with the mesh's triangles in HitRecord lists; a voxel between an odd
     /// and an even hit is inside along that axis (bit direction of its byte). After the last
     /// axis a voxel inside along at least two axes is full, and the complex is made of them.
     /// </summary>
-    public static unsafe void csh(CellComplex* a, int direction)
+    public static unsafe void VoxelizeAlongAxis(CellComplex* a, int direction)
     {
         int n = *(int*)((nint)a + 80);
         ShapeNameSpace.Shape* mesh = (ShapeNameSpace.Shape*)((nint)a + 84);
@@ -475,7 +475,7 @@ internal partial class Module
         int u = (direction + 1) % 3, v = (direction + 2) % 3;
         // Every ray's hit list starts as a copy of an empty one.
         HitRecord* empty = (HitRecord*)@new(12u);
-        fx._Node* emptyHead = cbv(1u, null);
+        _List_nod_Hit._Node* emptyHead = Allocate(1u, (_List_nod_Hit._Node*)null);
         *(int*)emptyHead = *(int*)((nint)emptyHead + 4) = (int)emptyHead;
         *(int*)((nint)empty + 4) = (int)emptyHead;
         *(int*)((nint)empty + 8) = 0;
@@ -484,7 +484,7 @@ internal partial class Module
         {
             Construct((HitRecord*)((nint)rays + 12 * r), empty);
         }
-        Destroy((fo*)empty);
+        Destroy((list_Hit*)empty);
         delete(empty);
         // A one-hit range for the list insert: a node whose next link is null, the hit at +8.
         byte* single = (byte*)@new(80u);
@@ -492,7 +492,7 @@ internal partial class Module
         double* p = stackalloc double[9];
         int* g = stackalloc int[3];
         uint* corner = (uint*)*(int*)((nint)mesh + 24);
-        for (uint t = 0; t + 2 < VectorSize((fv*)((nint)mesh + 20)); t += 3)
+        for (uint t = 0; t + 2 < VectorSize((vector_uint*)((nint)mesh + 20)); t += 3)
         {
             for (int k = 0; k < 9; k++)
             {
@@ -527,13 +527,13 @@ internal partial class Module
                     h[7] = l1;
                     h[8] = l2;
                     *(int*)single = 0;
-                    fo* list = (fo*)((nint)rays + 12 * (i * n + j));
-                    fo.iterator where;
-                    fo.const_iterator first, last;
+                    list_Hit* list = (list_Hit*)((nint)rays + 12 * (i * n + j));
+                    list_Hit.iterator where;
+                    list_Hit.const_iterator first, last;
                     *(int*)&where = *(int*)((nint)list + 4);
                     *(int*)&first = (int)single;
                     *(int*)&last = 0;
-                    ccn(list, where, first, last, default(forward_iterator_tag));
+                    Insert(list, where, first, last, default(forward_iterator_tag));
                 }
             }
         }
@@ -543,7 +543,7 @@ internal partial class Module
         {
             for (int j = 0; j < n; j++)
             {
-                fo* list = (fo*)((nint)rays + 12 * (i * n + j));
+                list_Hit* list = (list_Hit*)((nint)rays + 12 * (i * n + j));
                 depths.Clear();
                 int head = *(int*)((nint)list + 4);
                 for (int node = *(int*)head; node != head; node = *(int*)node)
@@ -604,9 +604,9 @@ internal partial class Module
     /// </summary>
     static unsafe void BuildComplex(CellComplex* a)
     {
-        bxj(a);
-        bxm(a);
-        Destroy((fq*)((nint)a + 136));
+        FreeElements(a);
+        FreePartList(a);
+        Destroy((queue_int*)((nint)a + 136));
         int n = *(int*)((nint)a + 80);
         Dictionary<long, int>[] keys = new Dictionary<long, int>[4];
         List<long>[] order = new List<long>[4];
@@ -657,9 +657,9 @@ internal partial class Module
         int[] sizes = { 48, 52, 52, 44 };
         for (int d = 0; d < 4; d++)
         {
-            gj* cells = Cells(a, d);
-            chm(cells);
-            cja(cells, (uint)order[d].Count);
+            vector_elementptr* cells = Cells(a, d);
+            Construct(cells);
+            AllocateStorage(cells, (uint)order[d].Count);
             int* slot = (int*)*(int*)((nint)cells + 4);
             for (int i = 0; i < order[d].Count; i++)
             {
@@ -726,14 +726,14 @@ internal partial class Module
             }
             *(int*)((nint)cells + 8) = (int)(slot + order[d].Count);
         }
-        bsp(a);
-        bss(a);
+        ResetSkeletonState(a);
+        ClassifyElements(a);
     }
 
     /// <summary>
-    /// bxj: frees every element and the four element vectors.
+    /// Frees every element and the four element vectors.
     /// </summary>
-    public static unsafe void bxj(CellComplex* a)
+    public static unsafe void FreeElements(CellComplex* a)
     {
         for (int d = 0; d < 4; d++)
         {
@@ -741,14 +741,14 @@ internal partial class Module
             {
                 delete(Cell(a, d, i));
             }
-            chr(Cells(a, d));
+            Destroy(Cells(a, d));
         }
     }
 
     /// <summary>
-    /// bxm: frees the list at 548 and its entries; nothing is selected.
+    /// Frees the list at 548 and its entries; nothing is selected.
     /// </summary>
-    public static unsafe void bxm(CellComplex* a)
+    public static unsafe void FreePartList(CellComplex* a)
     {
         for (int entry = *(int*)((nint)a + 552); entry != 0 && entry < *(int*)((nint)a + 556); entry += 16)
         {
@@ -765,11 +765,11 @@ internal partial class Module
     }
 
     /// <summary>
-    /// bxn: frees the work queue, the volume and the mesh, and clears the times and the edits.
+    /// Frees the work queue, the volume and the mesh, and clears the times and the edits.
     /// </summary>
-    public static unsafe void bxn(CellComplex* a)
+    public static unsafe void FreeWorkData(CellComplex* a)
     {
-        Destroy((fq*)((nint)a + 136));
+        Destroy((queue_int*)((nint)a + 136));
         FreeVolume(a);
         Destroy((ShapeNameSpace.Shape*)((nint)a + 84));
         *(int*)((nint)a + 80) = 0;

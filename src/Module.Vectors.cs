@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 internal partial class Module
 {
-    public static unsafe std.gz* AssignRows(std.gz* target, std.gz* _Right)
+    public static unsafe std.vector_vector_uchar* AssignRows(std.vector_vector_uchar* target, std.vector_vector_uchar* _Right)
     {
         // Self-assignment returns at once, because clearing or freeing target would also destroy
         // the source.
@@ -12,8 +12,8 @@ internal partial class Module
         {
             return target;
         }
-        std.ha* sourceFirst = (std.ha*)*(int*)((nint)_Right + 4);
-        std.ha* sourceLast = (std.ha*)*(int*)((nint)_Right + 8);
+        std.vector_uchar* sourceFirst = (std.vector_uchar*)*(int*)((nint)_Right + 4);
+        std.vector_uchar* sourceLast = (std.vector_uchar*)*(int*)((nint)_Right + 8);
         // Each element is 16 bytes (first, last and end pointers at offsets 4, 8 and 12), so the
         // byte span shifted right by 4 gives the element count. For example, a 64-byte span holds
         // 4 rows.
@@ -24,16 +24,16 @@ internal partial class Module
             ClearRows(target);
             return target;
         }
-        std.ha* targetFirst = (std.ha*)*(int*)((nint)target + 4);
-        std.ha* targetLast = (std.ha*)*(int*)((nint)target + 8);
+        std.vector_uchar* targetFirst = (std.vector_uchar*)*(int*)((nint)target + 4);
+        std.vector_uchar* targetLast = (std.vector_uchar*)*(int*)((nint)target + 8);
         int size = targetFirst == null ? 0 : (int)((nint)targetLast - (nint)targetFirst) >> 4;
         // The source fits in the live elements. They are assigned over, the surplus tail is
         // destroyed, and the last pointer moves to first plus count times 16.
         if ((uint)count <= (uint)size)
         {
-            std.ha* newLast = CopyByteVectors(sourceFirst, sourceLast, targetFirst, default(std._Nonscalar_ptr_iterator_tag));
-            DestroyByteVectors(newLast, targetLast, (std.hc*)target, default(std._Nonscalar_ptr_iterator_tag));
-            *(int*)((nint)target + 8) = (int)(std.ha*)((nint)targetFirst + count * 16);
+            std.vector_uchar* newLast = CopyByteVectors(sourceFirst, sourceLast, targetFirst, default(std._Nonscalar_ptr_iterator_tag));
+            DestroyByteVectors(newLast, targetLast, (std.allocator_vector_uchar*)target, default(std._Nonscalar_ptr_iterator_tag));
+            *(int*)((nint)target + 8) = (int)(std.vector_uchar*)((nint)targetFirst + count * 16);
             return target;
         }
         int capacity = targetFirst == null ? 0 : (int)((nint)(*(int*)((nint)target + 12)) - (nint)targetFirst) >> 4;
@@ -41,27 +41,27 @@ internal partial class Module
         // live rows, and the rest is built in the raw space that starts at targetLast.
         if ((uint)count <= (uint)capacity)
         {
-            std.ha* middle = (std.ha*)((nint)sourceFirst + (nint)(cnk(target) * 16u));
+            std.vector_uchar* middle = (std.vector_uchar*)((nint)sourceFirst + (nint)(VectorSize(target) * 16u));
             CopyByteVectors(sourceFirst, middle, targetFirst, default(std._Nonscalar_ptr_iterator_tag));
-            *(int*)((nint)target + 8) = (int)crd(middle, sourceLast, targetLast, (std.hc*)target, default(std._Nonscalar_ptr_iterator_tag));
+            *(int*)((nint)target + 8) = (int)UninitializedCopyByteVectors(middle, sourceLast, targetLast, (std.allocator_vector_uchar*)target, default(std._Nonscalar_ptr_iterator_tag));
             return target;
         }
         // The old rows and their storage are released before the new allocation, so nothing is
         // copied out of them.
         if (targetFirst != null)
         {
-            DestroyByteVectors(targetFirst, targetLast, (std.hc*)target, default(std._Nonscalar_ptr_iterator_tag));
+            DestroyByteVectors(targetFirst, targetLast, (std.allocator_vector_uchar*)target, default(std._Nonscalar_ptr_iterator_tag));
             delete(targetFirst);
         }
-        if (cnm(target, cnk(_Right)))
+        if (AllocateStorage(target, VectorSize(_Right)))
         {
-            std.ha* newFirst = (std.ha*)*(int*)((nint)target + 4);
-            *(int*)((nint)target + 8) = (int)crd(sourceFirst, sourceLast, newFirst, (std.hc*)target, default(std._Nonscalar_ptr_iterator_tag));
+            std.vector_uchar* newFirst = (std.vector_uchar*)*(int*)((nint)target + 4);
+            *(int*)((nint)target + 8) = (int)UninitializedCopyByteVectors(sourceFirst, sourceLast, newFirst, (std.allocator_vector_uchar*)target, default(std._Nonscalar_ptr_iterator_tag));
         }
         return target;
     }
 
-    public static unsafe std.ha* AssignBytes(std.ha* target, std.ha* _Right)
+    public static unsafe std.vector_uchar* AssignBytes(std.vector_uchar* target, std.vector_uchar* _Right)
     {
         if (target == _Right)
         {
@@ -91,31 +91,31 @@ internal partial class Module
         int capacity = targetFirst == null ? 0 : (int)((nint)(*(int*)((nint)target + 12)) - (nint)targetFirst);
         if ((uint)count <= (uint)capacity)
         {
-            byte* middle = sourceFirst + cmr(target);
+            byte* middle = sourceFirst + VectorSize(target);
             CopyBytes(sourceFirst, middle, targetFirst, default(std._Scalar_ptr_iterator_tag));
-            *(int*)((nint)target + 8) = (int)UninitializedCopyBytes(middle, sourceLast, targetLast, (std.hd*)target, default(std._Scalar_ptr_iterator_tag));
+            *(int*)((nint)target + 8) = (int)UninitializedCopyBytes(middle, sourceLast, targetLast, (std.allocator_uchar*)target, default(std._Scalar_ptr_iterator_tag));
             return target;
         }
         if (targetFirst != null)
         {
             delete(targetFirst);
         }
-        if (cnt(target, cmr(_Right)))
+        if (AllocateStorage(target, VectorSize(_Right)))
         {
             byte* newFirst = (byte*)*(int*)((nint)target + 4);
-            *(int*)((nint)target + 8) = (int)UninitializedCopyBytes(sourceFirst, sourceLast, newFirst, (std.hd*)target, default(std._Scalar_ptr_iterator_tag));
+            *(int*)((nint)target + 8) = (int)UninitializedCopyBytes(sourceFirst, sourceLast, newFirst, (std.allocator_uchar*)target, default(std._Scalar_ptr_iterator_tag));
         }
         return target;
     }
 
-    public static unsafe void ClearRows(std.gz* rows)
+    public static unsafe void ClearRows(std.vector_vector_uchar* rows)
     {
-        std.ha* first = (std.ha*)*(int*)((nint)rows + 4);
+        std.vector_uchar* first = (std.vector_uchar*)*(int*)((nint)rows + 4);
         if (first != null)
         {
             // Each inner byte vector is released before the array holding them is freed. Zeroing
             // all three pointers leaves an empty vector that can be cleared again.
-            DestroyByteVectors(first, (std.ha*)*(int*)((nint)rows + 8), (std.hc*)rows, default(std._Nonscalar_ptr_iterator_tag));
+            DestroyByteVectors(first, (std.vector_uchar*)*(int*)((nint)rows + 8), (std.allocator_vector_uchar*)rows, default(std._Nonscalar_ptr_iterator_tag));
             delete(first);
         }
         *(int*)((nint)rows + 4) = 0;
@@ -123,7 +123,7 @@ internal partial class Module
         *(int*)((nint)rows + 12) = 0;
     }
 
-    public static unsafe void ClearBytes(std.ha* bytes)
+    public static unsafe void ClearBytes(std.vector_uchar* bytes)
     {
         byte* first = (byte*)*(int*)((nint)bytes + 4);
         if (first != null)
@@ -143,7 +143,7 @@ internal partial class Module
         return (byte*)memmove(_Dest, _First, (uint)count) + count;
     }
 
-    public static unsafe byte* UninitializedCopyBytes(byte* _First, byte* _Last, byte* _Dest, std.hd* _Al)
+    public static unsafe byte* UninitializedCopyBytes(byte* _First, byte* _Last, byte* _Dest, std.allocator_uchar* _Al)
     {
         return UninitializedCopyBytes(_First, _Last, _Dest, _Al, default(std._Scalar_ptr_iterator_tag));
     }
@@ -156,7 +156,7 @@ internal partial class Module
         return (byte*)memmove(_Dest - count, _First, (uint)count);
     }
 
-    public static unsafe std._Nonscalar_ptr_iterator_tag RowsPointerCategory(std.gz** first, std.gz** last)
+    public static unsafe std._Nonscalar_ptr_iterator_tag RowsPointerCategory(std.vector_vector_uchar** first, std.vector_vector_uchar** last)
     {
         return default(std._Nonscalar_ptr_iterator_tag);
     }
@@ -165,25 +165,25 @@ internal partial class Module
     /// The loop walks forward in 16-byte steps, which is correct only when the destination does not
     /// start inside the source range.
     /// </summary>
-    public static unsafe std.gz* CopyRows(std.gz* _First, std.gz* _Last, std.gz* _Dest, std._Nonscalar_ptr_iterator_tag category)
+    public static unsafe std.vector_vector_uchar* CopyRows(std.vector_vector_uchar* _First, std.vector_vector_uchar* _Last, std.vector_vector_uchar* _Dest, std._Nonscalar_ptr_iterator_tag category)
     {
         while (_First != _Last)
         {
             AssignRows(_Dest, _First);
-            _Dest = (std.gz*)((nint)_Dest + 16);
-            _First = (std.gz*)((nint)_First + 16);
+            _Dest = (std.vector_vector_uchar*)((nint)_Dest + 16);
+            _First = (std.vector_vector_uchar*)((nint)_First + 16);
         }
         return _Dest;
     }
 
-    public static unsafe void DestroyRows(std.gz* _First, std.gz* _Last, std.gy* _Al, std._Nonscalar_ptr_iterator_tag category)
+    public static unsafe void DestroyRows(std.vector_vector_uchar* _First, std.vector_vector_uchar* _Last, std.allocator_vector_vector_uchar* _Al, std._Nonscalar_ptr_iterator_tag category)
     {
-        for (; _First != _Last; _First = (std.gz*)((nint)_First + 16))
+        for (; _First != _Last; _First = (std.vector_vector_uchar*)((nint)_First + 16))
         {
-            std.ha* first = (std.ha*)*(int*)((nint)_First + 4);
+            std.vector_uchar* first = (std.vector_uchar*)*(int*)((nint)_First + 4);
             if (first != null)
             {
-                DestroyByteVectors(first, (std.ha*)*(int*)((nint)_First + 8), (std.hc*)_First, default(std._Nonscalar_ptr_iterator_tag));
+                DestroyByteVectors(first, (std.vector_uchar*)*(int*)((nint)_First + 8), (std.allocator_vector_uchar*)_First, default(std._Nonscalar_ptr_iterator_tag));
                 delete(first);
             }
             *(int*)((nint)_First + 4) = 0;
@@ -192,53 +192,53 @@ internal partial class Module
         }
     }
 
-    public static unsafe std.gz* UninitializedCopyRows(std.gz* _First, std.gz* _Last, std.gz* _Dest, std.gy* _Al)
+    public static unsafe std.vector_vector_uchar* UninitializedCopyRows(std.vector_vector_uchar* _First, std.vector_vector_uchar* _Last, std.vector_vector_uchar* _Dest, std.allocator_vector_vector_uchar* _Al)
     {
-        return crc(_First, _Last, _Dest, _Al, default(std._Nonscalar_ptr_iterator_tag));
+        return UninitializedCopyRows(_First, _Last, _Dest, _Al, default(std._Nonscalar_ptr_iterator_tag));
     }
 
     /// <summary>
     /// The loop walks from the end so that a destination overlapping the source on the right is not
     /// overwritten before it is read.
     /// </summary>
-    public static unsafe std.gz* CopyRowsBackward(std.gz* _First, std.gz* _Last, std.gz* _Dest, std._Nonscalar_ptr_iterator_tag category)
+    public static unsafe std.vector_vector_uchar* CopyRowsBackward(std.vector_vector_uchar* _First, std.vector_vector_uchar* _Last, std.vector_vector_uchar* _Dest, std._Nonscalar_ptr_iterator_tag category)
     {
         while (_Last != _First)
         {
-            _Last = (std.gz*)((nint)_Last - 16);
-            _Dest = (std.gz*)((nint)_Dest - 16);
+            _Last = (std.vector_vector_uchar*)((nint)_Last - 16);
+            _Dest = (std.vector_vector_uchar*)((nint)_Dest - 16);
             AssignRows(_Dest, _Last);
         }
         return _Dest;
     }
 
-    public static unsafe std._Nonscalar_ptr_iterator_tag ByteVectorsPointerCategory(std.ha** first, std.ha** last)
+    public static unsafe std._Nonscalar_ptr_iterator_tag ByteVectorsPointerCategory(std.vector_uchar** first, std.vector_uchar** last)
     {
         return default(std._Nonscalar_ptr_iterator_tag);
     }
 
-    public static unsafe std.ha* CopyByteVectors(std.ha* _First, std.ha* _Last, std.ha* _Dest, std._Nonscalar_ptr_iterator_tag category)
+    public static unsafe std.vector_uchar* CopyByteVectors(std.vector_uchar* _First, std.vector_uchar* _Last, std.vector_uchar* _Dest, std._Nonscalar_ptr_iterator_tag category)
     {
         while (_First != _Last)
         {
             AssignBytes(_Dest, _First);
-            _Dest = (std.ha*)((nint)_Dest + 16);
-            _First = (std.ha*)((nint)_First + 16);
+            _Dest = (std.vector_uchar*)((nint)_Dest + 16);
+            _First = (std.vector_uchar*)((nint)_First + 16);
         }
         return _Dest;
     }
 
-    public static unsafe std.ha* UninitializedCopyByteVectors(std.ha* _First, std.ha* _Last, std.ha* _Dest, std.hc* _Al)
+    public static unsafe std.vector_uchar* UninitializedCopyByteVectors(std.vector_uchar* _First, std.vector_uchar* _Last, std.vector_uchar* _Dest, std.allocator_vector_uchar* _Al)
     {
-        return crd(_First, _Last, _Dest, _Al, default(std._Nonscalar_ptr_iterator_tag));
+        return UninitializedCopyByteVectors(_First, _Last, _Dest, _Al, default(std._Nonscalar_ptr_iterator_tag));
     }
 
-    public static unsafe std.ha* CopyByteVectorsBackward(std.ha* _First, std.ha* _Last, std.ha* _Dest, std._Nonscalar_ptr_iterator_tag category)
+    public static unsafe std.vector_uchar* CopyByteVectorsBackward(std.vector_uchar* _First, std.vector_uchar* _Last, std.vector_uchar* _Dest, std._Nonscalar_ptr_iterator_tag category)
     {
         while (_Last != _First)
         {
-            _Last = (std.ha*)((nint)_Last - 16);
-            _Dest = (std.ha*)((nint)_Dest - 16);
+            _Last = (std.vector_uchar*)((nint)_Last - 16);
+            _Dest = (std.vector_uchar*)((nint)_Dest - 16);
             AssignBytes(_Dest, _Last);
         }
         return _Dest;
@@ -247,11 +247,11 @@ internal partial class Module
     /// <summary>
     /// Bytes have no destructor, so there is nothing to release.
     /// </summary>
-    public static unsafe void DestroyBytes(byte* _First, byte* _Last, std.hd* _Al, std._Scalar_ptr_iterator_tag category)
+    public static unsafe void DestroyBytes(byte* _First, byte* _Last, std.allocator_uchar* _Al, std._Scalar_ptr_iterator_tag category)
     {
     }
 
-    public static unsafe void UninitializedFillBytes(byte* _First, uint _Count, byte* _Val, std.hd* allocator, std._Scalar_ptr_iterator_tag category)
+    public static unsafe void UninitializedFillBytes(byte* _First, uint _Count, byte* _Val, std.allocator_uchar* allocator, std._Scalar_ptr_iterator_tag category)
     {
         byte* current = _First;
         // A count of 0 writes nothing. Otherwise *_Val is copied into each of the _Count bytes.
@@ -262,14 +262,14 @@ internal partial class Module
         }
     }
 
-    public static unsafe std.ha* UninitializedCopyFromRows(std.gz.const_iterator _First, std.gz.const_iterator _Last, std.ha* _Dest, std.hc* _Al)
+    public static unsafe std.vector_uchar* UninitializedCopyFromRows(std.vector_vector_uchar.const_iterator _First, std.vector_vector_uchar.const_iterator _Last, std.vector_uchar* _Dest, std.allocator_vector_uchar* _Al)
     {
-        return crg(_First, _Last, _Dest, _Al, default(std._Nonscalar_ptr_iterator_tag));
+        return UninitializedCopyFromRows(_First, _Last, _Dest, _Al, default(std._Nonscalar_ptr_iterator_tag));
     }
 
-    public static unsafe void DestroyByteVectors(std.ha* _First, std.ha* _Last, std.hc* _Al, std._Nonscalar_ptr_iterator_tag category)
+    public static unsafe void DestroyByteVectors(std.vector_uchar* _First, std.vector_uchar* _Last, std.allocator_vector_uchar* _Al, std._Nonscalar_ptr_iterator_tag category)
     {
-        for (; _First != _Last; _First = (std.ha*)((nint)_First + 16))
+        for (; _First != _Last; _First = (std.vector_uchar*)((nint)_First + 16))
         {
             byte* data = (byte*)*(int*)((nint)_First + 4);
             if (data != null)
@@ -282,22 +282,22 @@ internal partial class Module
         }
     }
 
-    public static unsafe byte* UninitializedCopyFromBytes(std.ha.const_iterator _First, std.ha.const_iterator _Last, byte* _Dest, std.hd* _Al)
+    public static unsafe byte* UninitializedCopyFromBytes(std.vector_uchar.const_iterator _First, std.vector_uchar.const_iterator _Last, byte* _Dest, std.allocator_uchar* _Al)
     {
-        return cri(_First, _Last, _Dest, _Al, default(std._Nonscalar_ptr_iterator_tag));
+        return UninitializedCopyFromBytes(_First, _Last, _Dest, _Al, default(std._Nonscalar_ptr_iterator_tag));
     }
 
-    public static unsafe void ConstructRow(std.gy* allocator, std.gz* _Ptr, std.gz* _Val)
+    public static unsafe void ConstructRow(std.allocator_vector_vector_uchar* allocator, std.vector_vector_uchar* _Ptr, std.vector_vector_uchar* _Val)
     {
         ConstructRowAt(_Ptr, _Val);
     }
 
-    public static unsafe void DestroyRow(std.gy* allocator, std.gz* _Ptr)
+    public static unsafe void DestroyRow(std.allocator_vector_vector_uchar* allocator, std.vector_vector_uchar* _Ptr)
     {
-        std.ha* first = (std.ha*)*(int*)((nint)_Ptr + 4);
+        std.vector_uchar* first = (std.vector_uchar*)*(int*)((nint)_Ptr + 4);
         if (first != null)
         {
-            DestroyByteVectors(first, (std.ha*)*(int*)((nint)_Ptr + 8), (std.hc*)_Ptr, default(std._Nonscalar_ptr_iterator_tag));
+            DestroyByteVectors(first, (std.vector_uchar*)*(int*)((nint)_Ptr + 8), (std.allocator_vector_uchar*)_Ptr, default(std._Nonscalar_ptr_iterator_tag));
             delete(first);
         }
         *(int*)((nint)_Ptr + 4) = 0;
@@ -305,12 +305,12 @@ internal partial class Module
         *(int*)((nint)_Ptr + 12) = 0;
     }
 
-    public static unsafe void ConstructByteVector(std.hc* allocator, std.ha* _Ptr, std.ha* _Val)
+    public static unsafe void ConstructByteVector(std.allocator_vector_uchar* allocator, std.vector_uchar* _Ptr, std.vector_uchar* _Val)
     {
         ConstructByteVectorAt(_Ptr, _Val);
     }
 
-    public static unsafe void DestroyByteVector(std.hc* allocator, std.ha* _Ptr)
+    public static unsafe void DestroyByteVector(std.allocator_vector_uchar* allocator, std.vector_uchar* _Ptr)
     {
         byte* data = (byte*)*(int*)((nint)_Ptr + 4);
         if (data != null)
@@ -322,7 +322,7 @@ internal partial class Module
         *(int*)((nint)_Ptr + 12) = 0;
     }
 
-    public static unsafe byte* UninitializedCopyBytes(byte* _First, byte* _Last, byte* _Dest, std.hd* allocator, std._Scalar_ptr_iterator_tag category)
+    public static unsafe byte* UninitializedCopyBytes(byte* _First, byte* _Last, byte* _Dest, std.allocator_uchar* allocator, std._Scalar_ptr_iterator_tag category)
     {
         uint count = (uint)(int)((nint)_Last - (nint)_First);
         return (byte*)memmove(_Dest, _First, count) + count;
@@ -337,31 +337,31 @@ internal partial class Module
         }
     }
 
-    public static unsafe std._Nonscalar_ptr_iterator_tag RowIteratorCategory(std.gz.const_iterator* first, std.ha** dest)
+    public static unsafe std._Nonscalar_ptr_iterator_tag RowIteratorCategory(std.vector_vector_uchar.const_iterator* first, std.vector_uchar** dest)
     {
         return default(std._Nonscalar_ptr_iterator_tag);
     }
 
-    public static unsafe std._Nonscalar_ptr_iterator_tag ByteIteratorCategory(std.ha.const_iterator* first, byte** dest)
+    public static unsafe std._Nonscalar_ptr_iterator_tag ByteIteratorCategory(std.vector_uchar.const_iterator* first, byte** dest)
     {
         return default(std._Nonscalar_ptr_iterator_tag);
     }
 
-    public static unsafe void ConstructRowAt(std.gz* _Ptr, std.gz* _Val)
+    public static unsafe void ConstructRowAt(std.vector_vector_uchar* _Ptr, std.vector_vector_uchar* _Val)
     {
         bool constructed = false;
         try
         {
             if (_Ptr != null)
             {
-                cmk(_Ptr, _Val);
+                Construct(_Ptr, _Val);
             }
             constructed = true;
         }
         finally
         {
-            // The paired delete runs only if cmk threw. A null _Ptr skips construction and still
-            // counts as constructed.
+            // The paired delete runs only if Construct threw. A null _Ptr skips construction and
+            // still counts as constructed.
             if (!constructed)
             {
                 delete((void*)_Ptr, (void*)_Ptr);
@@ -369,12 +369,12 @@ internal partial class Module
         }
     }
 
-    public static unsafe void DestroyRowAt(std.gz* _Ptr)
+    public static unsafe void DestroyRowAt(std.vector_vector_uchar* _Ptr)
     {
-        std.ha* first = (std.ha*)*(int*)((nint)_Ptr + 4);
+        std.vector_uchar* first = (std.vector_uchar*)*(int*)((nint)_Ptr + 4);
         if (first != null)
         {
-            DestroyByteVectors(first, (std.ha*)*(int*)((nint)_Ptr + 8), (std.hc*)_Ptr, default(std._Nonscalar_ptr_iterator_tag));
+            DestroyByteVectors(first, (std.vector_uchar*)*(int*)((nint)_Ptr + 8), (std.allocator_vector_uchar*)_Ptr, default(std._Nonscalar_ptr_iterator_tag));
             delete(first);
         }
         *(int*)((nint)_Ptr + 4) = 0;
@@ -382,14 +382,14 @@ internal partial class Module
         *(int*)((nint)_Ptr + 12) = 0;
     }
 
-    public static unsafe void ConstructByteVectorAt(std.ha* _Ptr, std.ha* _Val)
+    public static unsafe void ConstructByteVectorAt(std.vector_uchar* _Ptr, std.vector_uchar* _Val)
     {
         bool constructed = false;
         try
         {
             if (_Ptr != null)
             {
-                cmn(_Ptr, _Val);
+                Construct(_Ptr, _Val);
             }
             constructed = true;
         }
@@ -402,7 +402,7 @@ internal partial class Module
         }
     }
 
-    public static unsafe void DestroyByteVectorAt(std.ha* _Ptr)
+    public static unsafe void DestroyByteVectorAt(std.vector_uchar* _Ptr)
     {
         byte* data = (byte*)*(int*)((nint)_Ptr + 4);
         if (data != null)
@@ -414,12 +414,12 @@ internal partial class Module
         *(int*)((nint)_Ptr + 12) = 0;
     }
 
-    public static unsafe void* DeleteRows(std.gz* rows, uint flags)
+    public static unsafe void* DeleteRows(std.vector_vector_uchar* rows, uint flags)
     {
-        std.ha* first = (std.ha*)*(int*)((nint)rows + 4);
+        std.vector_uchar* first = (std.vector_uchar*)*(int*)((nint)rows + 4);
         if (first != null)
         {
-            DestroyByteVectors(first, (std.ha*)*(int*)((nint)rows + 8), (std.hc*)rows, default(std._Nonscalar_ptr_iterator_tag));
+            DestroyByteVectors(first, (std.vector_uchar*)*(int*)((nint)rows + 8), (std.allocator_vector_uchar*)rows, default(std._Nonscalar_ptr_iterator_tag));
             delete(first);
         }
         *(int*)((nint)rows + 4) = 0;
@@ -434,7 +434,7 @@ internal partial class Module
         return rows;
     }
 
-    public static unsafe void* DeleteByteVector(std.ha* bytes, uint flags)
+    public static unsafe void* DeleteByteVector(std.vector_uchar* bytes, uint flags)
     {
         byte* data = (byte*)*(int*)((nint)bytes + 4);
         if (data != null)
@@ -451,7 +451,7 @@ internal partial class Module
         return bytes;
     }
 
-    public static unsafe void ConstructByte(std.hd* allocator, byte* _Ptr, byte* _Val)
+    public static unsafe void ConstructByte(std.allocator_uchar* allocator, byte* _Ptr, byte* _Val)
     {
         if (_Ptr != null)
         {
@@ -459,17 +459,17 @@ internal partial class Module
         }
     }
 
-    public static unsafe void DestroyByte(std.hd* allocator, byte* _Ptr)
+    public static unsafe void DestroyByte(std.allocator_uchar* allocator, byte* _Ptr)
     {
     }
 
-    public static unsafe std.gz.const_iterator* AdvanceRowIterator(std.gz.const_iterator* iterator)
+    public static unsafe std.vector_vector_uchar.const_iterator* AdvanceRowIterator(std.vector_vector_uchar.const_iterator* iterator)
     {
         *(int*)iterator += 16;
         return iterator;
     }
 
-    public static unsafe std.ha.const_iterator* AdvanceByteIterator(std.ha.const_iterator* iterator)
+    public static unsafe std.vector_uchar.const_iterator* AdvanceByteIterator(std.vector_uchar.const_iterator* iterator)
     {
         *(int*)iterator += 1;
         return iterator;
@@ -491,16 +491,16 @@ internal partial class Module
     {
         *(int*)((nint)complex + 456) = erosionTime;
         *(int*)((nint)complex + 460) = dilationTime;
-        crv(complex);
-        crw(complex);
+        ErodeSurface(complex);
+        DilateSurface(complex);
     }
 
     public static unsafe void SetSecondErosionDilation(CellComplex* complex, int erosionTime, int dilationTime)
     {
         *(int*)((nint)complex + 464) = erosionTime;
         *(int*)((nint)complex + 468) = dilationTime;
-        cry(complex);
-        crz(complex);
+        ErodeCurves(complex);
+        DilateCurves(complex);
     }
 
     [return:MarshalAs(UnmanagedType.U1)]
@@ -531,22 +531,22 @@ internal partial class Module
 
     public static unsafe void ProcessAllDirections(CellComplex* complex)
     {
-        // csh runs for direction indices 0, 1 and 2, in that order.
+        // VoxelizeAlongAxis runs for direction indices 0, 1 and 2, in that order.
         for (int direction = 0; direction < 3; direction++)
         {
-            csh(complex, direction);
+            VoxelizeAlongAxis(complex, direction);
         }
     }
 
-    public static unsafe void Resize(std.ce* vector, uint _Newsize)
+    public static unsafe void Resize(std.vector_int* vector, uint _Newsize)
     {
-        asv(vector, _Newsize, 0);
+        Resize(vector, _Newsize, 0);
     }
 
     [SpecialName]
-    public static unsafe std.ce* ConstructFromRange(std.ce* vector, int _First, int _Last)
+    public static unsafe std.vector_int* ConstructFromRange(std.vector_int* vector, int _First, int _Last)
     {
-        cso(vector, _First, _Last, default(std._Int_iterator_tag));
+        ConstructFromRange(vector, _First, _Last, default(std._Int_iterator_tag));
         return vector;
     }
 

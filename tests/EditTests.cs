@@ -45,7 +45,7 @@ public unsafe class EditTests
         CellComplex* c = Skeleton(SkeletonTests.Rod, 24, 4);
         Module.InitializeGraph(c);
         int edges = SkeletonTests.Count(c, 1);
-        Module.cdp(c, 3);
+        Module.CutCurveEnds(c, 3);
         Assert.Equal(edges - 6, SkeletonTests.Count(c, 1));
         Assert.Equal(*(int*)((byte*)c + 316), *(int*)((byte*)c + 404));
         Module.ResetGraph(c);
@@ -58,11 +58,11 @@ public unsafe class EditTests
     {
         string ply = SkeletonTests.BoxesPly("two.ply", new float[] { 0, 0, 0, 4, 4, 0.75f }, new float[] { 0, 0, 2, 1.5f, 1.5f, 2.75f });
         CellComplex* c = SkeletonTests.Voxelized(ply, 28);
-        Module.cgq(c, 0, 0);
+        Module.SetPatchSizes(c, 0, 0);
         Module.RunSkeletonization(c, 3, 3);
         int both = SkeletonTests.Count(c, 2);
         CellComplex* d = SkeletonTests.Voxelized(ply, 28);
-        Module.cgq(d, both / 3, 0);
+        Module.SetPatchSizes(d, both / 3, 0);
         Module.RunSkeletonization(d, 3, 3);
         Assert.True(SkeletonTests.Count(d, 2) > both / 2 && SkeletonTests.Count(d, 2) < both);
         Assert.Equal(1, (*(int*)((byte*)d + 556) - *(int*)((byte*)d + 552)) / 16);
@@ -74,17 +74,17 @@ public unsafe class EditTests
         string ply = SkeletonTests.BoxesPly("bracket.ply", new float[] { 0, 0, 0, 4, 4, 0.6f }, new float[] { 1.75f, 1.75f, 0.6f, 2.25f, 2.25f, 3.5f });
         CellComplex* surfaces = Skeleton(ply, 28, 4), curves = Skeleton(ply, 28, 4);
         Assert.True(SkeletonTests.Count(surfaces, 2) > 0);
-        Module.cdg(surfaces, true);
+        Module.ApplyS1Mode(surfaces, true);
         Assert.Equal(0, SkeletonTests.Count(surfaces, 2));
         Assert.True(SkeletonTests.Count(surfaces, 1) > 5);
-        Module.cdg(curves, false);
+        Module.ApplyS1Mode(curves, false);
         Assert.True(SkeletonTests.Count(curves, 2) > 0);
         Assert.Equal(SkeletonTests.Count(curves, 1), CountEdgesOnFaces(curves));
     }
 
     static int CountEdgesOnFaces(CellComplex* c)
     {
-        int n = (int)Module.cho((std.gj*)((byte*)c + 16)), count = 0;
+        int n = (int)Module.VectorSize((std.vector_elementptr*)((byte*)c + 16)), count = 0;
         for (int i = 0; i < n; i++)
         {
             byte* e = (byte*)((int*)*(int*)((byte*)c + 20))[i];

@@ -85,7 +85,7 @@ public unsafe class LibraryTests
     [Fact]
     public void QueueKeepsItsOrderAcrossBlocksAndMapGrowth()
     {
-        std.fq* q = Module.Construct((std.fq*)Crt.zalloc(20));
+        std.queue_int* q = Module.Construct((std.queue_int*)Crt.zalloc(20));
         int next = 0, expect = 0;
         for (int round = 0; round < 50; round++)
         {
@@ -94,7 +94,7 @@ public unsafe class LibraryTests
         }
         while (!Module.IsEmpty(q)) { Assert.Equal(expect++, *Module.Front(q)); Module.PopFront(q); }
         Assert.Equal(next, expect);
-        Module.Destroy((std.fw*)q);
+        Module.Destroy((std.deque_int*)q);
     }
 
     [Fact]

@@ -34,7 +34,7 @@ public unsafe class SkeletonTests
 
     internal static int Count(CellComplex* c, int dim, bool live = true)
     {
-        int n = (int)Module.cho((std.gj*)((byte*)c + 16 * dim)), count = 0;
+        int n = (int)Module.VectorSize((std.vector_elementptr*)((byte*)c + 16 * dim)), count = 0;
         for (int i = 0; i < n; i++)
             if (!live || *(int*)(((int*)*(int*)((byte*)c + 16 * dim + 4))[i] + 4) == 0) count++;
         return count;
@@ -100,7 +100,7 @@ public unsafe class SkeletonTests
         CellComplex* c = Voxelized(Rod, 24);
         Module.RunSkeletonization(c, 1, 1);
         Module.InitializeGraph(c);
-        Module.cdp(c, 2);
+        Module.CutCurveEnds(c, 2);
         Module.RunSkeletonization(c, 12, 12);
         int time = *(int*)((byte*)c + 316), edges = Count(c, 1);
         Module.ResetGraph(c);
