@@ -49,25 +49,25 @@ internal partial class Module1 {
 	public static extern uint _mainCRTStartup();
 	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe ScalarBlock* StringAssignCString(ScalarBlock* p0, sbyte* p1);
+	public static extern unsafe std.basic_string* StringAssignCString(std.basic_string* p0, sbyte* p1);
 	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe ScalarBlock* StringAssignString(ScalarBlock* p0, ScalarBlock* p1);
+	public static extern unsafe std.basic_string* StringAssignString(std.basic_string* p0, std.basic_string* p1);
 	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void StringRelease(ScalarBlock* p0);
+	public static extern unsafe void StringRelease(std.basic_string* p0);
 	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe ScalarBlock* StringConcat(ScalarBlock* p0, ScalarBlock* p1);
+	public static extern unsafe std.basic_string* StringConcat(std.basic_string* p0, std.basic_string* p1);
 	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe sbyte* StringResize(ScalarBlock* p0, uint p1);
+	public static extern unsafe sbyte* StringResize(std.basic_string* p0, uint p1);
 	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe sbyte* StringCStr(ScalarBlock* p0);
+	public static extern unsafe sbyte* StringCStr(std.basic_string* p0);
 	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe uint StringLength(ScalarBlock* p0);
+	public static extern unsafe uint StringLength(std.basic_string* p0);
 	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe AssignableRef* WideStringAssign(AssignableRef* p0, AssignableRef* p1);
@@ -272,7 +272,7 @@ internal partial class Module1 {
 	public static extern unsafe void StreamSetFlag(StreamBuffer* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe Locale* StreamBufferGetLocale(StreamBuffer* p0);
+	public static extern unsafe std.locale* StreamBufferGetLocale(StreamBuffer* p0);
 	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe OutputStream* StreamWriteInt(OutputStream* p0, int p1);
@@ -281,16 +281,16 @@ internal partial class Module1 {
 	public static extern unsafe OutputStream* StreamFlush(OutputStream* p0);
 	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe int LocaleNarrow(Locale* p0, sbyte p1);
+	public static extern unsafe int LocaleNarrow(std.locale* p0, sbyte p1);
 	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void LocaleDestroy(Locale* p0);
+	public static extern unsafe void LocaleDestroy(std.locale* p0);
 	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe sbyte StreamBufferPeek(StreamBuffer* p0);
 	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void LocaleInit(Locale* p0);
+	public static extern unsafe void LocaleInit(std.locale* p0);
 	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe OutputStream* StreamBufferOutput(StreamBuffer* p0);
@@ -299,7 +299,7 @@ internal partial class Module1 {
 	public static extern unsafe void StreamEnd(OutputStream* p0);
 	[DllImport("MSVCP80.dll", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe int LocaleWriteChars(Locale* p0, sbyte* p1, int p2);
+	public static extern unsafe int LocaleWriteChars(std.locale* p0, sbyte* p1, int p2);
 	[DllImport("MSVCR80.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern int __CxxQueryExceptionSize();
@@ -392,11 +392,11 @@ internal partial class Module1 {
 	{
 		// The message string sits 12 bytes into the exception object, and RuntimeErrorMessage uses
 		// the same offset.
-		return StringCStr((ScalarBlock*)((byte*)a + 12));
+		return StringCStr((std.basic_string*)((byte*)a + 12));
 	}
 	unsafe internal static sbyte* RuntimeErrorMessage(std.runtime_error* a)
 	{
-		return StringCStr((ScalarBlock*)((byte*)a + 12));
+		return StringCStr((std.basic_string*)((byte*)a + 12));
 	}
 	internal static float sqrtf(float _X)
 	{

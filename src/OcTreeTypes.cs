@@ -11,10 +11,8 @@ internal struct LevelSlot { }
 internal struct EdgeNodeSlot { }
 internal struct EdgeLevelSlot { }
 internal struct NativeHandleSlot { }
-internal struct ScalarBlock { }
 internal struct AssignableRef { }
 internal struct ReferenceSlot { }
-internal struct Locale { }
 internal struct StreamBuffer { }
 internal struct OutputStream { internal struct sentry { } }
 internal struct _EXCEPTION_POINTERS { }
