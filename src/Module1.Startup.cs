@@ -100,18 +100,18 @@ internal partial class Module1 {
 	}
 	unsafe internal static void StoreLockObject(object value)
 	{
-		AppDomainHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
+		LockHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
 	}
 	unsafe internal static object GetLockObject()
 	{
-		if (AppDomainHandle == null) {
+		if (LockHandle == null) {
 			return null;
 		}
-		return GCHandle.FromIntPtr(new IntPtr(AppDomainHandle)).Target;
+		return GCHandle.FromIntPtr(new IntPtr(LockHandle)).Target;
 	}
 	unsafe internal static void FreeLockObject()
 	{
-		GCHandle.FromIntPtr(new IntPtr(AppDomainHandle)).Free();
-		AppDomainHandle = null;
+		GCHandle.FromIntPtr(new IntPtr(LockHandle)).Free();
+		LockHandle = null;
 	}
 }

@@ -31,7 +31,7 @@ internal partial class Module1 {
 	[FixedAddressValueType]
 	unsafe internal static delegate*<void>* __onexitend_app_domain;
 	[FixedAddressValueType]
-	unsafe internal static void* AppDomainHandle;
+	unsafe internal static void* LockHandle;
 	[FixedAddressValueType]
 	internal static int LockDepth;
 
@@ -480,32 +480,32 @@ internal partial class Module1 {
 	/// </summary>
 	unsafe internal static void NormalizeVectorPair(GLWindow* a, float* nx, float* ny)
 	{
-		float* ptr = (float*)((byte*)a + 204);
+		float* column = (float*)((byte*)a + 204);
 		for (int n = 0; n < 3; n++) {
 			nx[n] = 0;
 			ny[n] = 0;
-			nx[n] = (float)((double)ptr[-1] + nx[n]);
-			ny[n] = (float)(ptr[-1] * 0d + ny[n]);
-			nx[n] = (float)(ptr[0] * 0d + nx[n]);
-			ny[n] = (float)((double)ny[n] + ptr[0]);
-			nx[n] = (float)(ptr[1] * 0d + nx[n]);
-			ny[n] = (float)(ptr[1] * 0d + ny[n]);
-			ptr += 4;
+			nx[n] = (float)((double)column[-1] + nx[n]);
+			ny[n] = (float)(column[-1] * 0d + ny[n]);
+			nx[n] = (float)(column[0] * 0d + nx[n]);
+			ny[n] = (float)((double)ny[n] + column[0]);
+			nx[n] = (float)(column[1] * 0d + nx[n]);
+			ny[n] = (float)(column[1] * 0d + ny[n]);
+			column += 4;
 		}
-		double num4 = nx[1];
-		double num5 = *nx;
-		double num6 = nx[2];
-		float num3 = (float)Math.Sqrt((float)(num5* num5+ num4* num4+ num6* num6));
-		double num7 = ny[1];
-		double num8 = *ny;
-		double num9 = ny[2];
-		float num2 = (float)Math.Sqrt((float)(num7* num7+ num8* num8+ num9* num9));
-		*nx = (float)((double)*nx / num3);
-		nx[1] = (float)((double)nx[1] / num3);
-		nx[2] = (float)((double)nx[2] / num3);
-		*ny = (float)((double)*ny / num2);
-		ny[1] = (float)((double)ny[1] / num2);
-		ny[2] = (float)((double)ny[2] / num2);
+		double x1 = nx[1];
+		double x0 = *nx;
+		double x2 = nx[2];
+		float nxLength = (float)Math.Sqrt((float)(x0* x0+ x1* x1+ x2* x2));
+		double y1 = ny[1];
+		double y0 = *ny;
+		double y2 = ny[2];
+		float nyLength = (float)Math.Sqrt((float)(y1* y1+ y0* y0+ y2* y2));
+		*nx = (float)((double)*nx / nxLength);
+		nx[1] = (float)((double)nx[1] / nxLength);
+		nx[2] = (float)((double)nx[2] / nxLength);
+		*ny = (float)((double)*ny / nyLength);
+		ny[1] = (float)((double)ny[1] / nyLength);
+		ny[2] = (float)((double)ny[2] / nyLength);
 	}
 	/// <summary>
 	/// The old tree is cleared and deleted before the new one is made, so the window never holds
@@ -520,21 +520,21 @@ internal partial class Module1 {
 		}
 		// 152 bytes is the tree layout size that InitOcTree and the field offsets used here depend
 		// on.
-		OcTree* ptr = (OcTree*)@new(152);
+		OcTree* block = (OcTree*)@new(152);
 		bool constructed = false;
-		OcTree* ptr3 = null;
+		OcTree* tree = null;
 		try {
-			if (ptr != null) {
-				ptr3 = InitOcTree(ptr);
+			if (block != null) {
+				tree = InitOcTree(block);
 			}
 			constructed = true;
 		} finally {
 			if (!constructed) {
-				delete((void*)ptr);
+				delete((void*)block);
 			}
 		}
-		*(((uint*) ((byte*)a+ 152))) = (uint)ptr3;
-		ReadOcTreeFile(ptr3, fname);
+		*(((uint*) ((byte*)a+ 152))) = (uint)tree;
+		ReadOcTreeFile(tree, fname);
 		RedrawWindow();
 	}
 	/// <summary>
@@ -548,21 +548,21 @@ internal partial class Module1 {
 			ClearOcTree(old);
 			delete((void*)old);
 		}
-		OcTree* ptr = (OcTree*)@new(152);
+		OcTree* block = (OcTree*)@new(152);
 		bool constructed = false;
-		OcTree* ptr3 = null;
+		OcTree* tree = null;
 		try {
-			if (ptr != null) {
-				ptr3 = InitOcTree(ptr);
+			if (block != null) {
+				tree = InitOcTree(block);
 			}
 			constructed = true;
 		} finally {
 			if (!constructed) {
-				delete((void*)ptr);
+				delete((void*)block);
 			}
 		}
-		*(((uint*) ((byte*)a+ 152))) = (uint)ptr3;
-		ReadVolumeFile(ptr3, fname);
+		*(((uint*) ((byte*)a+ 152))) = (uint)tree;
+		ReadVolumeFile(tree, fname);
 		RedrawWindow();
 	}
 	unsafe internal static void ApplyTreeStepOne(GLWindow* a)
@@ -818,15 +818,15 @@ internal partial class Module1 {
 	}
 	internal static float VectorLength3(float x, float y, float z)
 	{
-		double num = y;
-		double num2 = x;
-		double num3 = z;
-		return ((float)Math.Sqrt((float)(num* num+ num2* num2+ num3* num3)));
+		double yd = y;
+		double xd = x;
+		double zd = z;
+		return ((float)Math.Sqrt((float)(yd* yd+ xd* xd+ zd* zd)));
 	}
 	unsafe internal static float DotProduct(float* vec1, float* vec2)
 	{
-		float num = (float)((float)((double)vec1[1] * vec2[1] + (float)((double)*vec1 * *vec2 + 0d)) + (double)vec1[2] * vec2[2]);
-		return num;
+		float dot = (float)((float)((double)vec1[1] * vec2[1] + (float)((double)*vec1 * *vec2 + 0d)) + (double)vec1[2] * vec2[2]);
+		return dot;
 	}
 	unsafe internal static void VectorFromPoints(float* pt1, float* pt2, float* vec)
 	{
@@ -846,10 +846,10 @@ internal partial class Module1 {
 	/// </summary>
 	unsafe internal static void InterpolatePoint(float* pt1, float* pt2, float ratio, float* pt)
 	{
-		double num = 1d - ratio;
-		*pt = (float)((double)*pt2 * ratio + *pt1 * num);
-		pt[1] = (float)((double)pt2[1] * ratio + pt1[1] * num);
-		pt[2] = (float)((double)pt2[2] * ratio + pt1[2] * num);
+		double rest = 1d - ratio;
+		*pt = (float)((double)*pt2 * ratio + *pt1 * rest);
+		pt[1] = (float)((double)pt2[1] * ratio + pt1[1] * rest);
+		pt[2] = (float)((double)pt2[2] * ratio + pt1[2] * rest);
 	}
 	unsafe internal static void AddVector(float* ept, float* vec, float* resultpt)
 	{
@@ -859,19 +859,19 @@ internal partial class Module1 {
 	}
 	unsafe internal static float DistanceBetween(float* pt1, float* pt2)
 	{
-		float num2 = 0;
+		float sum = 0;
 		for (int n = 0; n < 3; n++) {
-			float num5 = (float)((double)pt2[n] - pt1[n]);
-			num2 = (float)((double)pow(num5, 2) + num2);
+			float d = (float)((double)pt2[n] - pt1[n]);
+			sum = (float)((double)pow(d, 2) + sum);
 		}
-		return ((float)Math.Sqrt(num2));
+		return ((float)Math.Sqrt(sum));
 	}
 	unsafe internal static float VectorMagnitude(float* vec)
 	{
-		double num = *vec;
-		double num2 = vec[1];
-		double num3 = vec[2];
-		float result = (float)((float)((float)(num * num + 0d) + num2 * num2) + num3 * num3);
+		double x = *vec;
+		double y = vec[1];
+		double z = vec[2];
+		float result = (float)((float)((float)(x * x + 0d) + y * y) + z * z);
 		return (float)Math.Sqrt(result);
 	}
 	/// <summary>
@@ -879,17 +879,17 @@ internal partial class Module1 {
 	/// </summary>
 	unsafe internal static void NormalizeInto(float* svec, float* dvec)
 	{
-		float num = VectorMagnitude(svec);
-		*dvec = (float)((double)*svec / num);
-		dvec[1] = (float)((double)svec[1] / num);
-		dvec[2] = (float)((double)svec[2] / num);
+		float length = VectorMagnitude(svec);
+		*dvec = (float)((double)*svec / length);
+		dvec[1] = (float)((double)svec[1] / length);
+		dvec[2] = (float)((double)svec[2] / length);
 	}
 	unsafe internal static void NormalizeVector(float* vec)
 	{
-		float num = VectorMagnitude(vec);
-		*vec = (float)((double)*vec / num);
-		vec[1] = (float)((double)vec[1] / num);
-		vec[2] = (float)((double)vec[2] / num);
+		float length = VectorMagnitude(vec);
+		*vec = (float)((double)*vec / length);
+		vec[1] = (float)((double)vec[1] / length);
+		vec[2] = (float)((double)vec[2] / length);
 	}
 	unsafe internal static void MidPoint(float* p1, float* p2, float* center)
 	{
@@ -915,10 +915,10 @@ internal partial class Module1 {
 		*cp = (float)((double)vec1[1] * vec2[2] - (double)vec1[2] * vec2[1]);
 		cp[1] = (float)((double)vec1[2] * *vec2 - (double)*vec1 * vec2[2]);
 		cp[2] = (float)((double)*vec1 * vec2[1] - (double)*vec2 * vec1[1]);
-		float num = VectorMagnitude(cp);
-		*cp = (float)((double)*cp / num);
-		cp[1] = (float)((double)cp[1] / num);
-		cp[2] = (float)((double)cp[2] / num);
+		float length = VectorMagnitude(cp);
+		*cp = (float)((double)*cp / length);
+		cp[1] = (float)((double)cp[1] / length);
+		cp[2] = (float)((double)cp[2] / length);
 	}
 	unsafe internal static void CrossProduct(float* vec1, float* vec2, float* cp)
 	{
@@ -932,20 +932,20 @@ internal partial class Module1 {
 	/// </summary>
 	unsafe internal static float MinimumDistance(float* sver, float* dver, int dvernum)
 	{
-		float num = DistanceBetween(sver, dver);
+		float nearest = DistanceBetween(sver, dver);
 		if (1 < dvernum) {
-			float* ptr = dver + 3;
-			uint num2 = (uint)(dvernum - 1);
+			float* point = dver + 3;
+			uint left = (uint)(dvernum - 1);
 			do {
-				float num3 = DistanceBetween(sver, ptr);
-				if (num3 < num) {
-					num = num3;
+				float distance = DistanceBetween(sver, point);
+				if (distance < nearest) {
+					nearest = distance;
 				}
-				ptr += 3;
-				num2--;
-			} while (num2 > 0);
+				point += 3;
+				left--;
+			} while (left > 0);
 		}
-		return num;
+		return nearest;
 	}
 	/// <summary>
 	/// Only ratio[3] is read, the fourth float, and it scales all three components.
@@ -968,32 +968,32 @@ internal partial class Module1 {
 	/// </summary>
 	internal static float PowerInt(float _X, int _Y)
 	{
-		uint num;
+		uint exponent;
 		if (_Y >= 0) {
-			num = (uint)_Y;
+			exponent = (uint)_Y;
 		} else {
 			// In unchecked arithmetic, int.MinValue negates to itself, and the uint cast gives
 			// 2^31, the correct magnitude.
-			num = (uint)(-_Y);
+			exponent = (uint)(-_Y);
 		}
-		float num2 = 1;
+		float product = 1;
 		for (;;) {
-			if ((num & 1) != 0) {
-				num2 = (float)((double)num2* (double)_X);
+			if ((exponent & 1) != 0) {
+				product = (float)((double)product* (double)_X);
 			}
-			num >>= 1;
-			if (num == 0) {
+			exponent >>= 1;
+			if (exponent == 0) {
 				break;
 			}
-			double num3 = (double)_X;
-			_X = (float)(num3* num3);
+			double square = (double)_X;
+			_X = (float)(square* square);
 		}
 		float result;
 		// A negative exponent returns the reciprocal, so x = 0 yields infinity.
 		if (_Y < 0) {
-			result = (float)(((double)1) / (double)num2);
+			result = (float)(((double)1) / (double)product);
 		} else {
-			result = (float)((double)num2);
+			result = product;
 		}
 		return result;
 	}
@@ -1091,25 +1091,25 @@ internal partial class Module1 {
 	}
 	unsafe internal static OcTree* InitOcTree(OcTree* a)
 	{
-		*(((float*) ((byte*)a+ 96))) = (float)5.0;
-		*(((float*) ((byte*)a+ 100))) = (float)0.5;
-		*(((float*) ((byte*)a+ 104))) = (float)5.0;
-		*(((float*) ((byte*)a+ 108))) = (float)0.5;
+		*(((float*) ((byte*)a+ 96))) = 5f;
+		*(((float*) ((byte*)a+ 100))) = 0.5f;
+		*(((float*) ((byte*)a+ 104))) = 5f;
+		*(((float*) ((byte*)a+ 108))) = 0.5f;
 		*(((int*) ((byte*)a+ 4))) = 0;
-		MemoryManager* ptr2 = null;
-		MemoryManager* ptr = (MemoryManager*)@new(976);
+		MemoryManager* manager = null;
+		MemoryManager* block = (MemoryManager*)@new(976);
 		bool constructed = false;
 		try {
-			if (ptr != null) {
-				ptr2 = ConstructMemoryManager(ptr);
+			if (block != null) {
+				manager = ConstructMemoryManager(block);
 			}
 			constructed = true;
 		} finally {
 			if (!constructed) {
-				delete((void*)ptr);
+				delete((void*)block);
 			}
 		}
-		*((uint*) a) = (uint)ptr2;
+		*((uint*) a) = (uint)manager;
 		*(((sbyte*) ((byte*)a+ 113))) = 1;
 		*(((sbyte*) ((byte*)a+ 114))) = 1;
 		*(((sbyte*) ((byte*)a+ 115))) = 1;
@@ -1156,8 +1156,8 @@ internal partial class Module1 {
 			// Position packs x, y and z as 20-bit fields (x<<40 | y<<20 | z). The child offset at
 			// level L is 1<<(18-L). Example: L=0, i=1, j=0, k=1 adds (262144<<40) | 262144. Adding
 			// to n64Position keeps the fields apart only while each coordinate stays below 2^20.
-			int num = 1 << 18 - nLevel;
-			*nNextPos = (ulong)((((long)(num * i) << 20 | (long)(num * j)) << 20 | (long)(num * k)) + (long)n64Position);
+			int size = 1 << 18 - nLevel;
+			*nNextPos = (ulong)((((long)(size * i) << 20 | (long)(size * j)) << 20 | (long)(size * k)) + (long)n64Position);
 			*nNextLevel = nLevel + 1;
 			return;
 		}
@@ -1179,43 +1179,43 @@ internal partial class Module1 {
 	/// Counts every element present in a leaf: the set header bits 5 through 31, covered as 9
 	/// groups of 3. Bits 0 to 4 are node flags, not elements.
 	/// </summary>
-	unsafe internal static int countElements(int* ptr)
+	unsafe internal static int countElements(int* pLeaf)
 	{
-		int num = 0;
-		int flags = *ptr;
-		int num2 = 6;
-		for (uint num3 = 9; num3 > 0; num3 -= 1) {
-			if ((flags >> num2 - 1 & 1) != 0) {
-				num++;
+		int count = 0;
+		int flags = *pLeaf;
+		int bit = 6;
+		for (uint groups = 9; groups > 0; groups -= 1) {
+			if ((flags >> bit - 1 & 1) != 0) {
+				count++;
 			}
-			if ((flags >> num2 & 1) != 0) {
-				num++;
+			if ((flags >> bit & 1) != 0) {
+				count++;
 			}
-			if ((flags >> num2 + 1 & 1) != 0) {
-				num++;
+			if ((flags >> bit + 1 & 1) != 0) {
+				count++;
 			}
-			num2 += 3;
+			bit += 3;
 		}
-		return num;
+		return count;
 	}
 	/// <summary>
 	/// Counts the set bits among header bits 5 up to 5+elemInd-1. That count is the packed offset
 	/// of the element whose bit follows them. With elemInd 0 or less the answer is 0.
 	/// </summary>
-	unsafe internal static int countElements(int* ptr, int elemInd)
+	unsafe internal static int countElements(int* pLeaf, int elemInd)
 	{
-		int num = 0;
-		int num2 = 0;
+		int index = 0;
+		int count = 0;
 		if (0 < elemInd) {
-			int num3 = *ptr;
+			int flags = *pLeaf;
 			do {
-				if ((num3 >> num + 5 & 1) != 0) {
-					num2++;
+				if ((flags >> index + 5 & 1) != 0) {
+					count++;
 				}
-				num++;
-			} while (num < elemInd);
+				index++;
+			} while (index < elemInd);
 		}
-		return num2;
+		return count;
 	}
 	/// <summary>
 	/// Counts only the elements whose low two bits are not 2. These are the ones CopyNodeCompact
@@ -1223,32 +1223,32 @@ internal partial class Module1 {
 	/// </summary>
 	unsafe internal static int countElements2(byte* pLeafNode)
 	{
-		int* ptr = (int*)(pLeafNode + 4);
-		int num = 0;
+		int* elem = (int*)(pLeafNode + 4);
+		int count = 0;
 		int flags = *(int*)pLeafNode;
-		int num2 = 6;
-		for (uint num3 = 9; num3 > 0; num3 -= 1) {
-			if ((flags >> num2 - 1 & 1) != 0) {
-				if ((*ptr & 3) != 2) {
-					num++;
+		int bit = 6;
+		for (uint groups = 9; groups > 0; groups -= 1) {
+			if ((flags >> bit - 1 & 1) != 0) {
+				if ((*elem & 3) != 2) {
+					count++;
 				}
-				ptr++;
+				elem++;
 			}
-			if ((flags >> num2 & 1) != 0) {
-				if ((*ptr & 3) != 2) {
-					num++;
+			if ((flags >> bit & 1) != 0) {
+				if ((*elem & 3) != 2) {
+					count++;
 				}
-				ptr++;
+				elem++;
 			}
-			if ((flags >> num2 + 1 & 1) != 0) {
-				if ((*ptr & 3) != 2) {
-					num++;
+			if ((flags >> bit + 1 & 1) != 0) {
+				if ((*elem & 3) != 2) {
+					count++;
 				}
-				ptr++;
+				elem++;
 			}
-			num2 += 3;
+			bit += 3;
 		}
-		return num;
+		return count;
 	}
 	/// <summary>
 	/// Finds the element stored at the point shared by eight neighbouring cells. The children are
@@ -1302,16 +1302,16 @@ internal partial class Module1 {
 		}
 	}
 	/// <summary>
-	/// Header bits 6 to 11 hold the face elements: bit is faceDir*2 - num + 1, in 0 to 5. Of the
+	/// Header bits 6 to 11 hold the face elements: bit is faceDir*2 - index + 1, in 0 to 5. Of the
 	/// two cells sharing the face, the first one deep enough and holding the face wins.
 	/// </summary>
 	unsafe internal static void getFaceElement(byte** pNode, int* nLevel, int faceDir, int maxLevel, int** elemPtr)
 	{
 		*elemPtr = null;
-		for (int num = 0; num < 2; num++) {
-			if (nLevel[num] >= maxLevel) {
-				int* child = (int*)pNode[num];
-				int bit = (faceDir << 1) - num + 1;
+		for (int index = 0; index < 2; index++) {
+			if (nLevel[index] >= maxLevel) {
+				int* child = (int*)pNode[index];
+				int bit = (faceDir << 1) - index + 1;
 				if ((*child >> bit + 6 & 1) != 0) {
 					*elemPtr = child + countElements(child, bit + 1) + 1;
 					return;
@@ -1372,13 +1372,13 @@ internal partial class Module1 {
 	unsafe internal static void getFaceElement(byte** pNode, int* nLevel, int faceDir, int maxLevel, int** elemPtr, int* I)
 	{
 		*elemPtr = null;
-		for (int num = 0; num < 2; num++) {
-			if (nLevel[num] >= maxLevel) {
-				int* child = (int*)pNode[num];
-				int bit = (faceDir << 1) - num + 1;
+		for (int index = 0; index < 2; index++) {
+			if (nLevel[index] >= maxLevel) {
+				int* child = (int*)pNode[index];
+				int bit = (faceDir << 1) - index + 1;
 				if ((*child >> bit + 6 & 1) != 0) {
 					*elemPtr = child + countElements(child, bit + 1) + 1;
-					*I = num;
+					*I = index;
 					return;
 				}
 			}
@@ -1391,8 +1391,8 @@ internal partial class Module1 {
 	/// </summary>
 	internal static ulong getCornerPos(ulong n64Pos, int i, int j, int k, int nLevel)
 	{
-		int num = 1 << 19 - nLevel;
-		return (((ulong)(num * i) << 20 | (ulong)(num * j)) << 20 | (ulong)(num * k)) + n64Pos;
+		int size = 1 << 19 - nLevel;
+		return (((ulong)(size * i) << 20 | (ulong)(size * j)) << 20 | (ulong)(size * k)) + n64Pos;
 	}
 	/// <summary>
 	/// Moves the whole tree into a fresh memory manager, so blocks freed along the way are left
@@ -1400,31 +1400,31 @@ internal partial class Module1 {
 	/// </summary>
 	unsafe internal static void RebuildOcTree(OcTree* a)
 	{
-		MemoryManager* ptr6 = (MemoryManager*)*((uint*) a);
+		MemoryManager* oldManager = (MemoryManager*)*((uint*) a);
 		byte* root = (byte*)*(((uint*) ((byte*)a+ 4)));
-		MemoryManager* ptr2 = null;
-		MemoryManager* ptr = (MemoryManager*)@new(976);
+		MemoryManager* manager = null;
+		MemoryManager* block = (MemoryManager*)@new(976);
 		bool constructed = false;
 		try {
-			if (ptr != null) {
-				ptr2 = ConstructMemoryManager(ptr);
+			if (block != null) {
+				manager = ConstructMemoryManager(block);
 			}
 			constructed = true;
 		} finally {
 			if (!constructed) {
-				delete((void*)ptr);
+				delete((void*)block);
 			}
 		}
-		*((uint*) a) = (uint)ptr2;
+		*((uint*) a) = (uint)manager;
 		// The new manager must be configured before CopySubtree copies into it, since allocation
 		// reads these sizes.
-		ConfigureMemoryManager(ptr2, 34, 1, 4, 4);
+		ConfigureMemoryManager(manager, 34, 1, 4, 4);
 		CopySubtree(a, (byte**)((byte*)a + 4), 0, root);
 		// The old manager is freed only after the copy. The old nodes, including root, live in its
 		// blocks until CopySubtree has finished reading them.
-		if (ptr6 != null) {
-			ClearMemoryManager(ptr6);
-			delete((void*)ptr6);
+		if (oldManager != null) {
+			ClearMemoryManager(oldManager);
+			delete((void*)oldManager);
 		}
 	}
 	/// <summary>
@@ -1441,11 +1441,11 @@ internal partial class Module1 {
 	}
 	unsafe internal static void CompactDroppedElements(OcTree* a)
 	{
-		byte** ptr = (byte**)((byte*)a + 4);
-		MarkLeavesWithDropped(a, (byte*)*(uint*)ptr, 0);
+		byte** rootSlot = (byte**)((byte*)a + 4);
+		MarkLeavesWithDropped(a, (byte*)*(uint*)rootSlot, 0);
 		// MarkLeavesWithDropped gets the root value, while CompactMarkedLeaves gets the slot and
 		// may install a new root.
-		CompactMarkedLeaves(a, ptr, 0);
+		CompactMarkedLeaves(a, rootSlot, 0);
 	}
 	unsafe internal static void DrawOcTreeFaces(OcTree* a)
 	{
@@ -1466,7 +1466,7 @@ internal partial class Module1 {
 	}
 	unsafe internal static void DrawOcTreePoints(OcTree* a)
 	{
-		glPointSize((float)3.5);
+		glPointSize(3.5f);
 		glBegin(0);
 		EmitLivePoints(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
@@ -1475,7 +1475,7 @@ internal partial class Module1 {
 	}
 	unsafe internal static void DrawOcTreeCells(OcTree* a)
 	{
-		glPointSize((float)3.5);
+		glPointSize(3.5f);
 		glBegin(0);
 		EmitLiveCells(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
@@ -1496,25 +1496,25 @@ internal partial class Module1 {
 	}
 	unsafe internal static void DrawOcTreeDroppedPoints(OcTree* a)
 	{
-		glPointSize((float)3);
+		glPointSize(3);
 		glBegin(0);
 		EmitDroppedPoints(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
 	}
 	unsafe internal static void DrawOcTreeKeptPointsAndEdges(OcTree* a)
 	{
-		glPointSize((float)10);
+		glPointSize(10);
 		glBegin(0);
 		EmitKeptPoints(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
-		glLineWidth((float)3);
+		glLineWidth(3);
 		glBegin(1);
 		EmitKeptEdges(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
 	}
 	unsafe internal static void DrawOcTreeKeptCells(OcTree* a)
 	{
-		glPointSize((float)10);
+		glPointSize(10);
 		glBegin(0);
 		EmitKeptCells(a, (byte*)*(((uint*) ((byte*)a+ 4))), 0, 0);
 		glEnd();
@@ -1538,47 +1538,47 @@ internal partial class Module1 {
 	/// </summary>
 	unsafe internal static void FindLeafForPosition(OcTree* a, ulong n64FaceCenter, byte* pNode, int nLevel, ulong n64Pos, byte** pLeafNode)
 	{
-		ulong num = n64FaceCenter >> 40 & 1048575;
-		ulong num2 = n64FaceCenter >> 20 & 1048575;
-		ulong num3 = n64FaceCenter & 1048575;
-		int* ptr = (int*)((byte*)a + 8);
+		ulong x = n64FaceCenter >> 40 & 1048575;
+		ulong y = n64FaceCenter >> 20 & 1048575;
+		ulong z = n64FaceCenter & 1048575;
+		int* depth = (int*)((byte*)a + 8);
 		int i = nLevel + 1;
-		uint* ptr2;
-		int num7;
+		uint* children;
+		int child;
 		for (;;) {
-			ptr2 = (uint*)(pNode + 2);
+			children = (uint*)(pNode + 2);
 			ulong cornerPos = getCornerPos(n64Pos, 1, 1, 1, i);
-			int num4;
-			if ((cornerPos >> 40 & 1048575) > num) {
-				num4 = 1;
+			int ci;
+			if ((cornerPos >> 40 & 1048575) > x) {
+				ci = 1;
 			} else {
-				num4 = 0;
+				ci = 0;
 			}
-			int num5;
-			if ((cornerPos >> 20 & 1048575) > num2) {
-				num5 = 1;
+			int cj;
+			if ((cornerPos >> 20 & 1048575) > y) {
+				cj = 1;
 			} else {
-				num5 = 0;
+				cj = 0;
 			}
-			int num6;
-			if ((cornerPos & 1048575) > num3) {
-				num6 = 1;
+			int ck;
+			if ((cornerPos & 1048575) > z) {
+				ck = 1;
 			} else {
-				num6 = 0;
+				ck = 0;
 			}
-			num7 = (num4 * 2 + num5) * 2 + num6;
-			ulong nextPos = getCornerPos(n64Pos, num4, num5, num6, i);
+			child = (ci * 2 + cj) * 2 + ck;
+			ulong nextPos = getCornerPos(n64Pos, ci, cj, ck, i);
 			// The leaf bit is never tested here. Every node on the path down to depth-1 must be
 			// internal, or its bytes are read as child pointers.
-			if (nLevel >= *ptr - 1) {
+			if (nLevel >= *depth - 1) {
 				break;
 			}
 			n64Pos = nextPos;
 			nLevel++;
 			i++;
-			pNode = (byte*)ptr2[num7];
+			pNode = (byte*)children[child];
 		}
-		*pLeafNode = (byte*)ptr2[num7];
+		*pLeafNode = (byte*)children[child];
 	}
 	/// <summary>
 	/// Mask 29 keeps header bits 0, 2, 3 and 4 and drops bit 1 and every element bit. Each element
@@ -1589,35 +1589,35 @@ internal partial class Module1 {
 	unsafe internal static void CopyNodeCompact(OcTree* a, byte* pOldNode, byte* pNewNode)
 	{
 		*(int*) (pNewNode) = *(int*) (pOldNode) & 29;
-		int* ptr2 = (int*)(pOldNode + 4);
-		int* ptr3 = (int*)(pNewNode + 4);
-		int num = 6;
-		for (uint num2 = 9; num2 > 0; num2 -= 1) {
-			if ((*(int*) (pOldNode) >> num - 1 & 1) != 0) {
-				if ((*ptr2 & 3) != 2) {
-					*(int*) (pNewNode) |= 1 << num - 1;
-					*ptr3 = *ptr2;
-					ptr3++;
+		int* oldElem = (int*)(pOldNode + 4);
+		int* newElem = (int*)(pNewNode + 4);
+		int bit = 6;
+		for (uint groups = 9; groups > 0; groups -= 1) {
+			if ((*(int*) (pOldNode) >> bit - 1 & 1) != 0) {
+				if ((*oldElem & 3) != 2) {
+					*(int*) (pNewNode) |= 1 << bit - 1;
+					*newElem = *oldElem;
+					newElem++;
 				}
-				ptr2++;
+				oldElem++;
 			}
-			if ((*(int*) (pOldNode) >> num & 1) != 0) {
-				if ((*ptr2 & 3) != 2) {
-					*(int*) (pNewNode) |= 1 << num;
-					*ptr3 = *ptr2;
-					ptr3++;
+			if ((*(int*) (pOldNode) >> bit & 1) != 0) {
+				if ((*oldElem & 3) != 2) {
+					*(int*) (pNewNode) |= 1 << bit;
+					*newElem = *oldElem;
+					newElem++;
 				}
-				ptr2++;
+				oldElem++;
 			}
-			if ((*(int*) (pOldNode) >> num + 1 & 1) != 0) {
-				if ((*ptr2 & 3) != 2) {
-					*(int*) (pNewNode) |= 1 << num + 1;
-					*ptr3 = *ptr2;
-					ptr3++;
+			if ((*(int*) (pOldNode) >> bit + 1 & 1) != 0) {
+				if ((*oldElem & 3) != 2) {
+					*(int*) (pNewNode) |= 1 << bit + 1;
+					*newElem = *oldElem;
+					newElem++;
 				}
-				ptr2++;
+				oldElem++;
 			}
-			num += 3;
+			bit += 3;
 		}
 	}
 	/// <summary>
@@ -1626,13 +1626,13 @@ internal partial class Module1 {
 	/// </summary>
 	unsafe internal static void UpdateNodeDepthMarks(OcTree* a, byte* pNode, int nLevel)
 	{
-		byte b = (byte)(*(((int*) ((byte*)a+ 124))) << 2 | *pNode);
-		*pNode = b;
-		if ((byte)(b & 1) != 1) {
-			uint* ptr = (uint*)(pNode + 2);
-			int i = nLevel + 1;
-			for (int num = 0; num < 8; num++) {
-				UpdateNodeDepthMarks(a, (byte*)ptr[num], i);
+		byte header = (byte)(*(((int*) ((byte*)a+ 124))) << 2 | *pNode);
+		*pNode = header;
+		if ((byte)(header & 1) != 1) {
+			uint* children = (uint*)(pNode + 2);
+			int childLevel = nLevel + 1;
+			for (int child = 0; child < 8; child++) {
+				UpdateNodeDepthMarks(a, (byte*)children[child], childLevel);
 			}
 		}
 	}
@@ -1643,32 +1643,32 @@ internal partial class Module1 {
 	/// </summary>
 	unsafe internal static void ClearLeafMarks(OcTree* a, byte* pNode, int nLevel)
 	{
-		byte b = *pNode;
-		if ((byte)(b & 1) == 1) {
+		byte header = *pNode;
+		if ((byte)(header & 1) == 1) {
 			if (nLevel == *(((int*) ((byte*)a+ 8)))) {
-				int* ptr = (int*)(pNode + 4);
-				int num = countElements((int*)pNode);
-				if (0 < num) {
-					uint num2 = (uint)num;
+				int* elem = (int*)(pNode + 4);
+				int count = countElements((int*)pNode);
+				if (0 < count) {
+					uint left = (uint)count;
 					do {
-						*ptr |= 1;
-						ptr++;
-						num2--;
-					} while (num2 > 0);
+						*elem |= 1;
+						elem++;
+						left--;
+					} while (left > 0);
 				}
 				*(int*) (pNode) &= -17;
 				return;
 			}
-			if ((byte)(b & 16) != 0) {
-				*pNode = (byte)(b & 253);
+			if ((byte)(header & 16) != 0) {
+				*pNode = (byte)(header & 253);
 			}
 			*pNode = (byte)(*pNode & 239);
 			return;
 		}
-		uint* ptr2 = (uint*)(pNode + 2);
-		int i = nLevel + 1;
-		for (int num3 = 0; num3 < 8; num3++) {
-			ClearLeafMarks(a, (byte*)ptr2[num3], i);
+		uint* children = (uint*)(pNode + 2);
+		int childLevel = nLevel + 1;
+		for (int child = 0; child < 8; child++) {
+			ClearLeafMarks(a, (byte*)children[child], childLevel);
 		}
 	}
 	/// <summary>
@@ -1680,60 +1680,60 @@ internal partial class Module1 {
 	{
 		if ((byte)(*pNode & 1) == 1) {
 			if (nLevel == *(((int*) ((byte*)a+ 8)))) {
-				int* ptr = (int*)(pNode + 4) + countElements((int*)pNode, 1);
-				int num = 7;
-				for (uint num2 = 3; num2 > 0; num2 -= 1) {
-					if ((*(int*) (pNode) >> num - 1 & 1) != 0) {
-						int num3 = *ptr;
-						if ((num3 & 1) != 0) {
-							*ptr = num3 & 127;
+				int* elem = (int*)(pNode + 4) + countElements((int*)pNode, 1);
+				int bit = 7;
+				for (uint groups = 3; groups > 0; groups -= 1) {
+					if ((*(int*) (pNode) >> bit - 1 & 1) != 0) {
+						int value = *elem;
+						if ((value & 1) != 0) {
+							*elem = value & 127;
 						}
-						ptr++;
+						elem++;
 					}
-					if ((*(int*) (pNode) >> num & 1) != 0) {
-						int num4 = *ptr;
-						if ((num4 & 1) != 0) {
-							*ptr = num4 & 127;
+					if ((*(int*) (pNode) >> bit & 1) != 0) {
+						int value = *elem;
+						if ((value & 1) != 0) {
+							*elem = value & 127;
 						}
-						ptr++;
+						elem++;
 					}
-					if ((*(int*) (pNode) >> num + 1 & 1) != 0) {
-						int num5 = *ptr;
-						if ((num5 & 1) != 0) {
-							*ptr = num5 & 127;
+					if ((*(int*) (pNode) >> bit + 1 & 1) != 0) {
+						int value = *elem;
+						if ((value & 1) != 0) {
+							*elem = value & 127;
 						}
-						ptr++;
+						elem++;
 					}
-					if ((*(int*) (pNode) >> num + 2 & 1) != 0) {
-						int num6 = *ptr;
-						if ((num6 & 1) != 0) {
-							*ptr = num6 & 127;
+					if ((*(int*) (pNode) >> bit + 2 & 1) != 0) {
+						int value = *elem;
+						if ((value & 1) != 0) {
+							*elem = value & 127;
 						}
-						ptr++;
+						elem++;
 					}
-					if ((*(int*) (pNode) >> num + 3 & 1) != 0) {
-						int num7 = *ptr;
-						if ((num7 & 1) != 0) {
-							*ptr = num7 & 127;
+					if ((*(int*) (pNode) >> bit + 3 & 1) != 0) {
+						int value = *elem;
+						if ((value & 1) != 0) {
+							*elem = value & 127;
 						}
-						ptr++;
+						elem++;
 					}
-					if ((*(int*) (pNode) >> num + 4 & 1) != 0) {
-						int num8 = *ptr;
-						if ((num8 & 1) != 0) {
-							*ptr = num8 & 127;
+					if ((*(int*) (pNode) >> bit + 4 & 1) != 0) {
+						int value = *elem;
+						if ((value & 1) != 0) {
+							*elem = value & 127;
 						}
-						ptr++;
+						elem++;
 					}
-					num += 6;
+					bit += 6;
 				}
 				return;
 			}
 		} else {
-			uint* ptr2 = (uint*)(pNode + 2);
-			int i = nLevel + 1;
-			for (int num9 = 0; num9 < 8; num9++) {
-				ClearLeafFlags(a, (byte*)ptr2[num9], i);
+			uint* children = (uint*)(pNode + 2);
+			int childLevel = nLevel + 1;
+			for (int child = 0; child < 8; child++) {
+				ClearLeafFlags(a, (byte*)children[child], childLevel);
 			}
 		}
 	}
@@ -1779,18 +1779,18 @@ internal partial class Module1 {
 	}
 	unsafe internal static void DropBareFacesAndCompact(OcTree* a)
 	{
-		byte** ptr = (byte**)((byte*)a + 4);
-		DropBareFaces(a, (byte*)*(uint*)ptr, 0);
-		CompactMarkedLeaves(a, ptr, 0);
+		byte** rootSlot = (byte**)((byte*)a + 4);
+		DropBareFaces(a, (byte*)*(uint*)rootSlot, 0);
+		CompactMarkedLeaves(a, rootSlot, 0);
 	}
 	unsafe internal static void DropBareEdgesAndCompact(OcTree* a)
 	{
-		byte** ptr = (byte**)((byte*)a + 4);
-		DropBareEdges(a, (byte*)*(uint*)ptr, 0);
-		CompactLeaves(a, ptr, 0);
+		byte** rootSlot = (byte**)((byte*)a + 4);
+		DropBareEdges(a, (byte*)*(uint*)rootSlot, 0);
+		CompactLeaves(a, rootSlot, 0);
 		// The root is read again after CompactLeaves, so ClearKeptTimes sees any root that
 		// CompactLeaves installed.
-		ClearKeptTimes(a, (byte*)*(uint*)ptr, 0);
+		ClearKeptTimes(a, (byte*)*(uint*)rootSlot, 0);
 	}
 	internal static double ElapsedSeconds(long _Time1, long _Time2)
 	{
@@ -1805,45 +1805,45 @@ internal partial class Module1 {
 	/// </summary>
 	unsafe internal static void FindLeafForPositionAlt(OcTree* a, ulong n64FaceCenter, byte* pNode, int nLevel, ulong n64Pos, byte** pLeafNode)
 	{
-		ulong num = n64FaceCenter >> 40 & 1048575;
-		ulong num2 = n64FaceCenter >> 20 & 1048575;
-		ulong num3 = n64FaceCenter & 1048575;
-		int* ptr = (int*)((byte*)a + 8);
+		ulong x = n64FaceCenter >> 40 & 1048575;
+		ulong y = n64FaceCenter >> 20 & 1048575;
+		ulong z = n64FaceCenter & 1048575;
+		int* depth = (int*)((byte*)a + 8);
 		int i = nLevel + 1;
-		uint* ptr2;
-		int num7;
+		uint* children;
+		int child;
 		for (;;) {
-			ptr2 = (uint*)(pNode + 2);
+			children = (uint*)(pNode + 2);
 			ulong cornerPos = getCornerPos(n64Pos, 1, 1, 1, i);
-			int num4;
-			if ((cornerPos >> 40 & 1048575) > num) {
-				num4 = 1;
+			int ci;
+			if ((cornerPos >> 40 & 1048575) > x) {
+				ci = 1;
 			} else {
-				num4 = 0;
+				ci = 0;
 			}
-			int num5;
-			if ((cornerPos >> 20 & 1048575) > num2) {
-				num5 = 1;
+			int cj;
+			if ((cornerPos >> 20 & 1048575) > y) {
+				cj = 1;
 			} else {
-				num5 = 0;
+				cj = 0;
 			}
-			int num6;
-			if ((cornerPos & 1048575) > num3) {
-				num6 = 1;
+			int ck;
+			if ((cornerPos & 1048575) > z) {
+				ck = 1;
 			} else {
-				num6 = 0;
+				ck = 0;
 			}
-			num7 = (num4 * 2 + num5) * 2 + num6;
-			ulong nextPos = getCornerPos(n64Pos, num4, num5, num6, i);
-			if (nLevel >= *ptr - 1) {
+			child = (ci * 2 + cj) * 2 + ck;
+			ulong nextPos = getCornerPos(n64Pos, ci, cj, ck, i);
+			if (nLevel >= *depth - 1) {
 				break;
 			}
 			n64Pos = nextPos;
 			nLevel++;
 			i++;
-			pNode = (byte*)ptr2[num7];
+			pNode = (byte*)children[child];
 		}
-		*pLeafNode = (byte*)ptr2[num7];
+		*pLeafNode = (byte*)children[child];
 	}
 	/// <summary>
 	/// Same compaction as CopyNodeCompact, with the same mask and the same drop rule.
@@ -1851,35 +1851,35 @@ internal partial class Module1 {
 	unsafe internal static void CopyNodeCompactAlt(OcTree* a, byte* pOldNode, byte* pNewNode)
 	{
 		*(int*) (pNewNode) = *(int*) (pOldNode) & 29;
-		int* ptr2 = (int*)(pOldNode + 4);
-		int* ptr3 = (int*)(pNewNode + 4);
-		int num = 6;
-		for (uint num2 = 9; num2 > 0; num2 -= 1) {
-			if ((*(int*) (pOldNode) >> num - 1 & 1) != 0) {
-				if ((*ptr2 & 3) != 2) {
-					*(int*) (pNewNode) |= 1 << num - 1;
-					*ptr3 = *ptr2;
-					ptr3++;
+		int* oldElem = (int*)(pOldNode + 4);
+		int* newElem = (int*)(pNewNode + 4);
+		int bit = 6;
+		for (uint groups = 9; groups > 0; groups -= 1) {
+			if ((*(int*) (pOldNode) >> bit - 1 & 1) != 0) {
+				if ((*oldElem & 3) != 2) {
+					*(int*) (pNewNode) |= 1 << bit - 1;
+					*newElem = *oldElem;
+					newElem++;
 				}
-				ptr2++;
+				oldElem++;
 			}
-			if ((*(int*) (pOldNode) >> num & 1) != 0) {
-				if ((*ptr2 & 3) != 2) {
-					*(int*) (pNewNode) |= 1 << num;
-					*ptr3 = *ptr2;
-					ptr3++;
+			if ((*(int*) (pOldNode) >> bit & 1) != 0) {
+				if ((*oldElem & 3) != 2) {
+					*(int*) (pNewNode) |= 1 << bit;
+					*newElem = *oldElem;
+					newElem++;
 				}
-				ptr2++;
+				oldElem++;
 			}
-			if ((*(int*) (pOldNode) >> num + 1 & 1) != 0) {
-				if ((*ptr2 & 3) != 2) {
-					*(int*) (pNewNode) |= 1 << num + 1;
-					*ptr3 = *ptr2;
-					ptr3++;
+			if ((*(int*) (pOldNode) >> bit + 1 & 1) != 0) {
+				if ((*oldElem & 3) != 2) {
+					*(int*) (pNewNode) |= 1 << bit + 1;
+					*newElem = *oldElem;
+					newElem++;
 				}
-				ptr2++;
+				oldElem++;
 			}
-			num += 3;
+			bit += 3;
 		}
 	}
 	internal static bool IsDllMainInitialized()
@@ -2025,9 +2025,9 @@ internal partial class Module1 {
 		// Exchange lets only the first unload event run the exit callback. The decrement is taken
 		// before the callback so the last domain still calls CleanUpProcess after it.
 		if (UnloadRegistrations != 0 && Interlocked.Exchange(ref ExitCallbackTaken, 1) == 0) {
-			bool arg_30_0 = Interlocked.Decrement(ref DomainCount) == 0;
+			bool lastDomain = Interlocked.Decrement(ref DomainCount) == 0;
 			_app_exit_callback();
-			if (arg_30_0) {
+			if (lastDomain) {
 				CleanUpProcess();
 			}
 		}
@@ -2037,9 +2037,9 @@ internal partial class Module1 {
 	unsafe internal static void OnAppDomainFinish(CrtImplementationDetails.LanguageSupport* a, Exception innerException)
 	{
 		try {
-			bool arg_10_0 = Interlocked.Decrement(ref DomainCount) == 0;
+			bool lastDomain = Interlocked.Decrement(ref DomainCount) == 0;
 			InvokeAppExitCallback();
-			if (arg_10_0) {
+			if (lastDomain) {
 				CleanUpProcess();
 			}
 		} catch (Exception ex) {
@@ -2050,24 +2050,24 @@ internal partial class Module1 {
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	unsafe internal static void LoadModuleSafe(CrtImplementationDetails.LanguageSupport* a)
 	{
-		bool flag = false;
+		bool counted = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try {
 			// Each stage stores its own message in the handle, and the catch reports whichever
 			// stage was reached.
 			SetGcHandleMessage((NativeHandleSlot*)a, "The C++ module failed to load.\n");
 			// The increment sits in a finally under a constrained region, so a thread abort cannot
-			// fall between it and setting flag. flag then tells the catch whether there is a count
-			// to undo.
+			// fall between it and setting counted, which then tells the catch whether there is a
+			// count to undo.
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try {
 			} finally {
 				Interlocked.Increment(ref DomainCount);
-				flag = true;
+				counted = true;
 			}
 			InitializeModule(a);
 		} catch (Exception ex) {
-			if (flag) {
+			if (counted) {
 				OnAppDomainFinish(a, ex);
 			}
 			ReportFatalError(GetGcHandleMessage((NativeHandleSlot*)a), ex);
@@ -2115,40 +2115,34 @@ internal partial class Module1 {
 		return (string)gCHandle.Target;
 	}
 	[System.Diagnostics.DebuggerStepThrough]
-	unsafe internal static ValueType GetAppDomainHandleValue()
+	unsafe internal static ValueType GetLockHandle()
 	{
-		if (AppDomainHandle != null) {
-			IntPtr value = new IntPtr(AppDomainHandle);
+		if (LockHandle != null) {
+			IntPtr value = new IntPtr(LockHandle);
 			return (ValueType)GCHandle.FromIntPtr(value);
 		}
 		return null;
 	}
 	[System.Diagnostics.DebuggerStepThrough]
-	unsafe internal static void SetAppDomainHandle(object value)
+	unsafe internal static void SetLockObject(object value)
 	{
-		AppDomainHandle = null;
+		LockHandle = null;
 		StoreLockObject(value);
 	}
 	[System.Diagnostics.DebuggerStepThrough]
-	internal static bool HasAppDomainHandle()
+	internal static bool HasLockObject()
 	{
-		int result;
-		if (GetLockObject() == null) {
-			result = 0;
-		} else {
-			result = 1;
-		}
-		return (byte)result != 0;
+		return GetLockObject() != null;
 	}
 	[System.Diagnostics.DebuggerStepThrough]
 	unsafe internal static void EnsureLockObject()
 	{
 		// The lock object is created lazily, and the depth restarts at 0 whenever a new one is
 		// made. ReleaseLockDepth calls FreeLockObject when the depth returns to 0.
-		if (!HasAppDomainHandle()) {
-			object obj = new object();
-			AppDomainHandle = null;
-			StoreLockObject(obj);
+		if (!HasLockObject()) {
+			object lockObject = new object();
+			LockHandle = null;
+			StoreLockObject(lockObject);
 			LockDepth = 0;
 		}
 		LockDepth = LockDepth + 1;
@@ -2179,7 +2173,7 @@ internal partial class Module1 {
 	internal static bool TryEnterLockObject()
 	{
 		bool result = false;
-		if (HasAppDomainHandle()) {
+		if (HasLockObject()) {
 			Monitor.Enter(GetLockObject());
 			result = true;
 		}
@@ -2189,7 +2183,7 @@ internal partial class Module1 {
 	internal static bool TryExitLockObject()
 	{
 		bool result = false;
-		if (HasAppDomainHandle()) {
+		if (HasLockObject()) {
 			Monitor.Exit(GetLockObject());
 			result = true;
 		}
@@ -2199,7 +2193,7 @@ internal partial class Module1 {
 	internal static bool CheckLockObjectPresent()
 	{
 		EnsureLockObject();
-		return HasAppDomainHandle();
+		return HasLockObject();
 	}
 	[System.Diagnostics.DebuggerStepThrough]
 	internal static void ReleaseLockDepthAlt()
@@ -2212,13 +2206,12 @@ internal partial class Module1 {
 	[System.Diagnostics.DebuggerStepThrough]
 	unsafe internal static int _initatexit_m()
 	{
-		bool flag = true;
 		int result = 0;
-		if (CheckLockObjectPresent() == flag) {
+		if (CheckLockObjectPresent()) {
 			// 32 pointer-sized slots, matching the size 32. The list is kept encoded, and begin
 			// equal to end means empty.
-			IntPtr intPtr = Marshal.AllocHGlobal(32 * sizeof(void*));
-			__onexitbegin_m = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
+			IntPtr table = Marshal.AllocHGlobal(32 * sizeof(void*));
+			__onexitbegin_m = (delegate*<void>*)_encode_pointer(table.ToPointer());
 			__onexitend_m = __onexitbegin_m;
 			__exit_list_size = 32U;
 			result = 1;
@@ -2228,10 +2221,9 @@ internal partial class Module1 {
 	[System.Diagnostics.DebuggerStepThrough]
 	unsafe internal static int _initatexit_app_domain()
 	{
-		bool flag = true;
-		if (CheckLockObjectPresent() == flag) {
-			IntPtr intPtr = Marshal.AllocHGlobal(32 * sizeof(void*));
-			__onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
+		if (CheckLockObjectPresent()) {
+			IntPtr table = Marshal.AllocHGlobal(32 * sizeof(void*));
+			__onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(table.ToPointer());
 			__onexitend_app_domain = __onexitbegin_app_domain;
 			__exit_list_size_app_domain = 32U;
 		}
