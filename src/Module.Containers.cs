@@ -122,9 +122,7 @@ internal partial class Module
 
     public static unsafe void DestroyRange(vector_Vertex* a, ShapeNameSpace.Vertex* _First, ShapeNameSpace.Vertex* _Last)
     {
-        _Nonscalar_ptr_iterator_tag b, c;
-        b = c;
-        DestroyRange(_First, _Last, (allocator_Vertex*)a, b);
+        DestroyRange(_First, _Last, (allocator_Vertex*)a, default(_Nonscalar_ptr_iterator_tag));
     }
 
     [SpecialName]
@@ -334,8 +332,7 @@ internal partial class Module
 
     public static unsafe void Insert(list_Hit* a, list_Hit.iterator _Where, list_Hit.const_iterator _First, list_Hit.const_iterator _Last)
     {
-        forward_iterator_tag b;
-        Insert(a, _Where, _First, _Last, b);
+        Insert(a, _Where, _First, _Last, default(forward_iterator_tag));
     }
 
     [SpecialName]
@@ -367,9 +364,7 @@ internal partial class Module
 
     public static unsafe void DestroyRange(ShapeNameSpace.Vertex* _First, ShapeNameSpace.Vertex* _Last, allocator_Vertex* _Al)
     {
-        _Nonscalar_ptr_iterator_tag a, b;
-        a = b;
-        DestroyRange(_First, _Last, _Al, a);
+        DestroyRange(_First, _Last, _Al, default(_Nonscalar_ptr_iterator_tag));
     }
 
     public static unsafe ShapeNameSpace.Vertex* Allocate(uint _Count, ShapeNameSpace.Vertex* _0)
@@ -388,16 +383,12 @@ internal partial class Module
 
     public static unsafe int** UninitializedCopy(int** _First, int** _Last, int** _Dest, allocator_intptr* _Al)
     {
-        _Scalar_ptr_iterator_tag a, b;
-        a = b;
-        return UninitializedCopy(_First, _Last, _Dest, _Al, a);
+        return UninitializedCopy(_First, _Last, _Dest, _Al, default(_Scalar_ptr_iterator_tag));
     }
 
     public static unsafe void UninitializedFill(int** _First, uint _Count, int** _Val, allocator_intptr* _Al)
     {
-        _Scalar_ptr_iterator_tag a, b;
-        a = b;
-        UninitializedFill(_First, _Count, _Val, _Al, a);
+        UninitializedFill(_First, _Count, _Val, _Al, default(_Scalar_ptr_iterator_tag));
     }
 
     public static unsafe void DestroyRange(int** _First, int** _Last, allocator_intptr* _Al)
@@ -591,37 +582,37 @@ internal partial class Module
     }
 
     /// <summary>
-    /// A facet is created only when the slot exists and is still empty. If Construct throws, v6
-    /// stays false and the 24-byte block is freed in finally. The return value is 2 whether or not
-    /// a facet was created.
+    /// A facet is created only when the slot exists and is still empty. If Construct throws,
+    /// constructed stays false and the 24-byte block is freed in finally. The return value is 2
+    /// whether or not a facet was created.
     /// </summary>
     public static unsafe uint GetCategory(locale.facet** _Ppf)
     {
         if (_Ppf != null && *(int*)_Ppf == 0)
         {
-            ctype* v1 = (ctype*)@new(24u);
-            bool v6 = false;
-            ctype* v2;
+            ctype* block = (ctype*)@new(24u);
+            bool constructed = false;
+            ctype* facet;
             try
             {
-                if (v1 != null)
+                if (block != null)
                 {
-                    v2 = Construct(v1, 0, false, 0u);
+                    facet = Construct(block, 0, false, 0u);
                 }
                 else
                 {
-                    v2 = null;
+                    facet = null;
                 }
-                v6 = true;
+                constructed = true;
             }
             finally
             {
-                if (!v6)
+                if (!constructed)
                 {
-                    delete((void*)v1);
+                    delete((void*)block);
                 }
             }
-            *(int*)_Ppf = (int)v2;
+            *(int*)_Ppf = (int)facet;
         }
         return 2u;
     }
@@ -632,12 +623,12 @@ internal partial class Module
     /// </summary>
     public static unsafe void Tidy(ctype* a)
     {
-        int v1 = *(int*)((nint)a + 20);
-        if (0 < v1)
+        int deleteFlag = *(int*)((nint)a + 20);
+        if (0 < deleteFlag)
         {
             free((void*)*(int*)((nint)a + 16));
         }
-        else if (v1 < 0)
+        else if (deleteFlag < 0)
         {
             DeleteArray((void*)*(int*)((nint)a + 16));
         }
@@ -656,10 +647,10 @@ internal partial class Module
     {
         if (_First != _Last)
         {
-            ctype* v8 = (ctype*)((nint)a + 8);
+            ctype* table = (ctype*)((nint)a + 8);
             do
             {
-                *_First = (sbyte)_Tolower((byte)(*_First), (_Ctypevec*)v8);
+                *_First = (sbyte)_Tolower((byte)(*_First), (_Ctypevec*)table);
                 _First = (sbyte*)((nint)_First + 1);
             } while (_First != _Last);
         }
@@ -679,10 +670,10 @@ internal partial class Module
     {
         if (_First != _Last)
         {
-            ctype* v8 = (ctype*)((nint)a + 8);
+            ctype* table = (ctype*)((nint)a + 8);
             do
             {
-                *_First = (sbyte)_Toupper((byte)(*_First), (_Ctypevec*)v8);
+                *_First = (sbyte)_Toupper((byte)(*_First), (_Ctypevec*)table);
                 _First = (sbyte*)((nint)_First + 1);
             } while (_First != _Last);
         }
@@ -768,8 +759,8 @@ internal partial class Module
         ref int value = ref *(int*)((nint)a + 32);
         // The shift is arithmetic, but masking with 7 keeps only the three bits of slot i, so the
         // sign of the packed int never leaks into the result.
-        int num = value >> i * 3;
-        *ind = num & 7;
+        int shifted = value >> i * 3;
+        *ind = shifted & 7;
     }
 
     public static unsafe int GetLabel(elementU_speedHd* a)
@@ -1000,10 +991,10 @@ internal partial class Module
     public static unsafe void Tidy(vector_elementptr* a)
     {
         {
-            uint v2 = (uint)(*(int*)((nint)a + 4));
-            if (v2 != 0)
+            uint first = (uint)(*(int*)((nint)a + 4));
+            if (first != 0)
             {
-                delete((void*)v2);
+                delete((void*)first);
             }
             *(int*)((nint)a + 4) = 0; // _First
             *(int*)((nint)a + 8) = 0; // _Last
@@ -1017,17 +1008,17 @@ internal partial class Module
     /// </summary>
     public static unsafe uint VectorSize(vector_elementptr* a)
     {
-        uint v1 = (uint)(*(int*)((nint)a + 4)); // _First
-        int v3 = v1 != 0 ? (*(int*)((nint)a + 8) - (int)v1) >> 2 : 0; // _Last
-        return (uint)v3;
+        uint first = (uint)(*(int*)((nint)a + 4)); // _First
+        int size = first != 0 ? (*(int*)((nint)a + 8) - (int)first) >> 2 : 0; // _Last
+        return (uint)size;
     }
 
     public static unsafe void Destroy(vector_elementptr* a)
     {
-        uint v1 = (uint)(*(int*)((nint)a + 4));
-        if (v1 != 0)
+        uint first = (uint)(*(int*)((nint)a + 4));
+        if (first != 0)
         {
-            delete((void*)v1);
+            delete((void*)first);
         }
         *(int*)((nint)a + 4) = 0; // _First
         *(int*)((nint)a + 8) = 0; // _Last
@@ -1047,11 +1038,11 @@ internal partial class Module
     public static unsafe basic_streambuf* SetBuf(basic_filebuf* a, sbyte* _Buffer, int _Count)
     {
         basic_filebuf* result;
-        uint v9 = (uint)(*(int*)((nint)a + 88)); // _Myfile
+        uint file = (uint)(*(int*)((nint)a + 88)); // _Myfile
         // A null buffer with a zero count asks setvbuf for unbuffered mode (_IONBF, 4). Anything
         // else uses full buffering (_IOFBF, 0) with the given buffer and size. The result is null
         // when no file is open or setvbuf fails.
-        if (v9 != 0 && setvbuf((_iobuf*)v9, _Buffer, _Buffer == null && _Count == 0 ? 4 : 0, (uint)_Count) == 0)
+        if (file != 0 && setvbuf((_iobuf*)file, _Buffer, _Buffer == null && _Count == 0 ? 4 : 0, (uint)_Count) == 0)
         {
             result = a;
         }
@@ -1109,16 +1100,16 @@ internal partial class Module
     /// </summary>
     public static unsafe basic_string.iterator* Begin(basic_string* a, basic_string.iterator* b)
     {
-        int v4;
+        int begin;
         if (16u <= (uint)(*(int*)((nint)a + 24)))
         {
-            v4 = *(int*)((nint)a + 4);
+            begin = *(int*)((nint)a + 4);
         }
         else
         {
-            v4 = (int)((nint)a + 4);
+            begin = (int)((nint)a + 4);
         }
-        *(int*)b = v4;
+        *(int*)b = begin;
         return b;
     }
 
@@ -1127,9 +1118,9 @@ internal partial class Module
     /// </summary>
     public static unsafe uint Capacity(vector_elementptr* a)
     {
-        uint v1 = (uint)(*(int*)((nint)a + 4)); // _First
-        int v3 = v1 != 0 ? (*(int*)((nint)a + 12) - (int)v1) >> 2 : 0; // _End
-        return (uint)v3;
+        uint first = (uint)(*(int*)((nint)a + 4)); // _First
+        int capacity = first != 0 ? (*(int*)((nint)a + 12) - (int)first) >> 2 : 0; // _End
+        return (uint)capacity;
     }
 
     public static unsafe vector_elementptr.iterator* VectorBegin(vector_elementptr* a, vector_elementptr.iterator* b)
@@ -1166,21 +1157,21 @@ internal partial class Module
             {
                 ThrowLengthError(a);
             }
-            uint v6 = _Capacity * 4u;
-            int v3 = (int)@new(v6); // _Al.allocate
-            *(int*)((nint)a + 4) = v3; // _First
-            *(int*)((nint)a + 8) = v3; // _Last
-            *(int*)((nint)a + 12) = (int)v6 + v3; // _End
+            uint bytes = _Capacity * 4u;
+            int first = (int)@new(bytes); // _Al.allocate
+            *(int*)((nint)a + 4) = first; // _First
+            *(int*)((nint)a + 8) = first; // _Last
+            *(int*)((nint)a + 12) = (int)bytes + first; // _End
             return true;
         }
     }
 
     public static unsafe void Release(vector_elementptr* a)
     {
-        uint v1 = (uint)(*(int*)((nint)a + 4));
-        if (v1 != 0)
+        uint first = (uint)(*(int*)((nint)a + 4));
+        if (first != 0)
         {
-            delete((void*)v1);
+            delete((void*)first);
         }
         *(int*)((nint)a + 4) = 0; // _First
         *(int*)((nint)a + 8) = 0; // _Last
@@ -1193,9 +1184,7 @@ internal partial class Module
     /// </summary>
     public static unsafe element** UninitializedFill(vector_elementptr* a, element** _Ptr, uint _Count, element** _Val)
     {
-        _Scalar_ptr_iterator_tag b, c;
-        b = c;
-        UninitializedFill(_Ptr, _Count, _Val, (allocator_elementptr*)a, b);
+        UninitializedFill(_Ptr, _Count, _Val, (allocator_elementptr*)a, default(_Scalar_ptr_iterator_tag));
         return (element**)((int)(_Count * 4u) + (nint)_Ptr);
     }
 
@@ -1311,8 +1300,8 @@ internal partial class Module
         // A missing stream buffer adds badbit (4) to the state at +8 right away.
         if (*(int*)((nint)a + 40) == 0) // _Mystrbuf
         {
-            int v5 = *(int*)((nint)a + 8) | 4 | 4;
-            ClearStreamState((ios_base*)a, v5, false);
+            int state = *(int*)((nint)a + 8) | 4;
+            ClearStreamState((ios_base*)a, state, false);
         }
         // Only standard streams go through AddStandardStream. Other streams get a null tie pointer.
         if (_Isstd)

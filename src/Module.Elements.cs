@@ -400,10 +400,10 @@ internal partial class Module
   {
     *(int*)((nint)self + 564) = thresh;
     CellComplex* list = (CellComplex*)((nint)self + 548);
-    uint num = (uint)(*(int*)((nint)list + 4));
+    uint begin = (uint)(*(int*)((nint)list + 4));
     // A null begin pointer and a begin equal to the end pointer both count as empty. The modulo
     // below never runs with a zero divisor.
-    if (num == 0u || *(int*)((nint)list + 8) - (int)num >> 4 == 0)
+    if (begin == 0u || *(int*)((nint)list + 8) - (int)begin >> 4 == 0)
     {
       *(int*)((nint)self + 564) = 0;
     }
@@ -411,8 +411,8 @@ internal partial class Module
     {
       // The shift binds looser than the subtraction, so this is (end - begin) / 16. A 48-byte span
       // gives 3 entries.
-      int result = *(int*)((nint)list + 8) - (int)num >> 4;
-      *(int*)((nint)self + 564) = (int)((uint)(thresh - 1) % (uint)result) + 1;
+      int count = *(int*)((nint)list + 8) - (int)begin >> 4;
+      *(int*)((nint)self + 564) = (int)((uint)(thresh - 1) % (uint)count) + 1;
     }
   }
 
@@ -602,9 +602,9 @@ internal partial class Module
 
   public unsafe static void Swap(sbyte* _Left, sbyte* _Right)
   {
-    sbyte num = *_Left;
+    sbyte saved = *_Left;
     *_Left = *_Right;
-    *_Right = num;
+    *_Right = saved;
   }
 
   [SpecialName]
@@ -640,15 +640,15 @@ internal partial class Module
   {
     BuildSkeletonGraph(self);
     // Zeroes the four ints at offsets 396, 400, 404 and 408, after BuildSkeletonGraph has run.
-    uint num = 4u;
-    CellComplex* ptr = (CellComplex*)((nint)self + 396);
+    uint left = 4u;
+    CellComplex* field = (CellComplex*)((nint)self + 396);
     do
     {
-      *(int*)ptr = 0;
-      ptr = (CellComplex*)((nint)ptr + 4);
-      num--;
+      *(int*)field = 0;
+      field = (CellComplex*)((nint)field + 4);
+      left--;
     }
-    while (num != 0);
+    while (left != 0);
   }
 
   /// <summary>
@@ -663,11 +663,11 @@ internal partial class Module
       // Copies the int at offset 404, one of the four slots InitializeGraph zeroes. It goes into
       // the same four fields that the skeletonization calls fill from iterNum, so all four always
       // hold one value.
-      int num2 = *(int*)((nint)self + 404);
-      *(int*)((nint)self + 316) = num2;
-      *(int*)((nint)self + 540) = num2;
-      *(int*)((nint)self + 536) = num2;
-      *(int*)((nint)self + 532) = num2;
+      int time = *(int*)((nint)self + 404);
+      *(int*)((nint)self + 316) = time;
+      *(int*)((nint)self + 540) = time;
+      *(int*)((nint)self + 536) = time;
+      *(int*)((nint)self + 532) = time;
     }
   }
 
@@ -833,16 +833,16 @@ internal partial class Module
     *(double*)self = 0.0;
     *(double*)((nint)self + 8) = 0.0;
     *(double*)((nint)self + 16) = 0.0;
-    ShapeNameSpace.Vertex* ptr = (ShapeNameSpace.Vertex*)((nint)self + 24);
-    *(double*)ptr = 0.0;
-    *(double*)((nint)ptr + 8) = 0.0;
-    *(double*)((nint)ptr + 16) = 0.0;
+    ShapeNameSpace.Vertex* second = (ShapeNameSpace.Vertex*)((nint)self + 24);
+    *(double*)second = 0.0;
+    *(double*)((nint)second + 8) = 0.0;
+    *(double*)((nint)second + 16) = 0.0;
     *(double*)self = *(double*)ver;
     *(double*)((nint)self + 8) = *(double*)((nint)ver + 8);
     *(double*)((nint)self + 16) = *(double*)((nint)ver + 16);
-    *(double*)ptr = *(double*)((nint)ver + 24);
-    *(double*)((nint)ptr + 8) = *(double*)((nint)ver + 24 + 8);
-    *(double*)((nint)ptr + 16) = *(double*)((nint)ver + 24 + 16);
+    *(double*)second = *(double*)((nint)ver + 24);
+    *(double*)((nint)second + 8) = *(double*)((nint)ver + 24 + 8);
+    *(double*)((nint)second + 16) = *(double*)((nint)ver + 24 + 16);
     return self;
   }
 
@@ -857,29 +857,29 @@ internal partial class Module
   /// </summary>
   public unsafe static void Destroy(ShapeNameSpace.Shape* self)
   {
-    ShapeNameSpace.Shape* ptr = (ShapeNameSpace.Shape*)((nint)self + 4);
-    uint ptr2 = (uint)(*(int*)((nint)ptr + 4));
-    if (ptr2 != 0u)
+    ShapeNameSpace.Shape* vertices = (ShapeNameSpace.Shape*)((nint)self + 4);
+    uint first = (uint)(*(int*)((nint)vertices + 4));
+    if (first != 0u)
     {
-      std._Nonscalar_ptr_iterator_tag _Tag = default(std._Nonscalar_ptr_iterator_tag);
-      DestroyRange((ShapeNameSpace.Vertex*)ptr2, (ShapeNameSpace.Vertex*)*(int*)((nint)ptr + 8), (std.allocator_Vertex*)ptr, _Tag);
-      delete((void*)*(int*)((nint)ptr + 4));
+      std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
+      DestroyRange((ShapeNameSpace.Vertex*)first, (ShapeNameSpace.Vertex*)*(int*)((nint)vertices + 8), (std.allocator_Vertex*)vertices, tag);
+      delete((void*)*(int*)((nint)vertices + 4));
     }
-    *(int*)((nint)ptr + 4) = 0;
-    *(int*)((nint)ptr + 8) = 0;
-    *(int*)((nint)ptr + 12) = 0;
-    uint num = (uint)(*(int*)((nint)self + 20 + 4));
-    if (num != 0u)
+    *(int*)((nint)vertices + 4) = 0;
+    *(int*)((nint)vertices + 8) = 0;
+    *(int*)((nint)vertices + 12) = 0;
+    uint corners = (uint)(*(int*)((nint)self + 20 + 4));
+    if (corners != 0u)
     {
-      delete((void*)num);
+      delete((void*)corners);
     }
     *(int*)((nint)self + 20 + 4) = 0;
     *(int*)((nint)self + 20 + 8) = 0;
     *(int*)((nint)self + 20 + 12) = 0;
-    uint num2 = (uint)(*(int*)((nint)self + 36 + 4));
-    if (num2 != 0u)
+    uint third = (uint)(*(int*)((nint)self + 36 + 4));
+    if (third != 0u)
     {
-      delete((void*)num2);
+      delete((void*)third);
     }
     *(int*)((nint)self + 36 + 4) = 0;
     *(int*)((nint)self + 36 + 8) = 0;
@@ -948,11 +948,11 @@ internal partial class Module
   /// </summary>
   public unsafe static void Destroy(std.vector_Vertex* self)
   {
-    uint ptr = (uint)(*(int*)((nint)self + 4));
-    if (ptr != 0u)
+    uint first = (uint)(*(int*)((nint)self + 4));
+    if (first != 0u)
     {
-      std._Nonscalar_ptr_iterator_tag _Tag = default(std._Nonscalar_ptr_iterator_tag);
-      DestroyRange((ShapeNameSpace.Vertex*)ptr, (ShapeNameSpace.Vertex*)*(int*)((nint)self + 8), (std.allocator_Vertex*)self, _Tag);
+      std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
+      DestroyRange((ShapeNameSpace.Vertex*)first, (ShapeNameSpace.Vertex*)*(int*)((nint)self + 8), (std.allocator_Vertex*)self, tag);
       delete((void*)*(int*)((nint)self + 4));
     }
     *(int*)((nint)self + 4) = 0;
@@ -962,11 +962,11 @@ internal partial class Module
 
   public unsafe static void Tidy(std.vector_Vertex* self)
   {
-    uint ptr = (uint)(*(int*)((nint)self + 4));
-    if (ptr != 0u)
+    uint first = (uint)(*(int*)((nint)self + 4));
+    if (first != 0u)
     {
-      std._Nonscalar_ptr_iterator_tag _Tag = default(std._Nonscalar_ptr_iterator_tag);
-      DestroyRange((ShapeNameSpace.Vertex*)ptr, (ShapeNameSpace.Vertex*)*(int*)((nint)self + 8), (std.allocator_Vertex*)self, _Tag);
+      std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
+      DestroyRange((ShapeNameSpace.Vertex*)first, (ShapeNameSpace.Vertex*)*(int*)((nint)self + 8), (std.allocator_Vertex*)self, tag);
       delete((void*)*(int*)((nint)self + 4));
     }
     *(int*)((nint)self + 4) = 0;
@@ -989,10 +989,10 @@ internal partial class Module
   /// </summary>
   public unsafe static void Destroy(std.vector_uint* self)
   {
-    uint ptr = (uint)(*(int*)((nint)self + 4));
-    if (ptr != 0u)
+    uint first = (uint)(*(int*)((nint)self + 4));
+    if (first != 0u)
     {
-      delete((void*)ptr);
+      delete((void*)first);
     }
     *(int*)((nint)self + 4) = 0;
     *(int*)((nint)self + 8) = 0;
@@ -1005,11 +1005,11 @@ internal partial class Module
   /// </summary>
   public unsafe static uint VectorSize(std.vector_uint* self)
   {
-    uint num = (uint)(*(int*)((nint)self + 4));
+    uint first = (uint)(*(int*)((nint)self + 4));
     int result;
-    if (num != 0u)
+    if (first != 0u)
     {
-      result = *(int*)((nint)self + 8) - (int)num >> 2;
+      result = *(int*)((nint)self + 8) - (int)first >> 2;
     }
     else
     {
@@ -1020,10 +1020,10 @@ internal partial class Module
 
   public unsafe static void Tidy(std.vector_uint* self)
   {
-    uint ptr = (uint)(*(int*)((nint)self + 4));
-    if (ptr != 0u)
+    uint first = (uint)(*(int*)((nint)self + 4));
+    if (first != 0u)
     {
-      delete((void*)ptr);
+      delete((void*)first);
     }
     *(int*)((nint)self + 4) = 0;
     *(int*)((nint)self + 8) = 0;
@@ -1063,13 +1063,13 @@ internal partial class Module
   /// </summary>
   public unsafe static void PopFront(std.queue_int* self)
   {
-    uint num = (uint)(*(int*)((nint)self + 16));
-    if (num != 0u)
+    uint count = (uint)(*(int*)((nint)self + 16));
+    if (count != 0u)
     {
       *(int*)((nint)self + 12) = (int)(((uint)*(int*)((nint)self + 12) + 1u) % ((uint)*(int*)((nint)self + 8) * 4u));
-      uint num2 = num - 1u;
-      *(int*)((nint)self + 16) = (int)num2;
-      if (num2 == 0u)
+      uint left = count - 1u;
+      *(int*)((nint)self + 16) = (int)left;
+      if (left == 0u)
       {
         *(int*)((nint)self + 12) = 0;
       }
@@ -1161,20 +1161,20 @@ internal partial class Module
       ThrowLengthError(self);
     }
     uint result = _Capacity * 48;
-    int ptr = (int)@new(result);
-    *(int*)((nint)self + 4) = ptr;
-    *(int*)((nint)self + 8) = ptr;
-    *(int*)((nint)self + 12) = (int)result + ptr;
+    int first = (int)@new(result);
+    *(int*)((nint)self + 4) = first;
+    *(int*)((nint)self + 8) = first;
+    *(int*)((nint)self + 12) = (int)result + first;
     return true;
   }
 
   public unsafe static void Release(std.vector_Vertex* self)
   {
-    uint ptr = (uint)(*(int*)((nint)self + 4));
-    if (ptr != 0u)
+    uint first = (uint)(*(int*)((nint)self + 4));
+    if (first != 0u)
     {
-      std._Nonscalar_ptr_iterator_tag _Tag = default(std._Nonscalar_ptr_iterator_tag);
-      DestroyRange((ShapeNameSpace.Vertex*)ptr, (ShapeNameSpace.Vertex*)*(int*)((nint)self + 8), (std.allocator_Vertex*)self, _Tag);
+      std._Nonscalar_ptr_iterator_tag tag = default(std._Nonscalar_ptr_iterator_tag);
+      DestroyRange((ShapeNameSpace.Vertex*)first, (ShapeNameSpace.Vertex*)*(int*)((nint)self + 8), (std.allocator_Vertex*)self, tag);
       delete((void*)*(int*)((nint)self + 4));
     }
     *(int*)((nint)self + 4) = 0;
@@ -1216,19 +1216,19 @@ internal partial class Module
       ThrowLengthError(self);
     }
     uint result = _Capacity * 4;
-    int ptr = (int)@new(result);
-    *(int*)((nint)self + 4) = ptr;
-    *(int*)((nint)self + 8) = ptr;
-    *(int*)((nint)self + 12) = (int)result + ptr;
+    int first = (int)@new(result);
+    *(int*)((nint)self + 4) = first;
+    *(int*)((nint)self + 8) = first;
+    *(int*)((nint)self + 12) = (int)result + first;
     return true;
   }
 
   public unsafe static void Release(std.vector_uint* self)
   {
-    uint ptr = (uint)(*(int*)((nint)self + 4));
-    if (ptr != 0u)
+    uint first = (uint)(*(int*)((nint)self + 4));
+    if (first != 0u)
     {
-      delete((void*)ptr);
+      delete((void*)first);
     }
     *(int*)((nint)self + 4) = 0;
     *(int*)((nint)self + 8) = 0;
