@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-// Native types of part 2 and of the C++ library it was built with; a library type is named for
+// Native types of Module and of the C++ library it was built with; a library type is named for
 // its template (set_int = set<int>, list_Hit = list<HitRecord::Hit>, _List_nod_Hit its node).
 // Each is opaque memory reached through offsets; a size is given only where a value is passed.
 internal struct CellComplex { }

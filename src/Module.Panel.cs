@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using std;
 
-// The skeleton panel: one control for each job on the cell complex, built from part 2's FLTK
+// The skeleton panel: one control for each job on the cell complex, built from Module's FLTK
 // declarations, and the drawing of the complex in the 3D view.
 internal partial class Module
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using std;
 
 // The cell complex (CellComplex, 600 bytes) and its skeleton.
-// Layout beside the fields part 2 names: the elements of dimension 0..3 as vector<element*> at
+// Layout beside the fields Module names: the elements of dimension 0..3 as vector<element*> at
 // 0, 16, 32 and 48; the byte volume (a vector of planes of rows of bytes) at 64 and its
 // resolution at 80; the mesh (a Shape: vertices at +4, triangle corners at +20) at 84; the work
 // queue at 136; the numbers of junctions and ends of the skeleton graph at 412 and 416.

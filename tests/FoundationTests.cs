@@ -1,6 +1,6 @@
 using Xunit;
 
-// The two parts built as one program: layouts with 4-byte slots over the low arena.
+// Module1 and Module built as one program: layouts with 4-byte slots over the low arena.
 public unsafe class FoundationTests
 {
     [Fact]

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using Xunit;
 
-// Part 2's library: the PLY reader and the containers the skeleton code rests on.
+// Module's library: the PLY reader and the containers the skeleton code rests on.
 public unsafe class LibraryTests
 {
     static byte[] Binary(bool bigEndian, Action<BinaryWriter, Func<byte[], byte[]>> body)
