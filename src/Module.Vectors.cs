@@ -583,11 +583,11 @@ internal partial class Module
     }
 
     [return:MarshalAs(UnmanagedType.U1)]
-    public static bool NearlyEqual(float num1, float num2, float toler)
+    public static bool NearlyEqual(float first, float second, float toler)
     {
         // The comparison is strict, so a difference exactly equal to toler is not equal. NaN
         // inputs always give false.
-        if ((float)Math.Abs((double)(num1 - num2)) < toler)
+        if ((float)Math.Abs((double)(first - second)) < toler)
         {
             return true;
         }

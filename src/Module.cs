@@ -1,17 +1,15 @@
 using System.Runtime.CompilerServices;
 using System.Security;
 using System.Runtime.InteropServices;
-using System.Runtime.InteropServices.ComTypes;
 
 #pragma warning disable 109
 
 internal unsafe partial class Module
 {
 	/// <summary>
-	/// These members have no body and no DllImport. MethodImplOptions.Unmanaged binds each one to
-	/// native code in the same image, and PreserveSig keeps the signature exactly as written, with
-	/// no HRESULT translation. SuppressUnmanagedCodeSecurity skips the per-call permission stack
-	/// walk. Sizes travel as uint, so no size_t argument can exceed uint.MaxValue.
+	/// The native members: C functions from libc, GL and GLU, FLTK through the glue, and the C++
+	/// runtime's members bound to MSVCP80.dll, which no job calls; memory and files go to the
+	/// C-runtime stand-in. Sizes travel as uint, so no size_t argument can exceed uint.MaxValue.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity, DllImport("libc")]
 	public static extern void* memmove(void*  p0, void* p1, uint  p2);

@@ -809,9 +809,9 @@ internal partial class Module1 {
 	/// <summary>
 	/// The test is strict, so toler 0 never matches.
 	/// </summary>
-	internal static bool NearlyEqual(float num1, float num2, float toler)
+	internal static bool NearlyEqual(float first, float second, float toler)
 	{
-		if (fabsf((float)((double)num1 - num2)) < toler) {
+		if (fabsf((float)((double)first - second)) < toler) {
 			return true;
 		}
 		return false;
